@@ -109,7 +109,7 @@ namespace OBROVIA
                     ReportModeFilePath = ReportFilePath;
                     // StartupUri is read after OnStartup, so setting it here opens the report
                     // window instead of MainWindow.
-                    this.StartupUri = new System.Uri("ReportWindow/ReportWindow.xaml", UriKind.Relative);
+                    this.StartupUri = new System.Uri("ReportWindow.xaml", UriKind.Relative);
                     return;//报告模式不需要其他过程了
                 }
                 //获取文件命令行

@@ -1,8 +1,5 @@
 using Aspose.Words;
-using Aspose.Words.Reporting;
 using Aspose.Words.Tables;
-using OBROVIA.Unit;
-using OBROVIA.WPFPrintChart;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -59,7 +56,7 @@ namespace OBROVIA
             }
         }
 
-        private void AddRunToParagraph(Paragraph paragraph, string str, string fontName, double fontsize, bool isBold, bool isItalic)
+        private void AddRunToParagraph(Paragraph paragraph, string str, string fontName, double fontsize, bool isBold, bool isItalic = false)
         {
             Run run = new Run(doc);
             run.Font.Name = fontName;

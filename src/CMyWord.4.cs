@@ -3,7 +3,6 @@ using System.Windows;
 using System.Data;
 using Aspose.Words;
 using Aspose.Words.Tables;
-using OBROVIA.ViewModel;
 using System.Linq;
 using static OBROVIA.CMyVariable;
 using Section = Aspose.Words.Section;
@@ -73,10 +72,10 @@ namespace OBROVIA
 
 
             double rowHeight = App.MGDPrintSetInfo.UsedPageHeight * 0.9;
-            int rowCount;
+            int rowCount = 0;
             // Fills UnitStatisticDataTableList and sets rowCount. This must run before the data
             // table is built, because both the row height and the loops below depend on it.
-            CalDLUnitStatisticReport(printSetInfo, mGDExportDataManage, out rowCount);
+            CalDLUnitStatisticReport(printSetInfo, mGDExportDataManage, ref rowCount);
 
             #region 插入数据
             Aspose.Words.Tables.Table table = new Aspose.Words.Tables.Table(doc);
@@ -238,10 +237,10 @@ namespace OBROVIA
 
 
             double rowHeight = App.MGDPrintSetInfo.UsedPageHeight * 0.7;
-            int rowCount;
+            int rowCount = 0;
             // The 2021 cable layout fills the same UnitStatisticDataTableList, so the cell loop
             // below is the same as in the rock bolt report.
-            CalDL2021UnitStatisticReport(printSetInfo, mGDExportDataManage, out rowCount);
+            CalDL2021UnitStatisticReport(printSetInfo, mGDExportDataManage, ref rowCount);
 
             #region 插入数据
             Aspose.Words.Tables.Table table = new Aspose.Words.Tables.Table(doc);
@@ -418,7 +417,7 @@ namespace OBROVIA
             double colwidth1 = 0;
             int headerRowCount = 0;
             Paragraph p0 = new Paragraph(doc);
-            SetSingleMGDReportDataInfo(printSetInfo, mGDWavePara, cAppFile, out rowCount, out colwidth1, out headerRowCount, ref p0);
+            SetSingleMGDReportDataInfo(printSetInfo, mGDWavePara, cAppFile, ref rowCount, ref colwidth1, ref headerRowCount, ref p0);
 
             double rowHeight = App.MGDPrintSetInfo.UsedPageHeight * 0.7;
 

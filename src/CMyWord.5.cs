@@ -5,7 +5,6 @@ using System.Text.RegularExpressions;
 using System.Windows;
 using Aspose.Words;
 using Aspose.Words.Tables;
-using Aspose.Words.Reporting;
 using Aspose.Words.Drawing;
 using System.Windows.Media;
 using System.Windows.Controls;
@@ -683,20 +682,20 @@ namespace OBROVIA
             if (App.MGDPrintSetInfo.IsPrintPageHeader)
             {
                 Paragraph para1 = new Paragraph(doc);
-                if (App.MGDPrintSetInfo.PageFooterTitleLocation == ETitleLocation.Left)
+                if (App.MGDPrintSetInfo.PageHeaderTitleLocation == ETitleLocation.Left)
                 {
                     para1.ParagraphFormat.Alignment = Aspose.Words.ParagraphAlignment.Left;
                 }
-                else if (App.MGDPrintSetInfo.PageFooterTitleLocation == ETitleLocation.Center)
+                else if (App.MGDPrintSetInfo.PageHeaderTitleLocation == ETitleLocation.Center)
                 {
                     para1.ParagraphFormat.Alignment = Aspose.Words.ParagraphAlignment.Center;
                 }
-                else if (App.MGDPrintSetInfo.PageFooterTitleLocation == ETitleLocation.Right)
+                else if (App.MGDPrintSetInfo.PageHeaderTitleLocation == ETitleLocation.Right)
                 {
                     para1.ParagraphFormat.Alignment = Aspose.Words.ParagraphAlignment.Right;
                 }
                 string strFont = App.MGDPrintSetInfo.PageHeaderFont;
-                string strheader = App.MGDPrintSetInfo.PageFooterTitle;
+                string strheader = App.MGDPrintSetInfo.PageHeaderTitle;
 
                 double fontsize = GetHeaderFontSize(App.MGDPrintSetInfo.PageHeaderFontSize);
                 AddRunToParagraph(para1, strheader, strFont, fontsize, false, false);
@@ -722,7 +721,7 @@ namespace OBROVIA
                 string strFont = App.MGDPrintSetInfo.PageFooterFont;
                 string strheader = App.MGDPrintSetInfo.PageFooterTitle;
 
-                double fontsize = GetHeaderFontSize(App.MGDPrintSetInfo.PageHeaderFontSize);
+                double fontsize = GetHeaderFontSize(App.MGDPrintSetInfo.PageFooterFontSize);
                 AddRunToParagraph(para1, strheader, strFont, fontsize, false, false);
                 footer.Paragraphs.Add(para1);
                 // The footer is appended after the section's last child.

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using Aspose.Words;
 using Aspose.Words.Tables;
 using System.IO;
-using DTS;
 using System.Drawing;
 using Aspose.Words.Drawing;
-using Aspose.Words.Properties;
 
 namespace OBROVIA
 {

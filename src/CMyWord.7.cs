@@ -1,6 +1,5 @@
 using Aspose.Words;
 using Aspose.Words.Drawing;
-using Aspose.Words.Drawing.Charts;
 using Aspose.Words.Tables;
 using System;
 using System.Collections.Generic;

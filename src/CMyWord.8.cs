@@ -1,6 +1,5 @@
 using Aspose.Cells;
 using Aspose.Words;
-using Aspose.Words.Lists;
 using Aspose.Words.Tables;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,5 @@
 using Aspose.Words;
 using Aspose.Words.Tables;
-using Aspose.Words.Fonts;
-using Aspose.Words.Lists;
-using Aspose.Words.Drawing.Charts;
 
 namespace OBROVIA
 {

@@ -1,15 +1,10 @@
 using Aspose.Words;
 using Aspose.Words.Drawing;
-using OBROVIA.Extensions;
-using OBROVIA.ViewModels;
-using OBROVIA.Views.HelpShowWindow;
-using OBROVIA.Wpf.Control;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Media.Imaging;
-using TestResultStandard;
 
 namespace OBROVIA
 {

@@ -5,11 +5,7 @@ using Aspose.Words;
 using Aspose.Words.Saving;
 using Aspose.Words.Tables;
 using Microsoft.Win32;
-using KernelDll;
-using WpfHelpers;
 using Forms = System.Windows.Forms;
-using CEReadLine;
-using MGDModelDll;
 
 namespace OBROVIA
 {
@@ -343,7 +339,7 @@ namespace OBROVIA
             }
             // This is a separate if rather than an else-if. Because the standards are distinct
             // values, at most one of the three branches runs.
-            if (printSetInfo.EReportStandrad == ReportStandrad.JGJ_106_2014 || printSetInfo.EReportStandrad == ReportStandrad.JGJ_476_2019)//行业标准
+            if (printSetInfo.EReportStandrad == ReportStandrad.JGJ_T182_2009 || printSetInfo.EReportStandrad == ReportStandrad.JGJ_476_2019)//行业标准
             {
                 //单孔报告
                 if (App.MGDCurrentEReportType == EReportType.SingleReprot)
@@ -712,7 +708,7 @@ namespace OBROVIA
                     WaveStatisticMGDReprot(printSetInfo, mGDExportDataManage);
                 }
             }
-            if (printSetInfo.EReportStandrad == ReportStandrad.JGJ_106_2014 || printSetInfo.EReportStandrad == ReportStandrad.JGJ_476_2019)//行业标准
+            if (printSetInfo.EReportStandrad == ReportStandrad.JGJ_T182_2009 || printSetInfo.EReportStandrad == ReportStandrad.JGJ_476_2019)//行业标准
             {
                 //单孔报告
                 if (App.MGDCurrentEReportType == EReportType.SingleReprot)

@@ -1212,7 +1212,51 @@ namespace OBROVIA
         /// </summary>
         private void DrawEnergyMap()
         { 
-            
+            // 累计能量占全波能量的百分比；红色虚线为入射波能量与波动总能量的范围
+            MGDWavePara para = App.MGDWaveParaMsg;
+            if (_waveBitmap == null || _Int32curveIndex >= para.LFMGDDrawData.Count)
+            {
+                return;
+            }
+            float[] data = para.LFMGDDrawData[_Int32curveIndex];
+            int n = Math.Min(_Int32SampleNumber, data.Length);
+            double total = MGDWavePara.Energy(data, 0, n - 1);
+            int Width = (int)_FactualWidth;
+            int Height = (int)_FactualHeight;
+            using (System.Drawing.Bitmap bmp = new System.Drawing.Bitmap(Width, Height, _waveBitmap.BackBufferStride, System.Drawing.Imaging.PixelFormat.Format24bppRgb, _waveBitmap.BackBuffer))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                Rectangle RectAxis = new Rectangle(_Int32LeftMargin, _Int32UpMargin, Width - 3 - _Int32RightMargin - _Int32LeftMargin, Height - 3 - _Int32UpMargin - _Int32BottomMargin);
+                Pen pen = new Pen(Color.Black, 0.5f);
+                g.DrawLine(pen, RectAxis.X, RectAxis.Y, RectAxis.X, RectAxis.Bottom);
+                g.DrawLine(pen, RectAxis.X, RectAxis.Bottom, RectAxis.Right, RectAxis.Bottom);
+                Font font = new Font("微软雅黑", 9);
+                SolidBrush brush = new SolidBrush(Color.Black);
+                g.DrawString("100%", font, brush, RectAxis.X - 40, RectAxis.Y);
+                g.DrawString("0", font, brush, RectAxis.X - 15, RectAxis.Bottom - 15);
+                if (n < 2 || total <= 0)
+                {
+                    return;
+                }
+                PointF[] pts = new PointF[n];
+                double sum = 0;
+                for (int i = 0; i < n; i++)
+                {
+                    sum += (double)data[i] * data[i];
+                    pts[i] = new PointF(RectAxis.X + RectAxis.Width * i / (float)(n - 1), (float)(RectAxis.Bottom - RectAxis.Height * sum / total));
+                }
+                g.DrawLines(new Pen(App.MGDSystemSetData.WaveColor), pts);
+                Pen dash = new Pen(Color.Red) { DashStyle = System.Drawing.Drawing2D.DashStyle.Dash };
+                int[] marks = { para.Int32InsertWaveEnergyStart[_Int32curveIndex], para.Int32InsertWaveEnergyEnd[_Int32curveIndex],
+                    para.Int32TotalWaveEnergyStart[_Int32curveIndex], para.Int32TotalWaveEnergyEnd[_Int32curveIndex] };
+                foreach (int m in marks)
+                {
+                    if (m >= 0 && m < n)
+                    {
+                        g.DrawLine(dash, pts[m].X, RectAxis.Y, pts[m].X, RectAxis.Bottom);
+                    }
+                }
+            }
         }
         /// <summary>
         /// 绘制时频谱

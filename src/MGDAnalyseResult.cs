@@ -13,7 +13,7 @@ namespace OBROVIA
         /// Filled only by ReadMGDAnalyseResult and exposed by no property; it is kept as read,
         /// trailing spaces removed.
         /// </summary>
-        private string m_MGDARFixId;                      // "属性预定义，在程序中已经固定"
+        private string m_MGDARFixId = string.Empty;       // "属性预定义，在程序中已经固定"
         private int m_I32AnalyseHammerN = 0;              // 分析用第几锤
         private int m_I32PreSentType = 0;                 // 预埋类型
         private int m_I32SpeedLength = 0;                 // 波速仪测量波长
@@ -269,7 +269,25 @@ namespace OBROVIA
 
         public bool WriteMGDAnalyseResult(ref byte[] buffer, int offset)
         {
-            return true;
+            bool blRet = true;
+            char charPadding = ' ';
+
+            // Same offsets as ReadMGDAnalyseResult, so a written record reads back unchanged.
+            BitConverterHelper.WriteBytes(m_MGDARFixId.PadRight(ConstDefine.MGDARI32MGDARFixIdLen, charPadding), buffer, offset, ConstDefine.MGDARI32MGDARFixIdLen);
+            BitConverterHelper.WriteBytes(I32AHN, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen);
+            BitConverterHelper.WriteBytes(I32PST, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen);
+            BitConverterHelper.WriteBytes(I32SL, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen);
+            BitConverterHelper.WriteBytes(FBP, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARI32SpeedLengthLen);
+            BitConverterHelper.WriteBytes(FHP, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARI32SpeedLengthLen + ConstDefine.MGDARI32PreSentTypeLen);
+            BitConverterHelper.WriteBytes(FDL, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARI32SpeedLengthLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARFBottomPositionLen);
+            BitConverterHelper.WriteBytes(FRL, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARI32SpeedLengthLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARFBottomPositionLen + ConstDefine.MGDARFHeadPositionLen);
+            BitConverterHelper.WriteBytes(I32WS, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARI32SpeedLengthLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARFBottomPositionLen + ConstDefine.MGDARFHeadPositionLen + ConstDefine.MGDARFDefectLocationLen);
+            BitConverterHelper.WriteBytes(I32LPF, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARI32SpeedLengthLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARFBottomPositionLen + ConstDefine.MGDARFHeadPositionLen + ConstDefine.MGDARFDefectLocationLen + ConstDefine.MGDARI32WaveSpeedLen);
+            BitConverterHelper.WriteBytes(I32HPF, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARI32SpeedLengthLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARFBottomPositionLen + ConstDefine.MGDARFHeadPositionLen + ConstDefine.MGDARFDefectLocationLen + ConstDefine.MGDARI32WaveSpeedLen + ConstDefine.MGDARI32LowPassFilterLen);
+            BitConverterHelper.WriteBytes(I32RFI, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARI32SpeedLengthLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARFBottomPositionLen + ConstDefine.MGDARFHeadPositionLen + ConstDefine.MGDARFDefectLocationLen + ConstDefine.MGDARI32WaveSpeedLen + ConstDefine.MGDARI32LowPassFilterLen + ConstDefine.MGDARI32HighPassFilterLen);
+            BitConverterHelper.WriteBytes(I32EM, buffer, offset + ConstDefine.MGDARI32MGDARFixIdLen + ConstDefine.MGDARI32AnalyseHammerNLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARI32SpeedLengthLen + ConstDefine.MGDARI32PreSentTypeLen + ConstDefine.MGDARFBottomPositionLen + ConstDefine.MGDARFHeadPositionLen + ConstDefine.MGDARFDefectLocationLen + ConstDefine.MGDARI32WaveSpeedLen + ConstDefine.MGDARI32LowPassFilterLen + ConstDefine.MGDARI32HighPassFilterLen + ConstDefine.MGDARI32RefinementIndexLen);
+
+            return blRet;
         }
         #endregion
     }

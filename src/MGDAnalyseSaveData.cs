@@ -84,17 +84,6 @@ namespace OBROVIA
                     PasteWaveData.Add(mGDWavePara.LFMGDDrawData[ii]);
                 }
             }
-            if (App.MGDSystemSetData.BIsModeifyExCompressStatus)
-            {
-                m_AvgExtendmultiple = App.MGDSystemSetData.Int32AvgWaveExtendIndex;
-                m_Extendmultiple = App.MGDSystemSetData.INt32ExtendIndex;
-            }
-            else
-            {
-                m_AvgExtendmultiple = 0;
-                m_Extendmultiple = 0;
-            }
-            m_WaveMovePre = App.MGDSystemSetData.Int32WaveUDMovePre;
             if (mGDWavePara.STDefectDefine.Int32Chn != mGDWavePara.Int32CurrentSelectWave)
             {
                 mGDWavePara.STDefectDefine.ClearDefect();
@@ -198,7 +187,24 @@ namespace OBROVIA
                     _AvgCalCHn.Add(0);
                 }
             }
+        }
 
+        /// <summary>
+        /// 获取系统设置中的存储值 (reads App; GetValue itself stays App-free)
+        /// </summary>
+        public void GetSystemSetValue()
+        {
+            if (App.MGDSystemSetData.BIsModeifyExCompressStatus)
+            {
+                m_AvgExtendmultiple = App.MGDSystemSetData.Int32AvgWaveExtendIndex;
+                m_Extendmultiple = App.MGDSystemSetData.INt32ExtendIndex;
+            }
+            else
+            {
+                m_AvgExtendmultiple = 0;
+                m_Extendmultiple = 0;
+            }
+            m_WaveMovePre = App.MGDSystemSetData.Int32WaveUDMovePre;
             m_I32LengthStandardSelect = App.MGDPrintSetInfo.ElengthStandrad;//长度判定标准
         }
 

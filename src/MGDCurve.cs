@@ -1943,7 +1943,7 @@ namespace OBROVIA
                     int intermalstartA = -1;
                     int intermalendA = -1;
                     SolidBrush temp1 = new SolidBrush(System.Drawing.Color.DeepSkyBlue);
-                    if (_EfillMode == FillMode.Forefill || _EfillMode == FillMode.TwoWayfill)
+                    if (_EfillMode == FillMode.Forwardfill || _EfillMode == FillMode.TwoWayfill)
                     {
                         for (int m = 0; m < listPointF.Count; m++)
                         {

@@ -982,7 +982,7 @@ namespace OBROVIA
                 int nstart = -1;
                 int nend = -1;
                 System.Drawing.SolidBrush S = new System.Drawing.SolidBrush(System.Drawing.Color.DeepSkyBlue);
-                if (_EfillMode == FillMode.Solidfill || _EfillMode == FillMode.TwoWayfill)
+                if (_EfillMode == FillMode.Forwardfill || _EfillMode == FillMode.TwoWayfill)
                 {
 
                     for (int i = 0; i < pointFs.Count; i++)

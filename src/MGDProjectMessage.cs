@@ -9,11 +9,7 @@ namespace OBROVIA
     {
         #region  工程信息格式定义
 
-        /// <summary>
-        /// This stays null until ReadMGDProjectMessage runs, so the write method needs a prior read
-        /// or PadRight will fail on null.
-        /// </summary>
-        private string m_MGDPMFixId;                           // "属性预定义，在程序中已经固定"
+        private string m_MGDPMFixId = string.Empty;            // "属性预定义，在程序中已经固定"
         private string m_STRProjectName = string.Empty;        // 工程名称
         private string m_STRItemName = string.Empty;           // 工程名称
         private string m_STRMaoGanID = string.Empty;           // 锚杆编号

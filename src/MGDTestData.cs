@@ -126,28 +126,22 @@ namespace OBROVIA
             for (int index = 0; index < I32SampleNumber; index++)
             {
                 float[] FData = m_LFAData[index];
-                float FIsExistWave = m_LIIsExistWave[index];
+                float FIsExistWave = 0;
 
                 for (int i = 0; i < I32SampleLength; i++)
                 {
-                    FData[i] = BitConverter.ToSingle(buffer, offset);
+                    BitConverterHelper.WriteBytes(FData[i], buffer, offset);
 
                     offset = offset + ConstDefine.MGDTDFAData;
 
                     FIsExistWave = (FData[i] != 0) ? FData[i] : FIsExistWave;
                 }
 
+                // The reader skips one byte after a wave with data; it is left zero here.
                 if (FIsExistWave != 0)
                 {
-                    m_LIIsExistWave.Add(1);
                     offset = offset + 1;
                 }
-                else
-                {
-                    m_LIIsExistWave.Add(0);
-                }
-
-                LFAD.Add(FData);
         }
 
         return blRet;

@@ -12,7 +12,7 @@ namespace OBROVIA
         /// <summary>
         /// 工程名称
         /// </summary>
-        private string m_ProjectName = string.Empty;
+        internal string m_ProjectName = string.Empty;
 
         private string m_STRState = string.Empty;
         public string STRState
@@ -93,7 +93,7 @@ namespace OBROVIA
 
 
 
-        private Int32 m_I32StandradSelect = 0;
+        internal Int32 m_I32StandradSelect = 0;
         public Int32 I32StandradSelect
         {
             get { return m_I32StandradSelect; }
@@ -141,7 +141,7 @@ namespace OBROVIA
            }
         }
 
-        private int m_I32MaoGanType = 0;
+        internal int m_I32MaoGanType = 0;
         public int I32MaoGanType
         {
             get { return m_I32MaoGanType; }
@@ -162,7 +162,7 @@ namespace OBROVIA
         }
 
 
-        private Int32 m_I32LengthJudgment = 0;
+        internal Int32 m_I32LengthJudgment = 0;
         public Int32 I32LengthJudgment
         {
             get { return m_I32LengthJudgment; }
@@ -181,7 +181,7 @@ namespace OBROVIA
                 }
             }
         }
-        private Int32 m_I32FullnessJudge = 0;
+        internal Int32 m_I32FullnessJudge = 0;
 
         public Int32 I32FullnessJudge
         {
@@ -207,7 +207,7 @@ namespace OBROVIA
         /// <summary>
         /// Grouting material starts at 1, which is 砂浆 in GetGroutingMaterialstr.
         /// </summary>
-        private int m_I32GroutingMaterial = 1;
+        internal int m_I32GroutingMaterial = 1;
         public int I32GroutingMaterial
         {
             get { return m_I32GroutingMaterial; }
@@ -226,7 +226,7 @@ namespace OBROVIA
                 }
             }
         }
-        private int m_I32MortarMarking = 0;
+        internal int m_I32MortarMarking = 0;
         public int I32MortarMarking
         {
             get { return m_I32MortarMarking; }
@@ -245,7 +245,7 @@ namespace OBROVIA
                 }
             }
         }
-        private int m_I32SurRockGrade = 0;
+        internal int m_I32SurRockGrade = 0;
         public int I32SurRockGrade
         {
             get { return m_I32SurRockGrade; }
@@ -264,7 +264,7 @@ namespace OBROVIA
                 }
             }
         }
-        private int m_I32MaoGuGrade = 0;
+        internal int m_I32MaoGuGrade = 0;
         public int I32MaoGuGrade
         {
             get { return m_I32MaoGuGrade; }
@@ -287,7 +287,7 @@ namespace OBROVIA
         /// STRCompleteState is appended to the conclusion line only for the defect channel; see
         /// GetCompleteState.
         /// </summary>
-        private string m_STRCompleteState = string.Empty;
+        internal string m_STRCompleteState = string.Empty;
         public string STRCompleteState
         {
             get { return m_STRCompleteState; }
@@ -307,7 +307,7 @@ namespace OBROVIA
             }
         }
        
-        private string m_STRMemo = string.Empty;
+        internal string m_STRMemo = string.Empty;
         public string STRMemo
         {
             get { return m_STRMemo; }
@@ -328,7 +328,7 @@ namespace OBROVIA
         }
 
 
-        private float m_FMeasureLength = 0.0f;
+        public float m_FMeasureLength = 0.0f;
 
         public float FMeasureLength
         {
@@ -365,7 +365,7 @@ namespace OBROVIA
             }
         }
 
-        private int m_ExponentialAmplification = 0;
+        public int m_ExponentialAmplification = 0;
         /// <summary>
         /// 指数放大增大值
         /// </summary>
@@ -398,7 +398,7 @@ namespace OBROVIA
         /// DesignFullness does not appear in the conclusion line, so it does not rebuild STRState.
         /// MeasuredFullness does.
         /// </summary>
-        private Int32 m_DesignFullness = 0;
+        internal Int32 m_DesignFullness = 0;
         public Int32 DesignFullness
         {
             get { return m_DesignFullness; }
@@ -421,7 +421,7 @@ namespace OBROVIA
         /// Measured fullness starts at 100 and is printed as a percentage, so the default prints as
         /// 100%.
         /// </summary>
-        private Int32 m_MeasuredFullness = 100;
+        internal Int32 m_MeasuredFullness = 100;
         public Int32 MeasuredFullness
         {
             get { return m_MeasuredFullness; }
@@ -459,7 +459,7 @@ namespace OBROVIA
             }
         }
 
-        private string m_UnitID = string.Empty;
+        internal string m_UnitID = string.Empty;
         public string UnitID
         {
             get { return m_UnitID; }
@@ -477,7 +477,7 @@ namespace OBROVIA
                 }
             }
         }
-        private string m_MaoGanLocation = string.Empty;
+        internal string m_MaoGanLocation = string.Empty;
         public string MaoGanLocation
         {
             get { return m_MaoGanLocation; }
@@ -498,7 +498,7 @@ namespace OBROVIA
 
       
 
-        private string m_MaoGanID = string.Empty;
+        internal string m_MaoGanID = string.Empty;
         public string MaoGanID
         {
             get { return m_MaoGanID; }
@@ -521,7 +521,7 @@ namespace OBROVIA
         /// Date strings are stored as given. Unlike the text fields, they are not trimmed of NUL
         /// characters.
         /// </summary>
-        private string m_GroutingDate = string.Empty;
+        internal string m_GroutingDate = string.Empty;
         public string GroutingDate
         {
             get { return m_GroutingDate; }
@@ -540,7 +540,7 @@ namespace OBROVIA
             }
         }
 
-        private string m_TestDate = string.Empty;
+        internal string m_TestDate = string.Empty;
         public string TestDate
         {
             get { return m_TestDate; }
@@ -559,7 +559,7 @@ namespace OBROVIA
             }
         }
 
-        private string m_ReportDate = string.Empty;
+        internal string m_ReportDate = string.Empty;
         public string ReportDate
         {
             get { return m_ReportDate; }
@@ -578,7 +578,7 @@ namespace OBROVIA
             }
         }
 
-        private string m_EngineName = string.Empty;
+        internal string m_EngineName = string.Empty;
         public string EngineName
         {
             get { return m_EngineName; }
@@ -598,7 +598,7 @@ namespace OBROVIA
         }
 
 
-        private string m_ContractSection = string.Empty;
+        internal string m_ContractSection = string.Empty;
         public string ContractSection
         {
             get { return m_ContractSection; }
@@ -617,7 +617,7 @@ namespace OBROVIA
             }
         }
 
-        private string m_InspectionSite = string.Empty;
+        internal string m_InspectionSite = string.Empty;
         public string InspectionSite
         {
             get { return m_InspectionSite; }
@@ -636,7 +636,7 @@ namespace OBROVIA
             }
         }
 
-        private string m_ConstructionUnit = string.Empty;
+        internal string m_ConstructionUnit = string.Empty;
         public string ConstructionUnit
         {
             get { return m_ConstructionUnit; }
@@ -654,7 +654,7 @@ namespace OBROVIA
                 }
             }
         }
-        private string m_SupervisionUnit = string.Empty;
+        internal string m_SupervisionUnit = string.Empty;
         public string SupervisionUnit
         {
             get { return m_SupervisionUnit; }
@@ -672,9 +672,9 @@ namespace OBROVIA
                 }
             }
         }
-        private string m_TestUnit = string.Empty;
+        internal string m_TestUnit = string.Empty;
      
-        private string m_TestPeople = string.Empty;
+        internal string m_TestPeople = string.Empty;
         public string TestPeople
         {
             get { return m_TestPeople; }
@@ -693,7 +693,7 @@ namespace OBROVIA
             }
         }
 
-        private string m_MachineID = string.Empty;
+        internal string m_MachineID = string.Empty;
         public string MachineID
         {
             get { return m_MachineID; }
@@ -715,7 +715,7 @@ namespace OBROVIA
         /// <summary>
         /// 仪器型号
         /// </summary>
-        private int m_InstrumentModel = 0;
+        internal int m_InstrumentModel = 0;
         public int InstrumentModel
         {
             get { return m_InstrumentModel; }
@@ -734,7 +734,7 @@ namespace OBROVIA
             }
         }
 
-        private float m_FPresetLength = 0.0f;
+        public float m_FPresetLength = 0.0f;
         public float FPresetLength
         {
             get { return m_FPresetLength; }
@@ -760,7 +760,7 @@ namespace OBROVIA
             }
         }
 
-        private float m_FExposedLength = 0.0f;
+        public float m_FExposedLength = 0.0f;
         public float FExposedLength
         {
             get { return m_FExposedLength; }
@@ -786,7 +786,7 @@ namespace OBROVIA
             }
         }
 
-        private int m_I32MaoGanDiameter;
+        internal int m_I32MaoGanDiameter;
         public int I32MaoGanDiameter
         {
             get { return m_I32MaoGanDiameter; }
@@ -805,7 +805,7 @@ namespace OBROVIA
             }
         }
 
-        private int m_I32HighPassFilter = 0;
+        public int m_I32HighPassFilter = 0;
         public int I32HighPassFilter
         {
             get { return m_I32HighPassFilter; }
@@ -832,7 +832,7 @@ namespace OBROVIA
             }
         }
 
-        private int m_I32LowPassFilter = 0;
+        public int m_I32LowPassFilter = 0;
         public int I32LowPassFilter
         {
             get { return m_I32LowPassFilter; }
@@ -857,7 +857,7 @@ namespace OBROVIA
             }
         }
 
-        private int m_I32GanTiWaveSpeed;
+        public int m_I32GanTiWaveSpeed;
         public int I32GanTiWaveSpeed
         {
             get { return m_I32GanTiWaveSpeed; }
@@ -884,7 +884,7 @@ namespace OBROVIA
             }
         }
 
-        private int m_I32GanXiWaveSpeed;
+        public int m_I32GanXiWaveSpeed;
         public int I32GanXiWaveSpeed
         {
             get { return m_I32GanXiWaveSpeed; }

@@ -16,6 +16,7 @@ namespace OBROVIA
         AffectsParentMeasure = 8,
         AffectsParentArrange = 16,
         Inherits = 32,
+        SampleOption = 64,
 	}
 
 	public class SampleMetadata : FrameworkPropertyMetadata

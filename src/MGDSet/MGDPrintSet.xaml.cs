@@ -7,8 +7,6 @@ using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Input;
 
-using Xceed.Wpf.Toolkit.PropertyGrid;
-using Xceed.Wpf.Toolkit.PropertyGrid.Editors;
 using Newtonsoft.Json.Linq;
 
 namespace OBROVIA.MGDSet
