@@ -80,11 +80,8 @@ namespace OBROVIA
             return IsOpen;
         }
 
-        /// <summary>
-        /// Writes the file with the record's state in its analysis area. bSystemSet also stores the
-        /// App settings that travel with it (MGDAnalyseSaveData.GetSystemSetValue).
-        /// </summary>
-        public void SaveFile(string path, MGDWavePara mGDWavePara, bool bSystemSet = true)
+        /// <summary>Writes the file with the record's state in its analysis area.</summary>
+        public void SaveFile(string path, MGDWavePara mGDWavePara)
         {
             if (!IsOpen)
             {
@@ -92,10 +89,6 @@ namespace OBROVIA
             }
             MGDAnalyseSaveData sd = CMGDAnalyseSaveData;
             sd.GetValue(mGDWavePara);
-            if (bSystemSet)
-            {
-                sd.GetSystemSetValue();
-            }
             byte[] buffer;
             if (MGDOpenFileType == OpenFileType.NewMGD || MGDOpenFileType == OpenFileType.NewMGDAnalyseBasicNew)
             {

@@ -114,12 +114,27 @@ namespace OBROVIA
 
         /// <summary>
         /// A click on a curve that is not selected (MGDCurve): it becomes the current channel, is
-        /// highlighted, and the amplification menu shows its zoom level (1..8).
+        /// highlighted, the parameter panel shows its own lengths, speeds, filters and gain, and
+        /// the amplification menu its zoom level (1..8).
         /// </summary>
         public void WaveSelectDeal(int chn, int zoomRate)
         {
-            App.MGDWaveParaMsg.Int32CurrentSelectWave = chn;
+            MGDWavePara para = App.MGDWaveParaMsg;
+            para.Int32CurrentSelectWave = chn;
             mainDisplayView.ControlSelectMGDCurve(chn);
+            // BIsSwitchChn keeps these assignments from counting as edits of the file.
+            ProjectMessagePara msg = para.CProjectMessagePara;
+            ProjectMessagePara wave = para.LCWaveMessage[chn];
+            para.BIsSwitchChn = true;
+            msg.FPresetLength = wave.m_FPresetLength;
+            msg.FMeasureLength = wave.m_FMeasureLength;
+            msg.FExposedLength = wave.m_FExposedLength;
+            msg.I32GanTiWaveSpeed = wave.m_I32GanTiWaveSpeed;
+            msg.I32GanXiWaveSpeed = wave.m_I32GanXiWaveSpeed;
+            msg.I32HighPassFilter = wave.m_I32HighPassFilter;
+            msg.I32LowPassFilter = wave.m_I32LowPassFilter;
+            msg.ExponentialAmplification = wave.m_ExponentialAmplification;
+            para.BIsSwitchChn = false;
             MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
             if (mainWindow != null)
             {

@@ -84,6 +84,17 @@ namespace OBROVIA
                     PasteWaveData.Add(mGDWavePara.LFMGDDrawData[ii]);
                 }
             }
+            if (App.MGDSystemSetData.BIsModeifyExCompressStatus)
+            {
+                m_AvgExtendmultiple = App.MGDSystemSetData.Int32AvgWaveExtendIndex;
+                m_Extendmultiple = App.MGDSystemSetData.INt32ExtendIndex;
+            }
+            else
+            {
+                m_AvgExtendmultiple = 0;
+                m_Extendmultiple = 0;
+            }
+            m_WaveMovePre = App.MGDSystemSetData.Int32WaveUDMovePre;
             if (mGDWavePara.STDefectDefine.Int32Chn != mGDWavePara.Int32CurrentSelectWave)
             {
                 mGDWavePara.STDefectDefine.ClearDefect();
@@ -187,24 +198,7 @@ namespace OBROVIA
                     _AvgCalCHn.Add(0);
                 }
             }
-        }
 
-        /// <summary>
-        /// 获取系统设置中的存储值 (reads App; GetValue itself stays App-free)
-        /// </summary>
-        public void GetSystemSetValue()
-        {
-            if (App.MGDSystemSetData.BIsModeifyExCompressStatus)
-            {
-                m_AvgExtendmultiple = App.MGDSystemSetData.Int32AvgWaveExtendIndex;
-                m_Extendmultiple = App.MGDSystemSetData.INt32ExtendIndex;
-            }
-            else
-            {
-                m_AvgExtendmultiple = 0;
-                m_Extendmultiple = 0;
-            }
-            m_WaveMovePre = App.MGDSystemSetData.Int32WaveUDMovePre;
             m_I32LengthStandardSelect = App.MGDPrintSetInfo.ElengthStandrad;//长度判定标准
         }
 
@@ -417,7 +411,7 @@ namespace OBROVIA
             }
             for (int ii = 0; ii < 16; ii++)
             {
-                m_Int32IsUporDownSide[ii] = (BitConverter.ToInt32(buffer, Int32Offset + 16 + 32 + 16 + 32 + 4 * ii));
+                m_Int32IsUporDownSide[ii] = (BitConverter.ToInt32(buffer, Int32Offset + 16 + 32 + 16 + 16 + 64 + 4 * ii));
             }
 
             Int32 Int32BasicOffset = Int32Offset + 16 + 32 + 32 + 128;
@@ -789,7 +783,7 @@ namespace OBROVIA
             }
             for (int ii = 0; ii < 16; ii++)
             {
-                MyBitConvert.Int32InBytes(m_Int32IsUporDownSide[ii], buffer, Int32Offset + 16 + 32 + 16 + 32 + 4 * ii);
+                MyBitConvert.Int32InBytes(m_Int32IsUporDownSide[ii], buffer, Int32Offset + 16 + 32 + 16 + 16 + 64 + 4 * ii);
             }
 
             Int32 Int32BaiscOffset = Int32Offset + 32 + 16 + 32 + 128;

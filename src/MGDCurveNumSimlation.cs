@@ -311,7 +311,7 @@ namespace OBROVIA
             else
             {
                 _FmaxX = (float)40;
-                _FmaxVY = (float)40;
+                _FmaxVX = (float)40;
             }
             if (_Int32SampleNumber != 0)
             {

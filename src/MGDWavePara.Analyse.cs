@@ -489,17 +489,8 @@ namespace OBROVIA
         /// </summary>
         public static float[] InstantPhase(float[] x, int n)
         {
-            int len = 1;
-            while (len < 2 * n) len <<= 1;
-            double[] re = new double[len], im = new double[len];
-            for (int i = 0; i < n; i++) re[i] = x[i];
-            DealFft(re, im, false);
-            for (int i = 1; i < len; i++)
-            {
-                double g = i < len / 2 ? 2 : (i == len / 2 ? 1 : 0);
-                re[i] *= g; im[i] *= g;
-            }
-            DealFft(re, im, true);
+            double[] re, im;
+            AnalyticSignal(x, n, out re, out im);
             float[] ph = new float[n];
             for (int i = 0; i < n; i++)
             {

@@ -504,15 +504,15 @@ namespace OBROVIA
         }
 
         /// <summary>
-        /// Hilbert denoising: envelope and phase from the analytic signal; the envelope is
-        /// smoothed over 2·rank+1 samples and where it stays under valve % of its maximum the
-        /// wave is set to 0; elsewhere the wave is envelope·cos(phase).
+        /// Analytic signal (Hilbert transform) of the first n samples, zero padded so that it
+        /// does not wrap around: re is the signal, im its Hilbert transform.
         /// </summary>
-        public static float[] HilbertDenoise(float[] x, int valve, int rank)
+        private static void AnalyticSignal(float[] x, int n, out double[] re, out double[] im)
         {
-            int n = x.Length, len = 1;
-            while (len < 2 * n) len <<= 1; // zero padded: no wrap-around
-            double[] re = new double[len], im = new double[len];
+            int len = 1;
+            while (len < 2 * n) len <<= 1;
+            re = new double[len];
+            im = new double[len];
             for (int i = 0; i < n; i++) re[i] = x[i];
             DealFft(re, im, false);
             for (int i = 1; i < len; i++)
@@ -521,6 +521,18 @@ namespace OBROVIA
                 re[i] *= g; im[i] *= g;
             }
             DealFft(re, im, true);
+        }
+
+        /// <summary>
+        /// Hilbert denoising: envelope and phase from the analytic signal; the envelope is
+        /// smoothed over 2·rank+1 samples and where it stays under valve % of its maximum the
+        /// wave is set to 0; elsewhere the wave is envelope·cos(phase).
+        /// </summary>
+        public static float[] HilbertDenoise(float[] x, int valve, int rank)
+        {
+            int n = x.Length;
+            double[] re, im;
+            AnalyticSignal(x, n, out re, out im);
             double[] env = new double[n];
             double max = 0;
             for (int i = 0; i < n; i++)

@@ -130,6 +130,11 @@ namespace OBROVIA
             ProjectMessagePara p = CProjectMessagePara;
             OpenFileType type = appFile.MGDOpenFileType;
             List<float[]> waves = new List<float[]>();
+            // what only an analysis area holds starts empty for each file
+            p.m_UnitID = p.m_ReportDate = p.m_TestDate = p.m_ContractSection = p.m_InspectionSite = p.m_ConstructionUnit = string.Empty;
+            p.m_SupervisionUnit = p.m_TestUnit = p.m_TestPeople = p.m_MachineID = p.m_STRCompleteState = string.Empty;
+            p.m_InstrumentModel = p.m_DesignFullness = p.m_I32LengthJudgment = p.m_I32FullnessJudge = p.m_I32MaoGuGrade = 0;
+            p.m_MeasuredFullness = 100;
             if (type == OpenFileType.NewMGD || type == OpenFileType.NewMGDAnalyseBasicNew)
             {
                 MGDTestArgs ta = appFile.CMGDTestArgs;
@@ -217,6 +222,19 @@ namespace OBROVIA
             {
                 SetAnalyseSaveData(appFile.CMGDAnalyseSaveData);
             }
+            if (type == OpenFileType.NewMGDAnalyseBasicOld || type == OpenFileType.NewMGDAnalyseBasieOldAddWave)
+            {
+                // old-based files hold the drawn waves (SetAnalyseDataToOldSource): apply nothing again
+                for (int ii = 0; ii < MaxWaveSlot; ii++)
+                {
+                    LeftDataCount[ii] = RightDataCount[ii] = UpOrDownCount[ii] = IsWaveReserve[ii] = IsCalFilter[ii] = Int32IsUporDownSide[ii] = 0;
+                    LCWaveMessage[ii].m_ExponentialAmplification = 0;
+                    LInt32IntegralIndex[ii] = SourceIntegralIndex;
+                    WaveLetDealType[ii].Clear();
+                    WaveLetDealValve[ii].Clear();
+                    WaveLetDealRank[ii].Clear();
+                }
+            }
             else if (type == OpenFileType.OldMGDAnalyseBasicOld && appFile.BIsOldAnalyse)
             {
                 SetOldAnalyseData(appFile.OldMGDFileAnalyse);
@@ -231,6 +249,7 @@ namespace OBROVIA
                 CalReflectionExtraction();
                 CalNumericalSimulation();
             }
+            p.OnPropertyChanged(string.Empty);        // every bound value changed
             BIsDeal = false;
             BIsSwitchChn = false;
             BLsSetOpenFileValue = false;

@@ -232,8 +232,7 @@ namespace OBROVIA
 
         private bool LoadFile(string strFilePath)
         {
-            App.AppFile.OpenFile(strFilePath);
-            if (!App.AppFile.IsOpen)
+            if (!App.AppFile.OpenFile(strFilePath))
             {
                 return false;
             }
@@ -337,7 +336,6 @@ namespace OBROVIA
             myMainView.messageControl.UpdateValue();
             App.AppFile.SaveFile(App.FileProject.OpenFile, App.MGDWaveParaMsg);
             App.FileProject.AddNotApplyPorjectFilePath();
-            App.FileProject.GetPath();
             myMainView.paraBar.InitialTreeNode(App.FileProject.FileDocumentPath, App.FileProject.FilePath, App.FileProject.IsFileAnalyse);
             App.MGDWaveParaMsg.BIsDeal = false;
             UpdateStatusInfo("保存完毕：" + App.FileProject.OpenFile, 0);

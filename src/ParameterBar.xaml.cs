@@ -275,10 +275,11 @@ namespace OBROVIA
                 App.AppFile.CloseFile();
                 MainWindow frame = Application.Current.MainWindow as MainWindow;
             }
-            // Both lists are removed at the same position so folders and their file lists stay
+            // The lists are removed at the same position so folders and their file lists stay
             // aligned.
             App.FileProject.FileDocumentPath.RemoveAt(ii - 1);
             App.FileProject.FilePath.RemoveAt(ii - 1);
+            App.FileProject.IsFileAnalyse.RemoveAt(ii - 1);
             InitialTreeNode(App.FileProject.FileDocumentPath, App.FileProject.FilePath, App.FileProject.IsFileAnalyse);
         }
 

@@ -931,7 +931,7 @@ namespace OBROVIA
         /// Listeners are read into a local variable before the call, so a handler removed between
         /// the null check and the call does not cause a null dereference.
         /// </summary>
-        private void OnPropertyChanged(string propertyName)
+        internal void OnPropertyChanged(string propertyName)
         {
             if (PropertyChanged != null)
                 this.PropertyChanged(this,
