@@ -499,8 +499,8 @@ namespace OBROVIA
         }
 
         /// <summary>
-        /// The drawn waves of the open file: the channels, then the average (CMyExcel heads the
-        /// last column AVG).
+        /// The drawn waves of the open file as LFMGDDrawData holds them: the average first (CMyExcel
+        /// puts data[0] under its last column, AVG), then the channels.
         /// </summary>
         private void OutPutExcelCmd()
         {
@@ -510,12 +510,7 @@ namespace OBROVIA
             {
                 return;
             }
-            List<float[]> data = new List<float[]>();
-            for (int chn = 1; chn <= para.WaveChnNumber; chn++)
-            {
-                data.Add(para.LFMGDDrawData[chn]);
-            }
-            data.Add(para.LFMGDDrawData[0]);
+            List<float[]> data = para.LFMGDDrawData.GetRange(0, para.WaveChnNumber + 1);
             CustomWait.Start();
             excel.DoExportExcel(data, para.WaveDataNumber, para.CProjectMessagePara.FSampleInterval, para.FSenCoefficient, para.LInt32IntegralIndex[para.Int32CurrentSelectWave]);
             CustomWait.Stop();
