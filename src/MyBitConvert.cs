@@ -6,12 +6,12 @@ namespace OBROVIA
     {
         public static void Int32InBytes(int value, byte[] buffer, int offset)
         {
-            Array.Copy(BitConverter.GetBytes(value), 0, buffer, offset, 4);
+            BitConverterHelper.WriteBytes(value, buffer, offset);
         }
 
         public static void SingleInBytes(float value, byte[] buffer, int offset)
         {
-            Array.Copy(BitConverter.GetBytes(value), 0, buffer, offset, 4);
+            BitConverterHelper.WriteBytes(value, buffer, offset);
         }
 
         /// <summary>UTF-8 score of buffer[offset .. offset+length) (0 = not UTF-8).</summary>
