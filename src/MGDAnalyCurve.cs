@@ -510,6 +510,9 @@ namespace OBROVIA
                 nVInside = App.MGDWaveParaMsg.LCWaveMessage[INT32CurveIndex].m_I32GanXiWaveSpeed;
                 switch (App.MGDWaveParaMsg.EAnalyseWaveType)
                 {
+                    case AnalyseWaveType.EnergyMap:
+                        FAYData = App.MGDWaveParaMsg.LFMGDDrawData[_Int32curveIndex];
+                        break;
                     case AnalyseWaveType.TimeFrequencyAnalysis:
                         // Time-frequency keeps the time-domain wave and the list of spectra. The
                         // list sets the colour scale in CalculateRadio type 4.

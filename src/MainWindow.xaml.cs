@@ -23,10 +23,14 @@ namespace OBROVIA
     {
         private const int RecentMax = 8;
         private PrintDialog _printDialog = new PrintDialog();
+        private bool _bReportColumnsSized;
 
         public MainWindow()
         {
             InitializeComponent();
+            // MainView.xaml shows both pages at first. The report page is collapsed before the first
+            // layout, because its curve reads the empty report list when it is first sized.
+            SetReportMode(false);
             Title = myAppVersionInfo.AppName;
             InitializeCommandBindings();
         }
@@ -964,14 +968,6 @@ namespace OBROVIA
             }
         }
 
-        /// <summary>
-        /// MainView.xaml shows both pages at first; the main page is the one to start with.
-        /// </summary>
-        private void Window_Loaded(object sender, RoutedEventArgs e)
-        {
-            SetReportMode(false);
-        }
-
         private void Window_Closing(object sender, CancelEventArgs e)
         {
             e.Cancel = !ConfirmSaveChanges();
@@ -1008,6 +1004,14 @@ namespace OBROVIA
             myMainView.ExportRight.UpdateReportMessage();
             myMainView.exportReportLeft.UpdateStandradSelectMessage();
             SetReportMode(true);
+            if (!_bReportColumnsSized)
+            {
+                // The report list sizes its columns when it is loaded, but it was loaded collapsed,
+                // 0 wide. It is sized again once it is first shown.
+                _bReportColumnsSized = true;
+                myMainView.UpdateLayout();
+                myMainView.ExportRight.gDagaGrid.RaiseEvent(new RoutedEventArgs(FrameworkElement.LoadedEvent));
+            }
         }
 
         private void ExitReport()
