@@ -12,13 +12,22 @@ namespace OBROVIA
     public static class DrawImageTool
     {
         /// <summary>
-        /// A blank 32-bit bitmap, or null for an empty size.
+        /// A white 24-bit Bgr24 bitmap, or null for an empty size. Its memory layout is GDI+'s
+        /// Format24bppRgb, so callers can wrap the back buffer as such a GDI+ bitmap and draw into it.
         /// </summary>
         public static WriteableBitmap CreateWriteableBitmap(int width, int height, int dpiX, int dpiY)
         {
             if (width <= 0 || height <= 0)
                 return null;
-            return new WriteableBitmap(width, height, dpiX, dpiY, PixelFormats.Pbgra32, null);
+            WriteableBitmap bitmap = new WriteableBitmap(width, height, dpiX, dpiY, PixelFormats.Bgr24, null);
+            // A new bitmap is all zeros, which is black; the callers draw on a white start.
+            byte[] white = new byte[width * 3 * height];
+            for (int i = 0; i < white.Length; i++)
+            {
+                white[i] = 255;
+            }
+            bitmap.WritePixels(new System.Windows.Int32Rect(0, 0, width, height), white, width * 3, 0);
+            return bitmap;
         }
 
         /// <summary>
