@@ -425,6 +425,53 @@ namespace OBROVIA
         }
 
         /// <summary>
+        /// 固定参数分析: each flagged value of the fixed-parameter dialog replaces the opened file's
+        /// own, in the panel's record and, for the lengths and wave speeds, in every wave.
+        /// </summary>
+        public void SetFixArgs(FixArgs fix)
+        {
+            ProjectMessagePara p = CProjectMessagePara;
+            List<ProjectMessagePara> records = LCWaveMessage.GetRange(0, WaveChnNumber + 1);
+            records.Add(p);
+            foreach (ProjectMessagePara w in records)
+            {
+                if (fix.BIsFixPreGanLength)
+                {
+                    w.m_FPresetLength = fix.FPresetLength;
+                }
+                if (fix.BIsFixMeasureLength)
+                {
+                    w.m_FMeasureLength = fix.FMeasureLength;
+                }
+                if (fix.BIsFixGanTiWaveSpeed)
+                {
+                    w.m_I32GanTiWaveSpeed = fix.I32GanTiWaveSpeed;
+                }
+                if (fix.BIsFixGanXiWaveSpeed)
+                {
+                    w.m_I32GanXiWaveSpeed = fix.I32GanXiWaveSpeed;
+                }
+                if (fix.BIsFixExposeLength)
+                {
+                    w.m_FExposedLength = fix.FExposedLength;
+                }
+            }
+            if (fix.BIsFixMaoGanDiameter)
+            {
+                p.m_I32MaoGanDiameter = fix.I32MaoGanDiameter;
+            }
+            if (fix.BIsFixDesignCompactness)
+            {
+                p.m_DesignFullness = fix.DesignFullness;
+            }
+            if (fix.BIsFixMeasureCompactness)
+            {
+                p.m_MeasuredFullness = fix.MeasuredFullness;
+            }
+            p.OnPropertyChanged(string.Empty);
+        }
+
+        /// <summary>
         /// 应用工程属性修改: copies the shown lengths, speeds, filters and gain to the selected wave
         /// (1), to every wave of this file (2), or also to every other file of the open project
         /// folder, which are saved (3).

@@ -237,6 +237,10 @@ namespace OBROVIA
                 return false;
             }
             App.MGDWaveParaMsg.SetValue(App.AppFile, true);
+            if (App.MGDWaveParaMsg.BIsFixArgsAnalysis)
+            {
+                App.MGDWaveParaMsg.SetFixArgs(App.MGDFixArgs);
+            }
             return true;
         }
 
@@ -329,11 +333,10 @@ namespace OBROVIA
         }
 
         /// <summary>
-        /// Commits the edit boxes, writes the open file and marks it analysed in the tree.
+        /// Writes the open file as its analysis stands and marks it analysed in the tree.
         /// </summary>
         private bool SaveCurrentFile()
         {
-            myMainView.messageControl.UpdateValue();
             App.AppFile.SaveFile(App.FileProject.OpenFile, App.MGDWaveParaMsg);
             App.FileProject.AddNotApplyPorjectFilePath();
             myMainView.paraBar.InitialTreeNode(App.FileProject.FileDocumentPath, App.FileProject.FilePath, App.FileProject.IsFileAnalyse);
@@ -377,7 +380,6 @@ namespace OBROVIA
                 MessageBox.Show(this, "请选择与当前项目不同的文件夹", "提示", MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }
-            myMainView.messageControl.UpdateValue();
             string openName = Path.GetFileName(App.FileProject.OpenFile);
             foreach (string name in App.FileProject.FilePath[doc])
             {

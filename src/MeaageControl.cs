@@ -567,9 +567,11 @@ namespace OBROVIA
             MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
             // Nothing is recalculated while BLsSetOpenFileValue is set. This keeps file loading,
             // which also changes this value, from starting a recalculation and redraw for every
-            // field it sets.
-            if (mainWindow != null && mainWindow.myMainView != null && !App.MGDWaveParaMsg.BLsSetOpenFileValue)
+            // field it sets. Without an open file there is no wave to amplify.
+            if (mainWindow != null && mainWindow.myMainView != null && !App.MGDWaveParaMsg.BLsSetOpenFileValue && App.AppFile.IsOpen)
             {
+                // the current wave is drawn again with the gain the binding recorded
+                App.MGDWaveParaMsg.ExponentialAmplification(App.MGDWaveParaMsg.Int32CurrentSelectWave);
                 //计算综合质量评判
                 App.MGDWaveParaMsg.CalComprehensive(false);
                 // In the analysis view, the current view is refreshed together with the main and
@@ -1329,18 +1331,22 @@ namespace OBROVIA
         private void ApplyButton_Click(object sender, RoutedEventArgs e)
         {
             // The radio buttons choose the scope passed to ApplyMessage (1, 2 or 3). If none is
-            // checked, nothing is applied.
+            // checked, nothing is applied. The rebuilt waves are drawn again.
+            MainWindow mainWindow = Application.Current.MainWindow as MainWindow;
             if (SingleRb1.IsChecked == true)
             {
                 App.MGDWaveParaMsg.ApplyMessage(1);
+                mainWindow.myMainView.curveStaff.RefreshDealtWave();
             }
             else if (SingleRb2.IsChecked == true)
             {
                 App.MGDWaveParaMsg.ApplyMessage(2);
+                mainWindow.myMainView.curveStaff.RefreshDealtWave();
             }
             else if (AllProjectRB.IsChecked == true)
             {
                 App.MGDWaveParaMsg.ApplyMessage(3);
+                mainWindow.myMainView.curveStaff.RefreshDealtWave();
             }
         }
         /********************************************************

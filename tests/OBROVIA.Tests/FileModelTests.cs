@@ -114,6 +114,16 @@ public class FileModelTests : IDisposable
         Assert.Equal(q.LFMGDSourceData[4], q.LFMGDDrawData[4]);
     }
 
+    [Fact]
+    public void FixedParametersReplaceTheOpenedFilesOwn()
+    {
+        MGDWavePara p = Load(NewFile("a.MGD", "p", "d"), OpenFileType.NewMGD);
+        string changed = null;
+        p.CProjectMessagePara.PropertyChanged += (s, e) => changed = e.PropertyName;
+        p.SetFixArgs(new FixArgs { BIsFixGanTiWaveSpeed = true, I32GanTiWaveSpeed = 4000, BIsFixMaoGanDiameter = true, I32MaoGanDiameter = 28, FMeasureLength = 9 });
+        Assert.Equal(new object[] { 4000, 4000, 4000, 28, 4.5f, 4.5f, "" }, new object[] { p.CProjectMessagePara.I32GanTiWaveSpeed, p.LCWaveMessage[0].m_I32GanTiWaveSpeed, p.LCWaveMessage[6].m_I32GanTiWaveSpeed, p.CProjectMessagePara.I32MaoGanDiameter, p.CProjectMessagePara.FMeasureLength, p.LCWaveMessage[3].m_FMeasureLength, changed });
+    }
+
     [Theory]
     [InlineData(3, OpenFileType.OldMGDAnalyseBasicOld)]
     [InlineData(10, OpenFileType.NewMGDAnalyseBasicOld)]
