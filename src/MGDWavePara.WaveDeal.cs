@@ -154,12 +154,17 @@ namespace OBROVIA
         public float[] WaveLetPreview(int chn, int type, int valve, int rank)
         {
             AddWaveLetDeal(chn, type, valve, rank);
-            float[] wave = BuildChn(chn);
-            int last = WaveLetDealType[chn].Count - 1;
-            WaveLetDealType[chn].RemoveAt(last);
-            WaveLetDealValve[chn].RemoveAt(last);
-            WaveLetDealRank[chn].RemoveAt(last);
-            return wave;
+            try
+            {
+                return BuildChn(chn);
+            }
+            finally
+            {
+                int last = WaveLetDealType[chn].Count - 1;
+                WaveLetDealType[chn].RemoveAt(last);
+                WaveLetDealValve[chn].RemoveAt(last);
+                WaveLetDealRank[chn].RemoveAt(last);
+            }
         }
 
         public void WaveCopy(int chn)
@@ -465,7 +470,11 @@ namespace OBROVIA
             int n = x.Length, block = 1 << rank;
             int len = (n + block - 1) / block * block;
             double[] a = new double[len];
-            for (int i = 0; i < len; i++) a[i] = x[i < n ? i : 2 * n - 2 - i];
+            for (int i = 0; i < len; i++)
+            {
+                int j = i % Math.Max(2 * n - 2, 1);
+                a[i] = x[j < n ? j : 2 * n - 2 - j];
+            }
             double thr = valve / 100.0 * DealAbsMax(x);
             int m = len;
             for (int lev = 0; lev < rank && m >= 4; lev++, m >>= 1)

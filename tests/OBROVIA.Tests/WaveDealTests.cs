@@ -97,6 +97,10 @@ public class WaveDealTests
         var p = Make(2, c => clean.Select((v, i) => v + (i % 2 == 0 ? .05f : -.05f)).ToArray());
         p.WaveLetDeal(1, 10, 3);
         Near(clean, p.LFMGDDrawData[1], 0.03);
+        // a short wave at the top rank the dialog offers, mirrored out to 1024 (that rank shrinks the wave too)
+        var s = Make(1, c => p.LFMGDSourceData[1].Take(256).ToArray());
+        s.WaveLetDeal(1, 10, 10);
+        Near(clean, s.LFMGDDrawData[1], 0.09, 0, 256);
         // Hilbert: a burst of 8 cycles, then noise under the valve
         float[] burst = Sine(1024, 16).Select((v, i) => i < 512 ? v : 0).ToArray();
         p.LFMGDSourceData[2] = burst.Select((v, i) => i < 512 ? v : (i % 3 - 1) * .02f).ToArray();
