@@ -85,6 +85,7 @@ namespace OBROVIA
             LBIsEditWaveEnergy.Clear(); Int32InsertWaveEnergyStart.Clear(); Int32InsertWaveEnergyEnd.Clear();
             Int32TotalWaveEnergyStart.Clear(); Int32TotalWaveEnergyEnd.Clear();
             WaveLetDealType.Clear(); WaveLetDealValve.Clear(); WaveLetDealRank.Clear();
+            _PasteBase.Clear(); _PasteIntegral.Clear();
             for (int ii = 0; ii < MaxWaveSlot; ii++)
             {
                 LCWaveMessage.Add(new ProjectMessagePara());

@@ -114,6 +114,21 @@ public class FileModelTests : IDisposable
         Assert.Equal(q.LFMGDSourceData[4], q.LFMGDDrawData[4]);
     }
 
+    [Fact]
+    public void APastedWaveEndsWithItsFile()
+    {
+        MGDAnalyseSaveData sd = Analysis(6, "p", "d");
+        sd.PasteWaveCount = 1;
+        sd.PasteWaveIndex.Add(2);
+        sd.PasteWaveData.Add(new float[64]);
+        MGDWavePara p = Load(NewFile("a.MGD", "p", "d", sd), OpenFileType.NewMGDAnalyseBasicNew);
+        Assert.True(p.LBIsPaste[2]);
+        var file = new CAppFile();
+        Assert.True(file.OpenFile(NewFile("b.MGD", "p", "d", null, 6, 128)));
+        p.SetValue(file, false);
+        Assert.Equal(p.LFMGDSourceData[2], p.LFMGDDrawData[2]);
+    }
+
     [Theory]
     [InlineData(3, OpenFileType.OldMGDAnalyseBasicOld)]
     [InlineData(10, OpenFileType.NewMGDAnalyseBasicOld)]
