@@ -36,12 +36,16 @@ namespace OBROVIA
 
         public bool OpenFile(string path)
         {
-            CloseFile();
             if (!File.Exists(path))
             {
                 return false;
             }
             byte[] buffer = File.ReadAllBytes(path);
+            if (GetOpenFileType(buffer) == OpenFileType.Error)
+            {
+                return false;
+            }
+            CloseFile();
             FileName = path;
             MGDOpenFileType = GetOpenFileType(buffer);
             switch (MGDOpenFileType)

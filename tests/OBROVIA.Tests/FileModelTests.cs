@@ -159,8 +159,10 @@ public class FileModelTests : IDisposable
         if (kind == 4) BitConverter.GetBytes(200).CopyTo(b, ConstDefine.MGDFHI32HeaderLen + 4);
         File.WriteAllBytes(path, b);
         var file = new CAppFile();
+        string open = NewFile("open.MGD", "p", "d");
+        Assert.True(file.OpenFile(open));
         Assert.False(file.OpenFile(path));
-        Assert.Equal(OpenFileType.Error, file.MGDOpenFileType);
+        Assert.Equal(new object[] { true, open, OpenFileType.NewMGD, 64 }, new object[] { file.IsOpen, file.FileName, file.MGDOpenFileType, file.CMGDTestArgs.I32SL });   // the open file is kept
         Assert.False(file.IsFileAnalyse(path));
     }
 
