@@ -22,9 +22,10 @@ namespace OBROVIA
         public int FileOpenIndex = 0;
         public FileSortType m_FileSortType = FileSortType.BaseFileName;
 
-        /// <summary>Adds OpenFile's folder (or lists it again) and points the indexes at OpenFile.</summary>
+        /// <summary>Makes OpenFile a full path, adds its folder (or lists it again) and points the indexes at it.</summary>
         public void GetPath()
         {
+            OpenFile = Path.GetFullPath(OpenFile);
             string folder = Path.GetDirectoryName(OpenFile);
             int doc = FileDocumentPath.FindIndex(x => string.Compare(x, folder, true) == 0);
             if (doc < 0)

@@ -173,8 +173,18 @@ public class FileModelTests : IDisposable
         string b = NewFile("b.MGD", "X", "2024-03-01");
         NewFile("c.MGD", "Z", "2024-02-01");
         File.WriteAllText(Path.Combine(dir, "notes.txt"), "x");
-        var proj = new CFileProject { OpenFile = b };
-        proj.GetPath();
+        var proj = new CFileProject { OpenFile = "b.MGD" };    // a bare name, as on the command line or in a batch list
+        string cwd = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = dir;
+        try
+        {
+            proj.GetPath();
+        }
+        finally
+        {
+            Environment.CurrentDirectory = cwd;
+        }
+        Assert.Equal(b, proj.OpenFile);
         Assert.Equal(new[] { dir }, proj.FileDocumentPath);
         Assert.Equal(new[] { "a.MGD", "b.MGD", "c.MGD" }, proj.FilePath[0]);
         Assert.Equal(new[] { 1, 2 }, new[] { proj.FileOpenDocumentIndex, proj.FileOpenIndex });
