@@ -124,6 +124,21 @@ public class FileModelTests : IDisposable
         Assert.Equal(new object[] { 4000, 4000, 4000, 28, 4.5f, 4.5f, "" }, new object[] { p.CProjectMessagePara.I32GanTiWaveSpeed, p.LCWaveMessage[0].m_I32GanTiWaveSpeed, p.LCWaveMessage[6].m_I32GanTiWaveSpeed, p.CProjectMessagePara.I32MaoGanDiameter, p.CProjectMessagePara.FMeasureLength, p.LCWaveMessage[3].m_FMeasureLength, changed });
     }
 
+    [Fact]
+    public void APastedWaveEndsWithItsFile()
+    {
+        MGDAnalyseSaveData sd = Analysis(6, "p", "d");
+        sd.PasteWaveCount = 1;
+        sd.PasteWaveIndex.Add(2);
+        sd.PasteWaveData.Add(new float[64]);
+        MGDWavePara p = Load(NewFile("a.MGD", "p", "d", sd), OpenFileType.NewMGDAnalyseBasicNew);
+        Assert.True(p.LBIsPaste[2]);
+        var file = new CAppFile();
+        Assert.True(file.OpenFile(NewFile("b.MGD", "p", "d", null, 6, 128)));
+        p.SetValue(file, false);
+        Assert.Equal(p.LFMGDSourceData[2], p.LFMGDDrawData[2]);
+    }
+
     [Theory]
     [InlineData(3, OpenFileType.OldMGDAnalyseBasicOld)]
     [InlineData(10, OpenFileType.NewMGDAnalyseBasicOld)]
@@ -154,8 +169,10 @@ public class FileModelTests : IDisposable
         if (kind == 4) BitConverter.GetBytes(200).CopyTo(b, ConstDefine.MGDFHI32HeaderLen + 4);
         File.WriteAllBytes(path, b);
         var file = new CAppFile();
+        string open = NewFile("open.MGD", "p", "d");
+        Assert.True(file.OpenFile(open));
         Assert.False(file.OpenFile(path));
-        Assert.Equal(OpenFileType.Error, file.MGDOpenFileType);
+        Assert.Equal(new object[] { true, open, OpenFileType.NewMGD, 64 }, new object[] { file.IsOpen, file.FileName, file.MGDOpenFileType, file.CMGDTestArgs.I32SL });   // the open file is kept
         Assert.False(file.IsFileAnalyse(path));
     }
 
@@ -166,8 +183,18 @@ public class FileModelTests : IDisposable
         string b = NewFile("b.MGD", "X", "2024-03-01");
         NewFile("c.MGD", "Z", "2024-02-01");
         File.WriteAllText(Path.Combine(dir, "notes.txt"), "x");
-        var proj = new CFileProject { OpenFile = b };
-        proj.GetPath();
+        var proj = new CFileProject { OpenFile = "b.MGD" };    // a bare name, as on the command line or in a batch list
+        string cwd = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = dir;
+        try
+        {
+            proj.GetPath();
+        }
+        finally
+        {
+            Environment.CurrentDirectory = cwd;
+        }
+        Assert.Equal(b, proj.OpenFile);
         Assert.Equal(new[] { dir }, proj.FileDocumentPath);
         Assert.Equal(new[] { "a.MGD", "b.MGD", "c.MGD" }, proj.FilePath[0]);
         Assert.Equal(new[] { 1, 2 }, new[] { proj.FileOpenDocumentIndex, proj.FileOpenIndex });
