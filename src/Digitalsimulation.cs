@@ -40,7 +40,10 @@ namespace OBROVIA
                 return;
             }
             double dx = m_Len / Segments;
-            double dtMax = 0.5 * dx / WaveSpeed; //带阻尼时留余量
+            //最高阶振型 ω = 2c/dx，其阻尼率 γ = (4·cInner + cWall)/mass；半隐式欧拉要求 ω²dt² + 2γdt < 4，取其一半
+            double w = 2 * WaveSpeed / dx;
+            double g = (4 * m_Js / dx + m_Qk / m_Z) * WaveSpeed;
+            double dtMax = 2 / (g + Math.Sqrt(g * g + 4 * w * w));
             int nSub = (int)Math.Ceiling(m_Interval / dtMax);
             double dt = m_Interval / nSub;
             double mass = m_Z * dx / WaveSpeed;   // ρA·dx，ρA = Z/c

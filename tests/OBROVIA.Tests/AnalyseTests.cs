@@ -89,6 +89,16 @@ public class AnalyseTests
         Assert.True(sim.v.Skip(back - 50).Take(100).Max() < 0.5 * 15000 / 3400f);
     }
 
+    [Fact]
+    public void SimulationStaysBoundedUnderHighDamping()
+    {
+        // the dialog's inputs with damping 1.0: the wave stays within the applied force instead of growing to NaN
+        Digitalsimulation sim = new Digitalsimulation { m_Amp = 15000, m_Fre = 50, m_Js = 1, m_Qk = 100, m_Ru = 44e6f, m_Z = 3400, m_Len = 10, m_Interval = 0.00035f };
+        sim.GetWave();
+        Assert.All(sim.v.Concat(sim.f), x => Assert.InRange(x, -15000f, 15000f));
+        Assert.True(sim.v.Max() > 0.5 * 15000 / 3400f);
+    }
+
     [Theory]
     [InlineData(0, 90, 0)] [InlineData(0, 89, 1)] [InlineData(0, 80, 1)] [InlineData(0, 79, 2)] [InlineData(0, 75, 2)] [InlineData(0, 74, 3)]
     [InlineData(1, 90, 0)] [InlineData(1, 79, 2)] [InlineData(1, 74, 3)]
