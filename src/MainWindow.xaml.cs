@@ -248,7 +248,15 @@ namespace OBROVIA
             MGDWavePara para = App.MGDWaveParaMsg;
             CurveStaff staff = myMainView.curveStaff;
             Title = myAppVersionInfo.AppName + " - " + App.FileProject.OpenFile;
+            // The grade lists are switched to the file's standard. Their remap is meant for a change of
+            // standard; here the file's own grades and its unchanged state are put back after it.
+            int fullness = para.CProjectMessagePara.I32FullnessJudge;
+            int maoGu = para.CProjectMessagePara.I32MaoGuGrade;
+            bool bDeal = para.BIsDeal;
             myMainView.messageControl.UpdataTbNameByStandrad(para);
+            para.CProjectMessagePara.I32FullnessJudge = fullness;
+            para.CProjectMessagePara.I32MaoGuGrade = maoGu;
+            para.BIsDeal = bDeal;
             SetZoomRateChecked(para.ZoomRateList.Count == 16 ? para.ZoomRateList[para.Int32CurrentSelectWave] : 4);
             SetFillModeChecked(para.EFillMode);
             SetLookModeChecked(para.ELookMode[para.Int32CurrentSelectWave]);
