@@ -1580,6 +1580,13 @@ namespace OBROVIA
         }
         private void StandradSelect_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
+            // The binding has already stored the picked standard. A file being loaded keeps its
+            // own grades.
+            if (App.AppFile.IsOpen && !App.MGDWaveParaMsg.BLsSetOpenFileValue)
+            {
+                App.MGDWaveParaMsg.UpdateQualityJudege();
+                App.MGDWaveParaMsg.BIsDeal = true;
+            }
         }
 
     }
