@@ -239,6 +239,15 @@ namespace OBROVIA
             {
                 SetOldAnalyseData(appFile.OldMGDFileAnalyse);
             }
+            // a date the file does not hold (the reports parse both): the report is made today, the test was on the file's last write
+            if (p.m_ReportDate.Length == 0)
+            {
+                p.m_ReportDate = DateTime.Now.ToString("yyyy-MM-dd");
+            }
+            if (p.m_TestDate.Length == 0)
+            {
+                p.m_TestDate = File.GetLastWriteTime(appFile.FileName).ToString("yyyy-MM-dd");
+            }
             CopyWaveArgs(LCWaveMessage[Int32CurrentSelectWave], p);
 
             ReDealAllWave();

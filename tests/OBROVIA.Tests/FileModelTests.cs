@@ -68,12 +68,12 @@ public class FileModelTests : IDisposable
     }
 
     // An old-format file; versions other than 3 carry the analysis area after the waves.
-    string OldFile(int version = 3, int chn = 6, int len = 32)
+    string OldFile(int version = 3, int chn = 6, int len = 32, string testDate = "2023-06-07")
     {
         var of = new OldMGDFileFormat { STRProjectName = "工程", I32SampleNumber = chn, I32SampleLength = len, FSampleInterval = 20, I32GanTiWaveSpeed = 5000, STRGroutDate = ShareElement.GetMilliSeconds("2023-05-06") };
         of.WaveData.AddRange(Waves(chn, len));
         of.Int32FileVersion = version;
-        var sd = version == 3 ? null : Analysis(chn, "工程乙", "2023-06-07");
+        var sd = version == 3 ? null : Analysis(chn, "工程乙", testDate);
         int end = 148 + chn * len * 4;
         byte[] buf = new byte[end + (sd == null ? 0 : sd.saveLength(chn))];
         of.WriteOldMaoGan(ref buf, 0);
@@ -128,6 +128,17 @@ public class FileModelTests : IDisposable
         Assert.Equal(version == 3 ? "工程" : "工程乙", q.CProjectMessagePara.EngineName);
         Assert.Equal(version == 3 ? new[] { 0, -1, 5000 } : new[] { 43, 7, 4800 }, new[] { q.LInt32GanTail[3], q.Int32TotalWaveEnergyStart[2], q.LCWaveMessage[3].m_I32GanTiWaveSpeed });
         Assert.Equal(q.LFMGDSourceData[5], q.LFMGDDrawData[5]);      // old-based files hold the drawn waves
+    }
+
+    // An old-format file analysed and saved here: its area holds neither a report date nor a test date.
+    [Fact]
+    public void DatesAFileDoesNotHoldAreTodayAndItsLastWrite()
+    {
+        string path = OldFile(10, testDate: "");
+        File.SetLastWriteTime(path, new DateTime(2023, 6, 8, 9, 0, 0));
+        ProjectMessagePara p = Load(path, OpenFileType.NewMGDAnalyseBasicOld).CProjectMessagePara;
+        Assert.Equal(DateTime.Today, Convert.ToDateTime(p.ReportDate));
+        Assert.Equal(new DateTime(2023, 6, 8), Convert.ToDateTime(p.TestDate));
     }
 
     [Theory]
