@@ -411,7 +411,7 @@ namespace OBROVIA
                                     // OldMGDAnalyseBasicOld.
                                     if (cAppFile.MGDOpenFileType == OpenFileType.NewMGDAnalyseBasicNew || cAppFile.MGDOpenFileType == OpenFileType.NewMGDAnalyseBasicOld || cAppFile.MGDOpenFileType == OpenFileType.NewMGDAnalyseBasieOldAddWave)
                                     {
-                                        strDesign = cAppFile.CMGDAnalyseSaveData.m_MaoGanID;
+                                        strDesign = cAppFile.CMGDAnalyseSaveData.m_MaoGanID.Trim('\0');
                                     }
                                     else if (cAppFile.MGDOpenFileType == OpenFileType.OldMGDAnalyseBasicOld)
                                     {
@@ -770,14 +770,14 @@ namespace OBROVIA
 
                                 // Under DL_T5820_2021 both cells hold grades rather than
                                 // percentages. The design grade is read from the saved analysis
-                                // and depends on which file type is open.
+                                // and depends on the bolt's own file type.
                                 if (printSetInfo.EReportStandrad == ReportStandrad.DL_T5820_2021)//通过保存的分析文件中获取
                                 {
-                                    if (App.AppFile.MGDOpenFileType == OpenFileType.NewMGDAnalyseBasicNew || App.AppFile.MGDOpenFileType == OpenFileType.NewMGDAnalyseBasicOld || App.AppFile.MGDOpenFileType == OpenFileType.NewMGDAnalyseBasieOldAddWave)
+                                    if (cAppFile.MGDOpenFileType == OpenFileType.NewMGDAnalyseBasicNew || cAppFile.MGDOpenFileType == OpenFileType.NewMGDAnalyseBasicOld || cAppFile.MGDOpenFileType == OpenFileType.NewMGDAnalyseBasieOldAddWave)
                                     {
                                         // Stored values 0 to 3 map to grades. Unlisted values
                                         // leave the cell empty.
-                                        switch (App.AppFile.CMGDAnalyseSaveData.m_I32FullnessJudge)
+                                        switch (cAppFile.CMGDAnalyseSaveData.m_I32FullnessJudge)
                                         {
                                             case 0:
                                                 {
@@ -801,9 +801,9 @@ namespace OBROVIA
                                                 }
                                         }
                                     }
-                                    else if (App.AppFile.MGDOpenFileType == OpenFileType.OldMGDAnalyseBasicOld)
+                                    else if (cAppFile.MGDOpenFileType == OpenFileType.OldMGDAnalyseBasicOld)
                                     {
-                                        switch (App.AppFile.OldMGDFileAnalyse.m_IJudeMidu)
+                                        switch (cAppFile.OldMGDFileAnalyse.m_IJudeMidu)
                                         {
                                             case 0:
                                                 {
