@@ -64,8 +64,6 @@ namespace OBROVIA
         /// </summary>
         public bool GetInterpolationPts(int n, ref double[] px, ref double[] py)
         {
-            if (px == null || px.Length < n) px = new double[n];
-            if (py == null || py.Length < n) py = new double[n];
             if (m_n < 2 || n < 1)
             {
                 return false;

@@ -969,7 +969,7 @@ namespace OBROVIA
             }
         }
         /// <summary>
-        /// Shades the runs of the curve above the centre line (Solidfill), below it (Backfill), or
+        /// Shades the runs of the curve above the centre line (Forwardfill), below it (Backfill), or
         /// both (TwoWayfill). Each run becomes its own polygon, closed along the centre line, and
         /// filled with Alternate mode.
         /// </summary>

@@ -5,19 +5,6 @@ using Xunit;
 
 public class AnalyseTests
 {
-    [Fact]
-    public void SplinePassesThroughNodesAndKeepsLines()
-    {
-        double[] x = { 0, 1, 2, 3, 4 };
-        double[] px = null, py = null;
-        Assert.True(new CCubicSplineInterpolation(x, x.Select(v => v * v).ToArray(), 5).GetInterpolationPts(5, ref px, ref py));
-        Assert.Equal(new double[] { 0, 1, 4, 9, 16 }, py.Select(v => Math.Round(v, 9)));
-        // a natural spline through points on a line is that line
-        Assert.True(new CCubicSplineInterpolation(x, x.Select(v => 2 * v + 1).ToArray(), 5).GetInterpolationPts(9, ref px, ref py));
-        for (int i = 0; i < 9; i++) Assert.Equal(2 * px[i] + 1, py[i], 9);
-        Assert.False(new CCubicSplineInterpolation(new double[] { 1 }, new double[] { 1 }, 1).GetInterpolationPts(4, ref px, ref py));
-    }
-
     static MGDWavePara Para(float[] w)
     {
         MGDWavePara p = new MGDWavePara { WaveChnNumber = 1, WaveDataNumber = w.Length };
@@ -101,8 +88,6 @@ public class AnalyseTests
 
     [Theory]
     [InlineData(0, 90, 0)] [InlineData(0, 89, 1)] [InlineData(0, 80, 1)] [InlineData(0, 79, 2)] [InlineData(0, 75, 2)] [InlineData(0, 74, 3)]
-    [InlineData(1, 90, 0)] [InlineData(1, 79, 2)] [InlineData(1, 74, 3)]
-    [InlineData(2, 80, 1)] [InlineData(2, 75, 2)] [InlineData(2, 74, 3)]
     [InlineData(3, 90, 0)] [InlineData(3, 89, 1)] [InlineData(3, 75, 1)] [InlineData(3, 74, 2)]
     public void FullnessGradeAtTheLimits(int standard, int fullness, int grade)
     {

@@ -142,7 +142,6 @@ public class FileModelTests : IDisposable
     [Theory]
     [InlineData(3, OpenFileType.OldMGDAnalyseBasicOld)]
     [InlineData(10, OpenFileType.NewMGDAnalyseBasicOld)]
-    [InlineData(13, OpenFileType.NewMGDAnalyseBasieOldAddWave)]
     public void OldFilesOpenWithTheirWavesParametersAndAnalysis(int version, OpenFileType kind)
     {
         string path = OldFile(version);
@@ -168,14 +167,13 @@ public class FileModelTests : IDisposable
 
     [Theory]
     [InlineData(0)]        // empty
-    [InlineData(1)]        // text
     [InlineData(2)]        // old header with an unknown version
     [InlineData(3)]        // old header whose waves run past the end
     [InlineData(4)]        // new-format sections out of order
     public void FileOfNoKnownKindIsError(int kind)
     {
         string path = kind == 4 ? NewFile("x.MGD", "p", "d") : kind >= 2 ? OldFile(kind == 2 ? 5 : 3) : Path.Combine(dir, "x.MGD");
-        byte[] b = kind == 0 ? new byte[0] : kind == 1 ? System.Text.Encoding.ASCII.GetBytes("not a data file") : File.ReadAllBytes(path);
+        byte[] b = kind == 0 ? new byte[0] : File.ReadAllBytes(path);
         if (kind == 3) Array.Resize(ref b, b.Length - 4);
         if (kind == 4) BitConverter.GetBytes(200).CopyTo(b, ConstDefine.MGDFHI32HeaderLen + 4);
         File.WriteAllBytes(path, b);

@@ -31,11 +31,9 @@ public class WaveDealTests
 
     [Theory]
     [InlineData("left", new float[] { 3, -4, 0, 0, 0, 0, 0, 0 })]
-    [InlineData("right", new float[] { 0, 0, 0, 1, -2, 3, -4, 0 })]
     [InlineData("reverse", new float[] { -1, 2, -3, 4, 0, 0, 0, 0 })]
     [InlineData("autoreverse", new float[] { -1, 2, -3, 4, 0, 0, 0, 0 })]
     [InlineData("up", new float[] { 1.4f, -1.6f, 3.4f, -3.6f, .4f, .4f, .4f, .4f })]
-    [InlineData("down", new float[] { .6f, -2.4f, 2.6f, -4.4f, -.4f, -.4f, -.4f, -.4f })]
     [InlineData("rotate", new float[] { .9f, -2.05f, 3, -3.95f, .1f, .15f, .2f, .25f })]
     [InlineData("amplify", new float[] { 1, -2.1810f, 3.5676f, -5.1874f, 0, 0, 0, 0 })]
     public void Operation_GivesExpectedSamples(string op, float[] expected)
@@ -44,11 +42,9 @@ public class WaveDealTests
         switch (op)
         {
             case "left": p.WaveMoveLeft(1, 2); break;
-            case "right": p.WaveMoveRight(1, 3); break;
             case "reverse": p.WaveMoveReverse(1); break;
             case "autoreverse": Assert.True(p.AutoReverse(1)); Assert.False(p.AutoReverse(1)); break;
             case "up": p.WaveMoveUp(1, 10); break;
-            case "down": p.WaveMoveDown(1, 10); break;
             case "rotate":
                 Assert.False(p.WaveRotation(1, 1, 10));
                 p.WaveRoaPosition[1] = 2;

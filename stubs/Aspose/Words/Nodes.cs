@@ -13,7 +13,7 @@ namespace Aspose.Words
     {
         protected Node(Document doc) { Document = doc; }
         public Document Document { get; internal set; }
-        public CompositeNode ParentNode { get; internal set; }
+        internal CompositeNode ParentNode { get; set; }
 
         // Deep copy used by Section.Clone; the copy has no parent.
         internal abstract Node CloneNode();
@@ -128,7 +128,7 @@ namespace Aspose.Words
 
     public class Section : CompositeNode
     {
-        public Section(Document doc) : base(doc) { }
+        internal Section(Document doc) : base(doc) { }
         public Body Body => Children.OfType<Body>().FirstOrDefault();
         public PageSetup PageSetup { get; internal set; } = new PageSetup();
 
@@ -144,7 +144,7 @@ namespace Aspose.Words
 
     public class Body : CompositeNode
     {
-        public Body(Document doc) : base(doc) { }
+        internal Body(Document doc) : base(doc) { }
         public NodeCollection<Paragraph> Paragraphs => new NodeCollection<Paragraph>(this);
         internal override Node CloneNode() => CopyChildrenTo(new Body(Document));
     }
@@ -154,7 +154,7 @@ namespace Aspose.Words
     public class HeaderFooter : CompositeNode
     {
         public HeaderFooter(Document doc, HeaderFooterType headerFooterType) : base(doc) { HeaderFooterType = headerFooterType; }
-        public HeaderFooterType HeaderFooterType { get; }
+        internal HeaderFooterType HeaderFooterType { get; }
         public NodeCollection<Paragraph> Paragraphs => new NodeCollection<Paragraph>(this);
         internal override Node CloneNode() => CopyChildrenTo(new HeaderFooter(Document, HeaderFooterType));
     }

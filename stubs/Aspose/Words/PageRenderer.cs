@@ -38,7 +38,7 @@ namespace Aspose.Words
             }
         }
 
-        public static void WriteImage(Document doc, Stream stream, ImageSaveOptions options)
+        internal static void WriteImage(Document doc, Stream stream, ImageSaveOptions options)
         {
             var section = doc.Sections[options.PageIndex];
             bool gray = options.ColorMode == Saving.ColorMode.Grayscale;
@@ -85,7 +85,7 @@ namespace Aspose.Words
         }
 
         /// <summary>Writes an XPS package to the stream: one fixed page per section.</summary>
-        public static void WriteXps(Document doc, Stream stream)
+        internal static void WriteXps(Document doc, Stream stream)
         {
             var fixedDocument = new System.Windows.Documents.FixedDocument();
             foreach (Section section in doc.Sections)

@@ -27,8 +27,8 @@ namespace Aspose.Words.Tables
         internal double Width = 0.5;
         internal Color BorderColor = Color.Black;
 
-        public LineStyle LineStyle { get => Style ?? LineStyle.None; set => Style = value; }
-        public Color Color { get => BorderColor; set => BorderColor = value; }
+        public LineStyle LineStyle => Style ?? LineStyle.None;
+        public Color Color => BorderColor;
 
         /// <summary>Setting a width on an unset border turns it into a single line.</summary>
         public double LineWidth
