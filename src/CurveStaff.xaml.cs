@@ -192,22 +192,48 @@ namespace OBROVIA
             MGDWavePara para = App.MGDWaveParaMsg;
             switch (deal)
             {
-                case WaveDeal.DigitalFiltering: para.DigitalFiltering(chn); return true;
-                case WaveDeal.ExponentialAmplification: para.ExponentialAmplification(chn); return true;
-                case WaveDeal.Integral: return para.Integral(chn);
-                case WaveDeal.Differential: return para.Differential(chn);
-                case WaveDeal.WaveMoveLeft: para.WaveMoveLeft(chn); return true;
-                case WaveDeal.WaveMoveRight: para.WaveMoveRight(chn); return true;
-                case WaveDeal.WaveMoveUp: para.WaveMoveUp(chn); return true;
-                case WaveDeal.WaveMoveDown: para.WaveMoveDown(chn); return true;
-                case WaveDeal.WaveMoveReverse: para.WaveMoveReverse(chn); return true;
-                case WaveDeal.AutoReverse: return para.AutoReverse(chn);
-                case WaveDeal.WaveRotationUp: return para.WaveRotation(chn, 1);
-                case WaveDeal.WaveRotationDown: return para.WaveRotation(chn, -1);
-                case WaveDeal.WavePaste: return para.WavePaste(chn);
-                case WaveDeal.RecoverChn: para.RecoverChn(chn); return true;
-                case WaveDeal.RecoverAllChn: para.RecoverAllChn(); return true;
-                case WaveDeal.AverageWave: para.CalAverageWave(); return true;
+                case WaveDeal.DigitalFiltering:
+                    para.DigitalFiltering(chn);
+                    return true;
+                case WaveDeal.ExponentialAmplification:
+                    para.ExponentialAmplification(chn);
+                    return true;
+                case WaveDeal.Integral:
+                    return para.Integral(chn);
+                case WaveDeal.Differential:
+                    return para.Differential(chn);
+                case WaveDeal.WaveMoveLeft:
+                    para.WaveMoveLeft(chn);
+                    return true;
+                case WaveDeal.WaveMoveRight:
+                    para.WaveMoveRight(chn);
+                    return true;
+                case WaveDeal.WaveMoveUp:
+                    para.WaveMoveUp(chn);
+                    return true;
+                case WaveDeal.WaveMoveDown:
+                    para.WaveMoveDown(chn);
+                    return true;
+                case WaveDeal.WaveMoveReverse:
+                    para.WaveMoveReverse(chn);
+                    return true;
+                case WaveDeal.AutoReverse:
+                    return para.AutoReverse(chn);
+                case WaveDeal.WaveRotationUp:
+                    return para.WaveRotation(chn, 1);
+                case WaveDeal.WaveRotationDown:
+                    return para.WaveRotation(chn, -1);
+                case WaveDeal.WavePaste:
+                    return para.WavePaste(chn);
+                case WaveDeal.RecoverChn:
+                    para.RecoverChn(chn);
+                    return true;
+                case WaveDeal.RecoverAllChn:
+                    para.RecoverAllChn();
+                    return true;
+                case WaveDeal.AverageWave:
+                    para.CalAverageWave();
+                    return true;
             }
             return false;
         }

@@ -66,11 +66,23 @@ namespace OBROVIA
                     for (int i = 0; i < Segments; i++)
                     {
                         double fi = 0;
-                        if (i > 0) fi += k * (u[i - 1] - u[i]) + cInner * (vel[i - 1] - vel[i]);
-                        if (i < Segments - 1) fi -= k * (u[i] - u[i + 1]) + cInner * (vel[i] - vel[i + 1]);
+                        if (i > 0)
+                        {
+                            fi += k * (u[i - 1] - u[i]) + cInner * (vel[i - 1] - vel[i]);
+                        }
+                        if (i < Segments - 1)
+                        {
+                            fi -= k * (u[i] - u[i + 1]) + cInner * (vel[i] - vel[i + 1]);
+                        }
                         double r = cWall * vel[i];
-                        if (r > ruSeg) r = ruSeg;
-                        if (r < -ruSeg) r = -ruSeg;
+                        if (r > ruSeg)
+                        {
+                            r = ruSeg;
+                        }
+                        if (r < -ruSeg)
+                        {
+                            r = -ruSeg;
+                        }
                         force[i] = fi - r;
                     }
                     if (t < pulse)

@@ -18,7 +18,9 @@ namespace OBROVIA
         public static WriteableBitmap CreateWriteableBitmap(int width, int height, int dpiX, int dpiY)
         {
             if (width <= 0 || height <= 0)
+            {
                 return null;
+            }
             WriteableBitmap bitmap = new WriteableBitmap(width, height, dpiX, dpiY, PixelFormats.Bgr24, null);
             // A new bitmap is all zeros, which is black; the callers draw on a white start.
             byte[] white = new byte[width * 3 * height];
@@ -36,11 +38,15 @@ namespace OBROVIA
         public static void PasteToBitmap(WriteableBitmap source, WriteableBitmap target, int x, int y)
         {
             if (source == null || target == null)
+            {
                 return;
+            }
             int width = Math.Min(source.PixelWidth, target.PixelWidth - x);
             int height = Math.Min(source.PixelHeight, target.PixelHeight - y);
             if (width <= 0 || height <= 0)
+            {
                 return;
+            }
             FormatConvertedBitmap converted = new FormatConvertedBitmap(source, target.Format, null, 0);
             int stride = width * ((target.Format.BitsPerPixel + 7) / 8);
             byte[] pixels = new byte[stride * height];

@@ -315,10 +315,16 @@ namespace OBROVIA
             int p = head;
             for (int i = head; i <= tail && i < x.Length; i++)
             {
-                if (Math.Abs(x[i]) > Math.Abs(x[p])) p = i;
+                if (Math.Abs(x[i]) > Math.Abs(x[p]))
+                {
+                    p = i;
+                }
             }
             int e = p;
-            while (e + 1 <= tail && e + 1 < x.Length && x[e + 1] * x[p] > 0) e++;
+            while (e + 1 <= tail && e + 1 < x.Length && x[e + 1] * x[p] > 0)
+            {
+                e++;
+            }
             return e;
         }
 
@@ -457,7 +463,10 @@ namespace OBROVIA
         {
             float[] amp = new float[n];
             double[] re = new double[n], im = new double[n];
-            for (int i = 0; i < n; i++) re[i] = x[i];
+            for (int i = 0; i < n; i++)
+            {
+                re[i] = x[i];
+            }
             if ((n & (n - 1)) == 0)
             {
                 DealFft(re, im, false);
@@ -474,7 +483,8 @@ namespace OBROVIA
                         sr += xr[i] * Math.Cos(a);
                         si += xr[i] * Math.Sin(a);
                     }
-                    re[k] = sr; im[k] = si;
+                    re[k] = sr;
+                    im[k] = si;
                 }
             }
             for (int k = 0; k <= n / 2 && k < n; k++)
@@ -514,13 +524,19 @@ namespace OBROVIA
             int peak = head;
             for (int i = head; i <= end; i++)
             {
-                if (Math.Abs(x[i]) > Math.Abs(x[peak])) peak = i;
+                if (Math.Abs(x[i]) > Math.Abs(x[peak]))
+                {
+                    peak = i;
+                }
             }
             if (x[peak] == 0)
             {
                 return y;
             }
-            for (int i = head; i <= end; i++) y[i] += x[i];
+            for (int i = head; i <= end; i++)
+            {
+                y[i] += x[i];
+            }
             foreach (int ev in events)
             {
                 int pk = ev + peak - head;
@@ -567,7 +583,10 @@ namespace OBROVIA
                     for (int m = 0; m < w; m++)
                     {
                         int k = t - w / 2 + m;
-                        if (k < 0 || k >= n) continue;
+                        if (k < 0 || k >= n)
+                        {
+                            continue;
+                        }
                         sr += x[k] * c[m];
                         si += x[k] * s[m];
                     }

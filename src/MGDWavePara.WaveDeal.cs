@@ -30,11 +30,30 @@ namespace OBROVIA
         private Dictionary<int, int> _PasteIntegral = new Dictionary<int, int>();
 
         #region commands
-        public void WaveMoveLeft(int chn) { WaveMoveLeft(chn, App.MGDSystemSetData.Int32WavelRMovePoints); }
-        public void WaveMoveRight(int chn) { WaveMoveRight(chn, App.MGDSystemSetData.Int32WavelRMovePoints); }
-        public void WaveMoveUp(int chn) { WaveMoveUp(chn, App.MGDSystemSetData.Int32WaveUDMovePre); }
-        public void WaveMoveDown(int chn) { WaveMoveDown(chn, App.MGDSystemSetData.Int32WaveUDMovePre); }
-        public bool WaveRotation(int chn, int upOrDown) { return WaveRotation(chn, upOrDown, App.MGDSystemSetData.Int32WaveUDMovePre); }
+        public void WaveMoveLeft(int chn)
+        {
+            WaveMoveLeft(chn, App.MGDSystemSetData.Int32WavelRMovePoints);
+        }
+
+        public void WaveMoveRight(int chn)
+        {
+            WaveMoveRight(chn, App.MGDSystemSetData.Int32WavelRMovePoints);
+        }
+
+        public void WaveMoveUp(int chn)
+        {
+            WaveMoveUp(chn, App.MGDSystemSetData.Int32WaveUDMovePre);
+        }
+
+        public void WaveMoveDown(int chn)
+        {
+            WaveMoveDown(chn, App.MGDSystemSetData.Int32WaveUDMovePre);
+        }
+
+        public bool WaveRotation(int chn, int upOrDown)
+        {
+            return WaveRotation(chn, upOrDown, App.MGDSystemSetData.Int32WaveUDMovePre);
+        }
 
         public void WaveMoveLeft(int chn, int points)
         {
@@ -78,9 +97,15 @@ namespace OBROVIA
             float max = 0;
             for (int i = 0; i < x.Length; i++)
             {
-                if (Math.Abs(x[i]) > Math.Abs(max)) max = x[i];
+                if (Math.Abs(x[i]) > Math.Abs(max))
+                {
+                    max = x[i];
+                }
             }
-            if (max >= 0) return false;
+            if (max >= 0)
+            {
+                return false;
+            }
             WaveMoveReverse(chn);
             return true;
         }
@@ -88,7 +113,10 @@ namespace OBROVIA
         /// <summary>Integrates once (m/s² → m/s → m); false at m.</summary>
         public bool Integral(int chn)
         {
-            if (LInt32IntegralIndex[chn] <= 0) return false;
+            if (LInt32IntegralIndex[chn] <= 0)
+            {
+                return false;
+            }
             LInt32IntegralIndex[chn]--;
             DealChn(chn);
             return true;
@@ -97,7 +125,10 @@ namespace OBROVIA
         /// <summary>Differentiates once (m → m/s → m/s²); false at m/s².</summary>
         public bool Differential(int chn)
         {
-            if (LInt32IntegralIndex[chn] >= 2) return false;
+            if (LInt32IntegralIndex[chn] >= 2)
+            {
+                return false;
+            }
             LInt32IntegralIndex[chn]++;
             DealChn(chn);
             return true;
@@ -125,7 +156,10 @@ namespace OBROVIA
         /// <summary>Tilts the wave about WaveRoaPosition[chn] by one step up (+1) or down (-1); false without a position.</summary>
         public bool WaveRotation(int chn, int upOrDown, int pre)
         {
-            if (WaveRoaPosition[chn] == RoaPositionUnset) return false;
+            if (WaveRoaPosition[chn] == RoaPositionUnset)
+            {
+                return false;
+            }
             WaveMovePre = pre;
             Int32IsUporDownSide[chn] += upOrDown;
             DealChn(chn);
@@ -176,7 +210,10 @@ namespace OBROVIA
         /// <summary>Replaces the channel's samples by the copied wave; false when nothing was copied.</summary>
         public bool WavePaste(int chn)
         {
-            if (CopyWaveData == null) return false;
+            if (CopyWaveData == null)
+            {
+                return false;
+            }
             float[] wave = new float[WaveDataNumber];
             Array.Copy(CopyWaveData, wave, Math.Min(wave.Length, CopyWaveData.Length));
             ResetDeal(chn, CopyWaveIntegralIndex);
@@ -325,7 +362,10 @@ namespace OBROVIA
             }
             if (IsWaveReserve[chn] != 0)
             {
-                for (int i = 0; i < x.Length; i++) x[i] = -x[i];
+                for (int i = 0; i < x.Length; i++)
+                {
+                    x[i] = -x[i];
+                }
             }
             if (WaveRoaPosition[chn] != RoaPositionUnset && Int32IsUporDownSide[chn] != 0)
             {
@@ -334,7 +374,10 @@ namespace OBROVIA
             if (UpOrDownCount[chn] != 0)
             {
                 float d = UpOrDownCount[chn] * WaveMovePre / 100f * DealAbsMax(x);
-                for (int i = 0; i < x.Length; i++) x[i] += d;
+                for (int i = 0; i < x.Length; i++)
+                {
+                    x[i] += d;
+                }
             }
             return Shift(x, RightDataCount[chn] - LeftDataCount[chn]);
         }
@@ -346,12 +389,24 @@ namespace OBROVIA
             int count = 0;
             for (int chn = 1; chn <= WaveChnNumber; chn++)
             {
-                if (!LBISSelectForAverage[chn - 1]) continue;
+                if (!LBISSelectForAverage[chn - 1])
+                {
+                    continue;
+                }
                 count++;
-                for (int i = 0; i < avg.Length; i++) avg[i] += LFMGDDrawData[chn][i];
+                for (int i = 0; i < avg.Length; i++)
+                {
+                    avg[i] += LFMGDDrawData[chn][i];
+                }
             }
-            if (count == 0) return (float[])LFMGDSourceData[0].Clone();
-            for (int i = 0; i < avg.Length; i++) avg[i] /= count;
+            if (count == 0)
+            {
+                return (float[])LFMGDSourceData[0].Clone();
+            }
+            for (int i = 0; i < avg.Length; i++)
+            {
+                avg[i] /= count;
+            }
             return avg;
         }
         #endregion
@@ -360,7 +415,10 @@ namespace OBROVIA
         static float DealAbsMax(float[] x)
         {
             float m = 0;
-            foreach (float v in x) m = Math.Max(m, Math.Abs(v));
+            foreach (float v in x)
+            {
+                m = Math.Max(m, Math.Abs(v));
+            }
             return m;
         }
 
@@ -371,7 +429,10 @@ namespace OBROVIA
             for (int i = 0; i < x.Length; i++)
             {
                 int j = i - n;
-                if (j >= 0 && j < x.Length) y[i] = x[j];
+                if (j >= 0 && j < x.Length)
+                {
+                    y[i] = x[j];
+                }
             }
             return y;
         }
@@ -409,11 +470,23 @@ namespace OBROVIA
         {
             double fs = 1e6 / interval;
             double[] y = new double[x.Length];
-            for (int i = 0; i < x.Length; i++) y[i] = x[i];
-            if (highPass > 0 && highPass < fs / 2) DealFiltFilt(y, highPass / fs, true);
-            if (lowPass > 0 && lowPass < fs / 2) DealFiltFilt(y, lowPass / fs, false);
+            for (int i = 0; i < x.Length; i++)
+            {
+                y[i] = x[i];
+            }
+            if (highPass > 0 && highPass < fs / 2)
+            {
+                DealFiltFilt(y, highPass / fs, true);
+            }
+            if (lowPass > 0 && lowPass < fs / 2)
+            {
+                DealFiltFilt(y, lowPass / fs, false);
+            }
             float[] r = new float[x.Length];
-            for (int i = 0; i < r.Length; i++) r[i] = (float)y[i];
+            for (int i = 0; i < r.Length; i++)
+            {
+                r[i] = (float)y[i];
+            }
             return r;
         }
 
@@ -429,7 +502,10 @@ namespace OBROVIA
                 {
                     int i = pass == 0 ? k : y.Length - 1 - k;
                     double v = b0 * y[i] + b1 * x1 + b2 * x2 - a1 * y1 - a2 * y2;
-                    x2 = x1; x1 = y[i]; y2 = y1; y1 = v;
+                    x2 = x1;
+                    x1 = y[i];
+                    y2 = y1;
+                    y1 = v;
                     y[i] = v;
                 }
             }
@@ -451,7 +527,10 @@ namespace OBROVIA
         {
             float k = pre / 100f * DealAbsMax(x) / x.Length;
             float[] y = new float[x.Length];
-            for (int i = 0; i < x.Length; i++) y[i] = x[i] + k * (i - pos);
+            for (int i = 0; i < x.Length; i++)
+            {
+                y[i] = x[i] + k * (i - pos);
+            }
             return y;
         }
 
@@ -508,7 +587,10 @@ namespace OBROVIA
                 Array.Copy(t, a, m);
             }
             float[] y = new float[n];
-            for (int i = 0; i < n; i++) y[i] = (float)a[i];
+            for (int i = 0; i < n; i++)
+            {
+                y[i] = (float)a[i];
+            }
             return y;
         }
 
@@ -519,15 +601,22 @@ namespace OBROVIA
         private static void AnalyticSignal(float[] x, int n, out double[] re, out double[] im)
         {
             int len = 1;
-            while (len < 2 * n) len <<= 1;
+            while (len < 2 * n)
+            {
+                len <<= 1;
+            }
             re = new double[len];
             im = new double[len];
-            for (int i = 0; i < n; i++) re[i] = x[i];
+            for (int i = 0; i < n; i++)
+            {
+                re[i] = x[i];
+            }
             DealFft(re, im, false);
             for (int i = 1; i < len; i++)
             {
                 double g = i < len / 2 ? 2 : (i == len / 2 ? 1 : 0);
-                re[i] *= g; im[i] *= g;
+                re[i] *= g;
+                im[i] *= g;
             }
             DealFft(re, im, true);
         }
@@ -558,7 +647,10 @@ namespace OBROVIA
             float[] y = new float[n];
             for (int i = 0; i < n; i++)
             {
-                if (env[i] < valve / 100.0 * max) continue;
+                if (env[i] < valve / 100.0 * max)
+                {
+                    continue;
+                }
                 y[i] = (float)(env[i] * Math.Cos(Math.Atan2(im[i], re[i])));
             }
             return y;
@@ -571,12 +663,19 @@ namespace OBROVIA
             for (int i = 1, j = 0; i < n; i++)
             {
                 int bit = n >> 1;
-                for (; (j & bit) != 0; bit >>= 1) j ^= bit;
+                for (; (j & bit) != 0; bit >>= 1)
+                {
+                    j ^= bit;
+                }
                 j ^= bit;
                 if (i < j)
                 {
-                    double t = re[i]; re[i] = re[j]; re[j] = t;
-                    t = im[i]; im[i] = im[j]; im[j] = t;
+                    double t = re[i];
+                    re[i] = re[j];
+                    re[j] = t;
+                    t = im[i];
+                    im[i] = im[j];
+                    im[j] = t;
                 }
             }
             for (int size = 2; size <= n; size <<= 1)
@@ -589,14 +688,20 @@ namespace OBROVIA
                         double wr = Math.Cos(ang * k), wi = Math.Sin(ang * k);
                         int p = s + k, q = p + size / 2;
                         double tr = re[q] * wr - im[q] * wi, ti = re[q] * wi + im[q] * wr;
-                        re[q] = re[p] - tr; im[q] = im[p] - ti;
-                        re[p] += tr; im[p] += ti;
+                        re[q] = re[p] - tr;
+                        im[q] = im[p] - ti;
+                        re[p] += tr;
+                        im[p] += ti;
                     }
                 }
             }
             if (inverse)
             {
-                for (int i = 0; i < n; i++) { re[i] /= n; im[i] /= n; }
+                for (int i = 0; i < n; i++)
+                {
+                    re[i] /= n;
+                    im[i] /= n;
+                }
             }
         }
         #endregion

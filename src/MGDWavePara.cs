@@ -78,14 +78,32 @@ namespace OBROVIA
 
         private void InitChannelList()
         {
-            LCWaveMessage.Clear(); LInt32GanTou.Clear(); LInt32GanFree.Clear(); LInt32GanTail.Clear();
-            LInt32IntegralIndex.Clear(); ELookMode.Clear(); ZoomRateList.Clear(); LeftDataCount.Clear();
-            RightDataCount.Clear(); UpOrDownCount.Clear(); IsWaveReserve.Clear(); IsCalFilter.Clear();
-            BIsWaveRoPosition.Clear(); WaveRoaPosition.Clear(); Int32IsUporDownSide.Clear(); LBIsPaste.Clear();
-            LBIsEditWaveEnergy.Clear(); Int32InsertWaveEnergyStart.Clear(); Int32InsertWaveEnergyEnd.Clear();
-            Int32TotalWaveEnergyStart.Clear(); Int32TotalWaveEnergyEnd.Clear();
-            WaveLetDealType.Clear(); WaveLetDealValve.Clear(); WaveLetDealRank.Clear();
-            _PasteBase.Clear(); _PasteIntegral.Clear();
+            LCWaveMessage.Clear();
+            LInt32GanTou.Clear();
+            LInt32GanFree.Clear();
+            LInt32GanTail.Clear();
+            LInt32IntegralIndex.Clear();
+            ELookMode.Clear();
+            ZoomRateList.Clear();
+            LeftDataCount.Clear();
+            RightDataCount.Clear();
+            UpOrDownCount.Clear();
+            IsWaveReserve.Clear();
+            IsCalFilter.Clear();
+            BIsWaveRoPosition.Clear();
+            WaveRoaPosition.Clear();
+            Int32IsUporDownSide.Clear();
+            LBIsPaste.Clear();
+            LBIsEditWaveEnergy.Clear();
+            Int32InsertWaveEnergyStart.Clear();
+            Int32InsertWaveEnergyEnd.Clear();
+            Int32TotalWaveEnergyStart.Clear();
+            Int32TotalWaveEnergyEnd.Clear();
+            WaveLetDealType.Clear();
+            WaveLetDealValve.Clear();
+            WaveLetDealRank.Clear();
+            _PasteBase.Clear();
+            _PasteIntegral.Clear();
             for (int ii = 0; ii < MaxWaveSlot; ii++)
             {
                 LCWaveMessage.Add(new ProjectMessagePara());
@@ -132,9 +150,22 @@ namespace OBROVIA
             OpenFileType type = appFile.MGDOpenFileType;
             List<float[]> waves = new List<float[]>();
             // what only an analysis area holds starts empty for each file
-            p.m_UnitID = p.m_ReportDate = p.m_TestDate = p.m_ContractSection = p.m_InspectionSite = p.m_ConstructionUnit = string.Empty;
-            p.m_SupervisionUnit = p.m_TestUnit = p.m_TestPeople = p.m_MachineID = p.m_STRCompleteState = string.Empty;
-            p.m_InstrumentModel = p.m_DesignFullness = p.m_I32LengthJudgment = p.m_I32FullnessJudge = p.m_I32MaoGuGrade = 0;
+            p.m_UnitID = string.Empty;
+            p.m_ReportDate = string.Empty;
+            p.m_TestDate = string.Empty;
+            p.m_ContractSection = string.Empty;
+            p.m_InspectionSite = string.Empty;
+            p.m_ConstructionUnit = string.Empty;
+            p.m_SupervisionUnit = string.Empty;
+            p.m_TestUnit = string.Empty;
+            p.m_TestPeople = string.Empty;
+            p.m_MachineID = string.Empty;
+            p.m_STRCompleteState = string.Empty;
+            p.m_InstrumentModel = 0;
+            p.m_DesignFullness = 0;
+            p.m_I32LengthJudgment = 0;
+            p.m_I32FullnessJudge = 0;
+            p.m_I32MaoGuGrade = 0;
             p.m_MeasuredFullness = 100;
             if (type == OpenFileType.NewMGD || type == OpenFileType.NewMGDAnalyseBasicNew)
             {
@@ -228,7 +259,12 @@ namespace OBROVIA
                 // old-based files hold the drawn waves (SetAnalyseDataToOldSource): apply nothing again
                 for (int ii = 0; ii < MaxWaveSlot; ii++)
                 {
-                    LeftDataCount[ii] = RightDataCount[ii] = UpOrDownCount[ii] = IsWaveReserve[ii] = IsCalFilter[ii] = Int32IsUporDownSide[ii] = 0;
+                    LeftDataCount[ii] = 0;
+                    RightDataCount[ii] = 0;
+                    UpOrDownCount[ii] = 0;
+                    IsWaveReserve[ii] = 0;
+                    IsCalFilter[ii] = 0;
+                    Int32IsUporDownSide[ii] = 0;
                     LCWaveMessage[ii].m_ExponentialAmplification = 0;
                     LInt32IntegralIndex[ii] = SourceIntegralIndex;
                     WaveLetDealType[ii].Clear();

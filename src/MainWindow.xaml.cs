@@ -487,9 +487,15 @@ namespace OBROVIA
             BitmapEncoder encoder;
             switch (dlg.FilterIndex)
             {
-                case 2: encoder = new PngBitmapEncoder(); break;
-                case 3: encoder = new JpegBitmapEncoder(); break;
-                default: encoder = new BmpBitmapEncoder(); break;
+                case 2:
+                    encoder = new PngBitmapEncoder();
+                    break;
+                case 3:
+                    encoder = new JpegBitmapEncoder();
+                    break;
+                default:
+                    encoder = new BmpBitmapEncoder();
+                    break;
             }
             encoder.Frames.Add(BitmapFrame.Create(bitmap));
             using (FileStream stream = new FileStream(dlg.FileName, FileMode.Create))
@@ -664,13 +670,25 @@ namespace OBROVIA
             }
             if (staff.EDisplayView == DisplayView.SingleWave)
             {
-                if (bExtend) staff.singleWaveDisplayView.IsExtend = true;
-                else staff.singleWaveDisplayView.IsCompress = true;
+                if (bExtend)
+                {
+                    staff.singleWaveDisplayView.IsExtend = true;
+                }
+                else
+                {
+                    staff.singleWaveDisplayView.IsCompress = true;
+                }
             }
             else if (staff.EDisplayView == DisplayView.Analyse)
             {
-                if (bExtend) staff.AnalyseDisplayView.IsExtend = true;
-                else staff.AnalyseDisplayView.IsCompress = true;
+                if (bExtend)
+                {
+                    staff.AnalyseDisplayView.IsExtend = true;
+                }
+                else
+                {
+                    staff.AnalyseDisplayView.IsCompress = true;
+                }
             }
         }
 

@@ -14,14 +14,18 @@ namespace OBROVIA
         {
             DateTime date = ShareElement.StrToDateTime(value as string);
             if (date == DateTime.MinValue)
+            {
                 return null;
+            }
             return date;
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
             if (value is DateTime)
+            {
                 return ShareElement.DateTimeToStr((DateTime)value, 0);
+            }
             return string.Empty;
         }
     }
@@ -42,7 +46,9 @@ namespace OBROVIA
         {
             float result;
             if (float.TryParse(value as string, out result))
+            {
                 return result;
+            }
             return DependencyProperty.UnsetValue;
         }
     }
@@ -69,7 +75,9 @@ namespace OBROVIA
         {
             int result;
             if (int.TryParse(value as string, out result))
+            {
                 return result;
+            }
             return DependencyProperty.UnsetValue;
         }
     }
@@ -83,7 +91,9 @@ namespace OBROVIA
         {
             int marking = System.Convert.ToInt32(value);
             if (marking < 20)
+            {
                 return -1;
+            }
             return (marking - 20) / 5;
         }
 
@@ -91,7 +101,9 @@ namespace OBROVIA
         {
             int index = System.Convert.ToInt32(value);
             if (index < 0)
+            {
                 return 0;
+            }
             return 20 + index * 5;
         }
     }
@@ -110,7 +122,9 @@ namespace OBROVIA
         {
             int index = System.Convert.ToInt32(value);
             if (index < 0)
+            {
                 return RuleLength.Length;
+            }
             return (RuleLength)index;
         }
     }
