@@ -41,13 +41,14 @@ namespace OBROVIA
                 return false;
             }
             byte[] buffer = File.ReadAllBytes(path);
-            if (GetOpenFileType(buffer) == OpenFileType.Error)
+            OpenFileType type = GetOpenFileType(buffer);
+            if (type == OpenFileType.Error)
             {
                 return false;
             }
             CloseFile();
             FileName = path;
-            MGDOpenFileType = GetOpenFileType(buffer);
+            MGDOpenFileType = type;
             switch (MGDOpenFileType)
             {
                 case OpenFileType.NewMGD:
