@@ -83,7 +83,11 @@ namespace OBROVIA
                 {
                     CAppFile file = new CAppFile();
                     MGDWavePara para = new MGDWavePara();
-                    file.OpenFile(Path.Combine(folder, names[ii]));
+                    if (!file.OpenFile(Path.Combine(folder, names[ii])))
+                    {
+                        keys[ii] = "";
+                        continue;
+                    }
                     para.SetValue(file, false);
                     keys[ii] = m_FileSortType == FileSortType.BaseProName ? para.CProjectMessagePara.EngineName : para.CProjectMessagePara.TestDate;
                 }

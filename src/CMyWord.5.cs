@@ -68,7 +68,10 @@ namespace OBROVIA
 
                     // FirstOrDefault returns null when no entry matches the row and column.
                     var c = UnitStatisticDataTableList.Where(c => (c.CurRow == (i) && c.CurCol == (j))).FirstOrDefault();
-                    AddRunToParagraph(para2, c.Display, "宋体", fontsize, true);
+                    if (!(c is null))
+                    {
+                        AddRunToParagraph(para2, c.Display, "宋体", fontsize, true);
+                    }
                     cell.ChildNodes.Add(para2);
                     row.Cells.Add(cell);
                 }

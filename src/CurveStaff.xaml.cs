@@ -224,18 +224,27 @@ namespace OBROVIA
                 case WaveDeal.WaveRotationDown:
                     return para.WaveRotation(chn, -1);
                 case WaveDeal.WavePaste:
-                    return para.WavePaste(chn);
+                    if (!para.WavePaste(chn))
+                    {
+                        return false;
+                    }
+                    break;
                 case WaveDeal.RecoverChn:
                     para.RecoverChn(chn);
-                    return true;
+                    break;
                 case WaveDeal.RecoverAllChn:
                     para.RecoverAllChn();
-                    return true;
+                    break;
                 case WaveDeal.AverageWave:
                     para.CalAverageWave();
                     return true;
+                default:
+                    return false;
             }
-            return false;
+            // These three cleared the channel's gain. The panel takes it, so Apply can't bring back
+            // the old one.
+            para.CProjectMessagePara.ExponentialAmplification = para.LCWaveMessage[para.Int32CurrentSelectWave].m_ExponentialAmplification;
+            return true;
         }
     }
 }

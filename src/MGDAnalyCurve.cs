@@ -1230,6 +1230,7 @@ namespace OBROVIA
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 Rectangle RectAxis = new Rectangle(_Int32LeftMargin, _Int32UpMargin, Width - 3 - _Int32RightMargin - _Int32LeftMargin, Height - 3 - _Int32UpMargin - _Int32BottomMargin);
+                _LFpixelRadioX = RectAxis.Width / (double)(n - 1);
                 Pen pen = new Pen(Color.Black, 0.5f);
                 g.DrawLine(pen, RectAxis.X, RectAxis.Y, RectAxis.X, RectAxis.Bottom);
                 g.DrawLine(pen, RectAxis.X, RectAxis.Bottom, RectAxis.Right, RectAxis.Bottom);

@@ -187,7 +187,7 @@ namespace OBROVIA
 
         /// <summary>
         /// CMyExcel.ShowExportExcelDialog names the file after the report list's selected row
-        /// (LDataNode[CurrentSelectIndex]) unless the window is the template one, so the Excel
+        /// (the node of record CurrentSelectIndex) unless the window is the template one, so the Excel
         /// exports wait until that list has been built on the report page.
         /// </summary>
         private bool IsExportNameReady()
@@ -519,12 +519,13 @@ namespace OBROVIA
         }
 
         /// <summary>
-        /// The drawn waves of the open file as LFMGDDrawData holds them: the average first (CMyExcel
-        /// puts data[0] under its last column, AVG), then the channels.
+        /// The drawn waves of the report list's selected file, the one the Excel file is named after,
+        /// as LFMGDDrawData holds them: the average first (CMyExcel puts data[0] under its last
+        /// column, AVG), then the channels.
         /// </summary>
         private void OutPutExcelCmd()
         {
-            MGDWavePara para = App.MGDWaveParaMsg;
+            MGDWavePara para = App.MGDExportDataMng.LMGDWavePara[App.MGDExportDataMng.CurrentSelectIndex];
             CMyExcel excel = new CMyExcel();
             if (!excel.ShowExportExcelDialog("导出波形数据Excel"))
             {

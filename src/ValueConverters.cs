@@ -83,18 +83,16 @@ namespace OBROVIA
     }
 
     /// <summary>
-    /// Mortar marking (20, 25, 30) to the index of the M20/M25/M30 combo items and back.
+    /// Mortar marking code (5 = M20, 9 = M25, 6 = M30, as the Excel export reads it) to the index
+    /// of the M20/M25/M30 combo items and back.
     /// </summary>
     public class I32MortarMarkingToComboxIndex : IValueConverter
     {
+        private static readonly int[] MarkingCodes = { 5, 9, 6 };
+
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            int marking = System.Convert.ToInt32(value);
-            if (marking < 20)
-            {
-                return -1;
-            }
-            return (marking - 20) / 5;
+            return Array.IndexOf(MarkingCodes, System.Convert.ToInt32(value));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
@@ -102,9 +100,9 @@ namespace OBROVIA
             int index = System.Convert.ToInt32(value);
             if (index < 0)
             {
-                return 0;
+                return DependencyProperty.UnsetValue;
             }
-            return 20 + index * 5;
+            return MarkingCodes[index];
         }
     }
 

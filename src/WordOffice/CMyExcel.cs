@@ -514,9 +514,8 @@ namespace OBROVIA.WordOffice
                 else
                 {
                     int index = App.MGDExportDataMng.CurrentSelectIndex;
-                    // The name comes from the selected data node, so CurrentSelectIndex must be a
-                    // valid index into LDataNode.
-                    filename = App.MGDExportDataMng.LDataNode[index].FileName;
+                    // The name comes from the data node of the selected record.
+                    filename = App.MGDExportDataMng.LDataNode.Find(x => x.MGDWaveParaIndex == index).FileName;
                 }
             if (isExportProject)
             {

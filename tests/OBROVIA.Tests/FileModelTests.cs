@@ -223,4 +223,15 @@ public class FileModelTests : IDisposable
         Assert.Equal(new[] { false, true, false }, proj.IsFileAnalyse[0]);
         Assert.Equal(3, proj.FileOpenIndex);
     }
+
+    [Fact]
+    public void AnUnreadableFileSortsWithAnEmptyProjectName()
+    {
+        string a = NewFile("a.MGD", "Y", "2024-01-01");
+        File.WriteAllText(Path.Combine(dir, "bad.MGD"), "");
+        var proj = new CFileProject { OpenFile = a, m_FileSortType = FileSortType.BaseProName };
+        proj.GetPath();
+        Assert.Equal(new[] { "bad.MGD", "a.MGD" }, proj.FilePath[0]);
+        Assert.Equal(2, proj.FileOpenIndex);
+    }
 }
