@@ -25,10 +25,14 @@ namespace Xceed.Wpf.AvalonDock
             set
             {
                 if (layout != null)
+                {
                     layout.Updated -= OnLayoutUpdated;
+                }
                 layout = value;
                 if (layout != null)
+                {
                     layout.Updated += OnLayoutUpdated;
+                }
                 Rebuild();
             }
         }
@@ -42,7 +46,9 @@ namespace Xceed.Wpf.AvalonDock
         {
             // The contents move to new tabs, so free them from the old ones first.
             foreach (TabItem t in hosts)
+            {
                 t.Content = null;
+            }
             hosts.Clear();
             Content = layout?.RootPanel == null ? null : Build(layout.RootPanel);
         }
@@ -68,7 +74,9 @@ namespace Xceed.Wpf.AvalonDock
             {
                 UIElement ui = Build(c);
                 if (ui == null)
+                {
                     continue;
+                }
                 if (orientation == Orientation.Horizontal)
                 {
                     var col = new ColumnDefinition();
@@ -79,7 +87,9 @@ namespace Xceed.Wpf.AvalonDock
                         grid.Loaded += (s, a) =>
                         {
                             if (g.DockWidth.IsStar)
+                            {
                                 g.DockWidth = new GridLength(Math.Min(col.ActualWidth, grid.ActualWidth / 2), GridUnitType.Pixel);
+                            }
                         };
                     }
                     grid.ColumnDefinitions.Add(col);
@@ -114,8 +124,12 @@ namespace Xceed.Wpf.AvalonDock
             tabs.SelectionChanged += (s, e) =>
             {
                 if (e.OriginalSource == tabs)
+                {
                     foreach (TabItem t in tabs.Items)
+                    {
                         ((LayoutContent)t.Tag).IsSelected = t == tabs.SelectedItem;
+                    }
+                }
             };
             return tabs;
         }

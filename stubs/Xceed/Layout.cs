@@ -27,7 +27,9 @@ namespace Xceed.Wpf.AvalonDock.Layout
         {
             LayoutElement e = this;
             while (e.Parent != null)
+            {
                 e = e.Parent;
+            }
             (e as LayoutRoot)?.RaiseUpdated();
         }
     }
@@ -45,7 +47,9 @@ namespace Xceed.Wpf.AvalonDock.Layout
             {
                 rootPanel = value;
                 if (value != null)
+                {
                     value.Parent = this;
+                }
                 OnLayoutChanged();
             }
         }
@@ -64,8 +68,12 @@ namespace Xceed.Wpf.AvalonDock.Layout
             Children.CollectionChanged += (s, e) =>
             {
                 if (e.NewItems != null)
+                {
                     foreach (T c in e.NewItems)
+                    {
                         c.Parent = this;
+                    }
+                }
                 ChildrenCollectionChanged?.Invoke(this, EventArgs.Empty);
                 OnLayoutChanged();
             };
@@ -84,7 +92,11 @@ namespace Xceed.Wpf.AvalonDock.Layout
         public Orientation Orientation
         {
             get { return orientation; }
-            set { orientation = value; OnLayoutChanged(); }
+            set
+            {
+                orientation = value;
+                OnLayoutChanged();
+            }
         }
     }
 
@@ -99,7 +111,9 @@ namespace Xceed.Wpf.AvalonDock.Layout
             set
             {
                 if (dockWidth == value)
+                {
                     return;
+                }
                 dockWidth = value;
                 RaisePropertyChanged("DockWidth");
             }
@@ -121,7 +135,11 @@ namespace Xceed.Wpf.AvalonDock.Layout
         public object Content
         {
             get { return content; }
-            set { content = value; OnLayoutChanged(); }
+            set
+            {
+                content = value;
+                OnLayoutChanged();
+            }
         }
 
         /// <summary>True while this is the shown tab of its pane.</summary>
@@ -131,7 +149,9 @@ namespace Xceed.Wpf.AvalonDock.Layout
             set
             {
                 if (isSelected == value)
+                {
                     return;
+                }
                 isSelected = value;
                 IsSelectedChanged?.Invoke(this, EventArgs.Empty);
             }
@@ -156,7 +176,9 @@ namespace Xceed.Wpf.AvalonDock.Layout
             var e = new CancelEventArgs();
             Hiding?.Invoke(this, e);
             if (e.Cancel || pane == null || !IsVisible)
+            {
                 return;
+            }
             hiddenFrom = pane;
             pane.Children.Remove(this);
             IsVisibleChanged?.Invoke(this, EventArgs.Empty);
@@ -166,7 +188,9 @@ namespace Xceed.Wpf.AvalonDock.Layout
         public void Show()
         {
             if (IsVisible)
+            {
                 return;
+            }
             var pane = hiddenFrom;
             hiddenFrom = null;
             pane.Children.Add(this);

@@ -55,7 +55,9 @@ namespace Xceed.Wpf.Toolkit
             AddHandler(ButtonBase.ClickEvent, new RoutedEventHandler((s, e) =>
             {
                 if (e.OriginalSource is RepeatButton b)
+                {
                     Value = (Value ?? 0) + (int)b.Tag;
+                }
             }));
         }
 
@@ -80,13 +82,19 @@ namespace Xceed.Wpf.Toolkit
         protected override void OnTextChanged(string text)
         {
             if (syncing)
+            {
                 return;
+            }
             int v;
             syncing = true;
             if (string.IsNullOrEmpty(text))
+            {
                 Value = null;
+            }
             else if (int.TryParse(text, NumberStyles.Integer, CultureInfo.CurrentCulture, out v))
+            {
                 Value = v;
+            }
             syncing = false;
         }
 
@@ -152,7 +160,9 @@ namespace Xceed.Wpf.Toolkit
             swatch.SetBinding(Shape.FillProperty, new Binding());
             ItemTemplate = new DataTemplate { VisualTree = swatch };
             foreach (var p in typeof(Colors).GetProperties())
+            {
                 Items.Add(new SolidColorBrush((Color)p.GetValue(null)));
+            }
         }
 
         public Color? SelectedColor
@@ -164,17 +174,23 @@ namespace Xceed.Wpf.Toolkit
         private void ShowColor(Color? c)
         {
             if (c == null)
+            {
                 SelectedItem = null;
+            }
             else
+            {
                 SelectedItem = Items.OfType<SolidColorBrush>().FirstOrDefault(b => b.Color == c.Value)
                     ?? Items[Items.Add(new SolidColorBrush(c.Value))];
+            }
         }
 
         protected override void OnSelectionChanged(SelectionChangedEventArgs e)
         {
             base.OnSelectionChanged(e);
             if (SelectedItem is SolidColorBrush b)
+            {
                 SelectedColor = b.Color;
+            }
         }
     }
 }

@@ -18,7 +18,10 @@ public class AnalyseTests
     {
         int n = 512;
         float[] w = new float[n];
-        for (int i = 0; i < n; i++) w[i] = (float)(Math.Exp(-i / 200.0) * Math.Cos(2 * Math.PI * i / 50));
+        for (int i = 0; i < n; i++)
+        {
+            w[i] = (float)(Math.Exp(-i / 200.0) * Math.Cos(2 * Math.PI * i / 50));
+        }
         MGDWavePara p = Para(w);
         p.IsGapIndexChange = true;
         p.CalReflectionExtraction();
@@ -37,9 +40,16 @@ public class AnalyseTests
     {
         // incident pulse at 10..12, free-end echo -0.5 at 40, bottom echo 0.25 at 80
         float[] w = new float[128];
-        w[10] = 1; w[11] = 2; w[12] = 1; w[41] = -1; w[81] = 0.5f; w[100] = 0.3f;
+        w[10] = 1;
+        w[11] = 2;
+        w[12] = 1;
+        w[41] = -1;
+        w[81] = 0.5f;
+        w[100] = 0.3f;
         MGDWavePara p = Para(w);
-        p.LInt32GanTou[1] = 10; p.LInt32GanFree[1] = 40; p.LInt32GanTail[1] = 80;
+        p.LInt32GanTou[1] = 10;
+        p.LInt32GanFree[1] = 40;
+        p.LInt32GanTail[1] = 80;
         p.CalNumericalSimulation();
         float[] sim = p.LFNumericalSimulation[1].AliData;
         Assert.Equal(new float[] { 1, 2, 1, -0.5f, -1, -0.5f, 0.25f, 0.5f, 0.25f }, new[] { 10, 11, 12, 40, 41, 42, 80, 81, 82 }.Select(i => sim[i]));
@@ -52,7 +62,10 @@ public class AnalyseTests
     public void SpectrumPeaksAtTheSineFrequency(int n, int bin)
     {
         float[] w = new float[n];
-        for (int i = 0; i < n; i++) w[i] = (float)(3 * Math.Sin(2 * Math.PI * bin * i / n));
+        for (int i = 0; i < n; i++)
+        {
+            w[i] = (float)(3 * Math.Sin(2 * Math.PI * bin * i / n));
+        }
         float[] amp = MGDWavePara.AmplitudeSpectrum(w, n);
         int max = Array.IndexOf(amp, amp.Take(n / 2).Max());
         Assert.Equal(bin, max);

@@ -8,8 +8,14 @@ public class FileModelTests : IDisposable
 {
     readonly string dir = Path.Combine(Path.GetTempPath(), "fm" + Guid.NewGuid().ToString("N"));
 
-    public FileModelTests() { Directory.CreateDirectory(dir); }
-    public void Dispose() { Directory.Delete(dir, true); }
+    public FileModelTests()
+    {
+        Directory.CreateDirectory(dir);
+    }
+    public void Dispose()
+    {
+        Directory.Delete(dir, true);
+    }
 
     static float[][] Waves(int chn, int len)
     {
@@ -17,7 +23,10 @@ public class FileModelTests : IDisposable
         for (int c = 0; c < chn; c++)
         {
             w[c] = new float[len];
-            for (int i = 0; i < len; i++) w[c][i] = (float)Math.Sin(i * 0.3 + c) * (c + 1);
+            for (int i = 0; i < len; i++)
+            {
+                w[c][i] = (float)Math.Sin(i * 0.3 + c) * (c + 1);
+            }
         }
         return w;
     }
@@ -30,17 +39,35 @@ public class FileModelTests : IDisposable
         for (int c = 0; c <= chn; c++)
         {
             foreach (var l in new[] { sd.m_LeftMovePoint, sd.m_RightMovePoint, sd.m_HighFilter, sd.m_lowFilter, sd.m_IsCalFilter, sd.m_ExponentialAmplification, sd.m_WaveUpDownCount, sd.m_WaveReversal, sd.m_HeadIndex, sd.m_FreeIndex, sd.m_I32GanXiWaveSpeed })
+            {
                 l.Add(0);
+            }
             sd.m_IntegralCount.Add(MGDWavePara.SourceIntegralIndex);
             sd.m_TailIndex.Add(40 + c);
             sd.m_I32GanTiWaveSpeed.Add(4800);
-            sd.m_FPresetLength.Add(4.5f); sd.m_FMeasureLength.Add(4.2f); sd.m_FExposedLength.Add(0.3f);
+            sd.m_FPresetLength.Add(4.5f);
+            sd.m_FMeasureLength.Add(4.2f);
+            sd.m_FExposedLength.Add(0.3f);
         }
-        for (int c = 0; c < 16; c++) { sd.m_WaveLetDealType.Add(new List<int>()); sd.m_WaveLetDealValve.Add(new List<int>()); sd.m_WaveLetDealRank.Add(new List<int>()); }
-        sd.m_EngineName = project; sd.m_TestDate = testDate; sd.m_GroutingDate = "2023-05-06"; sd.m_MeasuredFullness = 85;
-        sd.m_SelectChn = 2; sd._Int32TotalWaveEnergyStart = 7; sd._I32ExportOffset = 40;
-        sd.m_DefectChn = 2; sd.m_DefectIndex[0] = 20; sd.m_DefectIndex[1] = 30; sd.m_defectdu[0] = (int)DefectSeverity.Serious;
-        sd.m_WaveRoaPosition[5] = 20; sd.m_Int32IsUporDownSide[5] = 1;   // the tilt of wave 5 lies past the first four
+        for (int c = 0; c < 16; c++)
+        {
+            sd.m_WaveLetDealType.Add(new List<int>());
+            sd.m_WaveLetDealValve.Add(new List<int>());
+            sd.m_WaveLetDealRank.Add(new List<int>());
+        }
+        sd.m_EngineName = project;
+        sd.m_TestDate = testDate;
+        sd.m_GroutingDate = "2023-05-06";
+        sd.m_MeasuredFullness = 85;
+        sd.m_SelectChn = 2;
+        sd._Int32TotalWaveEnergyStart = 7;
+        sd._I32ExportOffset = 40;
+        sd.m_DefectChn = 2;
+        sd.m_DefectIndex[0] = 20;
+        sd.m_DefectIndex[1] = 30;
+        sd.m_defectdu[0] = (int)DefectSeverity.Serious;
+        sd.m_WaveRoaPosition[5] = 20;
+        sd.m_Int32IsUporDownSide[5] = 1;   // the tilt of wave 5 lies past the first four
         return sd;
     }
 
@@ -174,8 +201,14 @@ public class FileModelTests : IDisposable
     {
         string path = kind == 4 ? NewFile("x.MGD", "p", "d") : kind >= 2 ? OldFile(kind == 2 ? 5 : 3) : Path.Combine(dir, "x.MGD");
         byte[] b = kind == 0 ? new byte[0] : File.ReadAllBytes(path);
-        if (kind == 3) Array.Resize(ref b, b.Length - 4);
-        if (kind == 4) BitConverter.GetBytes(200).CopyTo(b, ConstDefine.MGDFHI32HeaderLen + 4);
+        if (kind == 3)
+        {
+            Array.Resize(ref b, b.Length - 4);
+        }
+        if (kind == 4)
+        {
+            BitConverter.GetBytes(200).CopyTo(b, ConstDefine.MGDFHI32HeaderLen + 4);
+        }
         File.WriteAllBytes(path, b);
         var file = new CAppFile();
         string open = NewFile("open.MGD", "p", "d");

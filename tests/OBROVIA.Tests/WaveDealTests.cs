@@ -18,7 +18,10 @@ public class WaveDealTests
         {
             p.LFMGDSourceData.Add(samples(chn));
             p.LFMGDDrawData.Add((float[])samples(chn).Clone());
-            if (chn > 0) p.LBISSelectForAverage.Add(false);
+            if (chn > 0)
+            {
+                p.LBISSelectForAverage.Add(false);
+            }
         }
         return p;
     }
@@ -26,7 +29,9 @@ public class WaveDealTests
     static void Near(float[] expected, float[] actual, double tol, int from = 0, int to = -1)
     {
         for (int i = from; i < (to < 0 ? expected.Length : to); i++)
+        {
             Assert.True(Math.Abs(expected[i] - actual[i]) <= tol, $"[{i}] {expected[i]} != {actual[i]}");
+        }
     }
 
     [Theory]
@@ -41,15 +46,28 @@ public class WaveDealTests
         var p = Make(1, c => (float[])Wave.Clone());
         switch (op)
         {
-            case "left": p.WaveMoveLeft(1, 2); break;
-            case "reverse": p.WaveMoveReverse(1); break;
-            case "autoreverse": Assert.True(p.AutoReverse(1)); Assert.False(p.AutoReverse(1)); break;
-            case "up": p.WaveMoveUp(1, 10); break;
+            case "left":
+                p.WaveMoveLeft(1, 2);
+                break;
+            case "reverse":
+                p.WaveMoveReverse(1);
+                break;
+            case "autoreverse":
+                Assert.True(p.AutoReverse(1));
+                Assert.False(p.AutoReverse(1));
+                break;
+            case "up":
+                p.WaveMoveUp(1, 10);
+                break;
             case "rotate":
                 Assert.False(p.WaveRotation(1, 1, 10));
                 p.WaveRoaPosition[1] = 2;
-                Assert.True(p.WaveRotation(1, 1, 10)); break;
-            case "amplify": p.LCWaveMessage[1].m_ExponentialAmplification = 1; p.ExponentialAmplification(1); break;
+                Assert.True(p.WaveRotation(1, 1, 10));
+                break;
+            case "amplify":
+                p.LCWaveMessage[1].m_ExponentialAmplification = 1;
+                p.ExponentialAmplification(1);
+                break;
         }
         Near(expected, p.LFMGDDrawData[1], 1e-3);
     }
@@ -69,8 +87,10 @@ public class WaveDealTests
         Assert.Equal(2, p.LInt32IntegralIndex[1]);
     }
 
-    static float[] Sine(int n, double cycles, double amp = 1) =>
-        Enumerable.Range(0, n).Select(i => (float)(amp * Math.Sin(2 * Math.PI * cycles * i / n))).ToArray();
+    static float[] Sine(int n, double cycles, double amp = 1)
+    {
+        return Enumerable.Range(0, n).Select(i => (float)(amp * Math.Sin(2 * Math.PI * cycles * i / n))).ToArray();
+    }
 
     [Fact]
     public void DigitalFiltering_KeepsBandOnly()
@@ -127,18 +147,29 @@ public class WaveDealTests
         b.WaveMovePre = a.WaveMovePre;
         for (int c = 0; c <= a.WaveChnNumber; c++)
         {
-            b.LeftDataCount[c] = a.LeftDataCount[c]; b.RightDataCount[c] = a.RightDataCount[c];
-            b.UpOrDownCount[c] = a.UpOrDownCount[c]; b.IsWaveReserve[c] = a.IsWaveReserve[c];
-            b.LInt32IntegralIndex[c] = a.LInt32IntegralIndex[c]; b.IsCalFilter[c] = a.IsCalFilter[c];
+            b.LeftDataCount[c] = a.LeftDataCount[c];
+            b.RightDataCount[c] = a.RightDataCount[c];
+            b.UpOrDownCount[c] = a.UpOrDownCount[c];
+            b.IsWaveReserve[c] = a.IsWaveReserve[c];
+            b.LInt32IntegralIndex[c] = a.LInt32IntegralIndex[c];
+            b.IsCalFilter[c] = a.IsCalFilter[c];
             b.LCWaveMessage[c].m_I32HighPassFilter = a.LCWaveMessage[c].m_I32HighPassFilter;
             b.LCWaveMessage[c].m_I32LowPassFilter = a.LCWaveMessage[c].m_I32LowPassFilter;
             b.LCWaveMessage[c].m_ExponentialAmplification = a.LCWaveMessage[c].m_ExponentialAmplification;
-            b.WaveRoaPosition[c] = a.WaveRoaPosition[c]; b.Int32IsUporDownSide[c] = a.Int32IsUporDownSide[c];
-            b.WaveLetDealType[c].AddRange(a.WaveLetDealType[c]); b.WaveLetDealValve[c].AddRange(a.WaveLetDealValve[c]);
+            b.WaveRoaPosition[c] = a.WaveRoaPosition[c];
+            b.Int32IsUporDownSide[c] = a.Int32IsUporDownSide[c];
+            b.WaveLetDealType[c].AddRange(a.WaveLetDealType[c]);
+            b.WaveLetDealValve[c].AddRange(a.WaveLetDealValve[c]);
             b.WaveLetDealRank[c].AddRange(a.WaveLetDealRank[c]);
             b.LBIsPaste[c] = a.LBIsPaste[c];
-            if (a.LBIsPaste[c]) b.LFMGDDrawData[c] = (float[])a.LFMGDDrawData[c].Clone(); // saved pasted wave
-            if (c > 0) b.LBISSelectForAverage[c - 1] = a.LBISSelectForAverage[c - 1];
+            if (a.LBIsPaste[c])
+            {
+                b.LFMGDDrawData[c] = (float[])a.LFMGDDrawData[c].Clone(); // saved pasted wave
+            }
+            if (c > 0)
+            {
+                b.LBISSelectForAverage[c - 1] = a.LBISSelectForAverage[c - 1];
+            }
         }
         return b;
     }
@@ -147,16 +178,29 @@ public class WaveDealTests
     public void RecordedState_RebuildsSameWaves_AndRecoverReturnsFileSamples()
     {
         var a = Make(3, c => Sine(64, 2, c + 1), 10);
-        a.WaveMoveLeft(1, 3); a.WaveMoveUp(1, 20); a.Integral(1);
-        a.LCWaveMessage[2].m_I32HighPassFilter = 500; a.DigitalFiltering(2);
-        a.WaveRoaPosition[2] = 5; a.WaveRotation(2, -1, 20); a.WaveLetDeal(2, 5, 2);
-        a.LCWaveMessage[2].m_ExponentialAmplification = 3; a.ExponentialAmplification(2);
-        a.WaveCopy(2); a.WavePaste(3); a.WaveMoveRight(3, 4);
-        a.LBISSelectForAverage[0] = a.LBISSelectForAverage[2] = true; a.CalAverageWave(); a.WaveMoveReverse(0);
+        a.WaveMoveLeft(1, 3);
+        a.WaveMoveUp(1, 20);
+        a.Integral(1);
+        a.LCWaveMessage[2].m_I32HighPassFilter = 500;
+        a.DigitalFiltering(2);
+        a.WaveRoaPosition[2] = 5;
+        a.WaveRotation(2, -1, 20);
+        a.WaveLetDeal(2, 5, 2);
+        a.LCWaveMessage[2].m_ExponentialAmplification = 3;
+        a.ExponentialAmplification(2);
+        a.WaveCopy(2);
+        a.WavePaste(3);
+        a.WaveMoveRight(3, 4);
+        a.LBISSelectForAverage[0] = a.LBISSelectForAverage[2] = true;
+        a.CalAverageWave();
+        a.WaveMoveReverse(0);
 
         var b = Reopen(a);
         b.ReDealAllWave();
-        for (int c = 0; c <= 3; c++) Near(a.LFMGDDrawData[c], b.LFMGDDrawData[c], 1e-5);
+        for (int c = 0; c <= 3; c++)
+        {
+            Near(a.LFMGDDrawData[c], b.LFMGDDrawData[c], 1e-5);
+        }
 
         b.WaveMoveLeft(3, 1); // the pasted wave stays the channel's samples after reopening
         Near(MGDWavePara.Shift(a.LFMGDDrawData[3], -1), b.LFMGDDrawData[3], 1e-5);
@@ -164,7 +208,10 @@ public class WaveDealTests
         a.RecoverChn(1);
         Assert.Equal(a.LFMGDSourceData[1], a.LFMGDDrawData[1]);
         a.RecoverAllChn();
-        for (int c = 1; c <= 3; c++) Assert.Equal(a.LFMGDSourceData[c], a.LFMGDDrawData[c]);
+        for (int c = 1; c <= 3; c++)
+        {
+            Assert.Equal(a.LFMGDSourceData[c], a.LFMGDDrawData[c]);
+        }
         Assert.False(a.LBIsPaste[3]);
         Near(Sine(64, 2, 3), a.LFMGDDrawData[0], 1e-5); // average of channels 1 and 3
     }

@@ -53,8 +53,14 @@ namespace Aspose.Cells
         {
             get
             {
-                if (!Rows.TryGetValue(row, out var cells)) Rows[row] = cells = new SortedDictionary<int, Cell>();
-                if (!cells.TryGetValue(column, out var cell)) cells[column] = cell = new Cell();
+                if (!Rows.TryGetValue(row, out var cells))
+                {
+                    Rows[row] = cells = new SortedDictionary<int, Cell>();
+                }
+                if (!cells.TryGetValue(column, out var cell))
+                {
+                    cells[column] = cell = new Cell();
+                }
                 return cell;
             }
         }
@@ -62,9 +68,18 @@ namespace Aspose.Cells
         /// <summary>Applies the flagged parts of the style to every cell of the sheet.</summary>
         public void ApplyStyle(Style style, StyleFlag flag)
         {
-            if (flag.FontName) FontName = style.Font.Name;
-            if (flag.FontSize) FontSize = style.Font.Size;
-            if (flag.HorizontalAlignment) Alignment = style.HorizontalAlignment;
+            if (flag.FontName)
+            {
+                FontName = style.Font.Name;
+            }
+            if (flag.FontSize)
+            {
+                FontSize = style.Font.Size;
+            }
+            if (flag.HorizontalAlignment)
+            {
+                Alignment = style.HorizontalAlignment;
+            }
         }
     }
 
@@ -73,7 +88,10 @@ namespace Aspose.Cells
         internal bool FitColumns;
         public Cells Cells { get; } = new Cells();
         /// <summary>Column widths are estimated from the longest text when saving.</summary>
-        public void AutoFitColumns() => FitColumns = true;
+        public void AutoFitColumns()
+        {
+            FitColumns = true;
+        }
         /// <summary>Rows are written without a fixed height, so Excel sizes them.</summary>
         public void AutoFitRows() { }
     }
@@ -81,7 +99,7 @@ namespace Aspose.Cells
     public class WorksheetCollection
     {
         internal readonly List<Worksheet> Sheets = new List<Worksheet> { new Worksheet() };
-        public Worksheet this[int index] => Sheets[index];
+        public Worksheet this[int index] { get { return Sheets[index]; } }
     }
 
     public class Workbook
@@ -141,9 +159,14 @@ namespace Aspose.Cells
                         xCell.DataType = X.CellValues.InlineString;
                         xCell.InlineString = new X.InlineString(new X.Text(s) { Space = SpaceProcessingModeValues.Preserve });
                     }
-                    else if (cell.Value.Value is float f) xCell.CellValue = new X.CellValue(text = f.ToString("R", CultureInfo.InvariantCulture));
+                    else if (cell.Value.Value is float f)
+                    {
+                        xCell.CellValue = new X.CellValue(text = f.ToString("R", CultureInfo.InvariantCulture));
+                    }
                     else if (cell.Value.Value is IConvertible n && !(n is bool) && !(n is char) && !(n is DateTime))
+                    {
                         xCell.CellValue = new X.CellValue(text = n.ToString(CultureInfo.InvariantCulture));
+                    }
                     else
                     {
                         text = cell.Value.Value.ToString();
@@ -159,10 +182,12 @@ namespace Aspose.Cells
             }
             var worksheet = new X.Worksheet();
             if (sheet.FitColumns && widths.Count > 0)
+            {
                 worksheet.Append(new X.Columns(widths.Select(w => new X.Column
                 {
                     Min = (uint)(w.Key + 1), Max = (uint)(w.Key + 1), Width = Math.Min(255, w.Value), CustomWidth = true
                 })));
+            }
             worksheet.Append(data);
             return worksheet;
         }
@@ -170,7 +195,10 @@ namespace Aspose.Cells
         private static string ColumnName(int column)
         {
             string name = "";
-            for (column++; column > 0; column = (column - 1) / 26) name = (char)('A' + (column - 1) % 26) + name;
+            for (column++; column > 0; column = (column - 1) / 26)
+            {
+                name = (char)('A' + (column - 1) % 26) + name;
+            }
             return name;
         }
     }

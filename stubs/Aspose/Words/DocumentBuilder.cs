@@ -26,9 +26,9 @@ namespace Aspose.Words
 
         public Document Document { get; }
         public Section CurrentSection { get; private set; }
-        public PageSetup PageSetup => CurrentSection.PageSetup;
+        public PageSetup PageSetup { get { return CurrentSection.PageSetup; } }
         public Font Font { get; private set; } = new Font { Name = "Times New Roman", Size = 12 };
-        public ParagraphFormat ParagraphFormat => _paragraph.ParagraphFormat;
+        public ParagraphFormat ParagraphFormat { get { return _paragraph.ParagraphFormat; } }
 
         public void MoveToSection(int sectionIndex)
         {
@@ -55,10 +55,16 @@ namespace Aspose.Words
             _writeIndex = characterIndex == 0 ? 0 : -1;
         }
 
-        public void Write(string text) => AddRun(new Run(Document) { Text = text, Font = Font.Clone() });
+        public void Write(string text)
+        {
+            AddRun(new Run(Document) { Text = text, Font = Font.Clone() });
+        }
 
         /// <summary>Writes a simple field (only PAGE is used); Word computes its value.</summary>
-        public void InsertField(string fieldCode) => AddRun(new Run(Document) { FieldCode = fieldCode, Font = Font.Clone() });
+        public void InsertField(string fieldCode)
+        {
+            AddRun(new Run(Document) { FieldCode = fieldCode, Font = Font.Clone() });
+        }
 
         public void InsertBreak(BreakType breakType)
         {
@@ -71,8 +77,17 @@ namespace Aspose.Words
             MoveTo(section.Body, true);
         }
 
-        public void PushFont() => _fonts.Push(Font.Clone());
-        public void PopFont() { if (_fonts.Count > 0) Font = _fonts.Pop(); }
+        public void PushFont()
+        {
+            _fonts.Push(Font.Clone());
+        }
+        public void PopFont()
+        {
+            if (_fonts.Count > 0)
+            {
+                Font = _fonts.Pop();
+            }
+        }
 
         public Table StartTable()
         {
@@ -114,7 +129,10 @@ namespace Aspose.Words
         public Shape InsertImage(string fileName, double width, double height)
         {
             var shape = new Shape(Document, ShapeType.Image) { WrapType = WrapType.Inline };
-            using (var image = System.Drawing.Image.FromFile(fileName)) shape.ImageData.SetImage(image);
+            using (var image = System.Drawing.Image.FromFile(fileName))
+            {
+                shape.ImageData.SetImage(image);
+            }
             shape.SetSize(width, height);
             AddRun(shape);
             return shape;
@@ -122,8 +140,14 @@ namespace Aspose.Words
 
         private void AddRun(Node node)
         {
-            if (_writeIndex < 0) _paragraph.ChildNodes.Add(node);
-            else _paragraph.Insert(_writeIndex++, node);
+            if (_writeIndex < 0)
+            {
+                _paragraph.ChildNodes.Add(node);
+            }
+            else
+            {
+                _paragraph.Insert(_writeIndex++, node);
+            }
         }
 
         // Puts the cursor at the first or last paragraph of the story, adding one when it has none.
@@ -131,7 +155,10 @@ namespace Aspose.Words
         {
             var paragraphs = story.ChildNodes.OfType<Paragraph>();
             _paragraph = first ? paragraphs.FirstOrDefault() : paragraphs.LastOrDefault();
-            if (_paragraph == null) story.ChildNodes.Add(_paragraph = new Paragraph(Document));
+            if (_paragraph == null)
+            {
+                story.ChildNodes.Add(_paragraph = new Paragraph(Document));
+            }
             _writeIndex = -1;
         }
 
@@ -139,8 +166,14 @@ namespace Aspose.Words
         {
             foreach (var child in node.Children.OfType<CompositeNode>())
             {
-                if (child is Table t) yield return t;
-                foreach (var inner in Tables(child)) yield return inner;
+                if (child is Table t)
+                {
+                    yield return t;
+                }
+                foreach (var inner in Tables(child))
+                {
+                    yield return inner;
+                }
             }
         }
     }

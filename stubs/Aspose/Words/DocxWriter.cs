@@ -23,8 +23,14 @@ namespace Aspose.Words
         private uint _drawingId;
         private OpenXmlPart _part; // part the current story is written to (images go there)
 
-        private static int Twips(double points) => (int)Math.Round(points * 20);
-        private static string Id(string styleName) => new string(styleName.Where(char.IsLetterOrDigit).ToArray());
+        private static int Twips(double points)
+        {
+            return (int)Math.Round(points * 20);
+        }
+        private static string Id(string styleName)
+        {
+            return new string(styleName.Where(char.IsLetterOrDigit).ToArray());
+        }
 
         public static void Write(Document doc, Stream stream)
         {
@@ -40,13 +46,22 @@ namespace Aspose.Words
                     var section = sections[i];
                     writer._part = main;
                     double width = section.PageSetup.PageWidth - section.PageSetup.LeftMargin - section.PageSetup.RightMargin;
-                    foreach (Node node in section.Body.Children) body.Append(writer.Block(node, width));
+                    foreach (Node node in section.Body.Children)
+                    {
+                        body.Append(writer.Block(node, width));
+                    }
                     var sectPr = writer.SectionProperties(section, main, width);
-                    if (i == sections.Count - 1) body.Append(sectPr);
+                    if (i == sections.Count - 1)
+                    {
+                        body.Append(sectPr);
+                    }
                     else
                     {
                         // A section ends with a paragraph carrying its properties.
-                        if (!(body.LastChild is W.Paragraph last)) body.Append(last = new W.Paragraph());
+                        if (!(body.LastChild is W.Paragraph last))
+                        {
+                            body.Append(last = new W.Paragraph());
+                        }
                         (last.ParagraphProperties ?? last.PrependChild(new W.ParagraphProperties())).Append(sectPr);
                     }
                 }
@@ -63,17 +78,25 @@ namespace Aspose.Words
                 new W.ParagraphPropertiesDefault()));
             var builtIn = Enum.GetValues(typeof(StyleIdentifier)).Cast<StyleIdentifier>().Skip(1).Select(ParagraphFormat.BuiltInName);
             foreach (var name in builtIn)
+            {
                 styles.Append(new W.Style(new W.StyleName { Val = name }, new W.BasedOn { Val = "Normal" }) { Type = W.StyleValues.Paragraph, StyleId = Id(name) });
+            }
             foreach (var style in doc.Styles)
             {
                 bool table = style.Type == StyleType.Table;
                 var s = new W.Style(new W.StyleName { Val = style.Name }) { Type = table ? W.StyleValues.Table : W.StyleValues.Paragraph, StyleId = Id(style.Name) };
-                if (style.Name == "Normal" || style.Name == "Table Normal") s.Default = true;
+                if (style.Name == "Normal" || style.Name == "Table Normal")
+                {
+                    s.Default = true;
+                }
                 s.Append(new W.StyleParagraphProperties(new W.Justification { Val = Justification(style.ParagraphFormat.Alignment) }));
                 s.Append(new W.StyleRunProperties(RunProperties(style.Font).ChildElements.Select(e => e.CloneNode(true))));
-                if (table) s.Append(new W.StyleTableProperties(new W.TableCellMarginDefault(
-                    new W.TableCellLeftMargin { Width = 108, Type = W.TableWidthValues.Dxa },
-                    new W.TableCellRightMargin { Width = 108, Type = W.TableWidthValues.Dxa })));
+                if (table)
+                {
+                    s.Append(new W.StyleTableProperties(new W.TableCellMarginDefault(
+                        new W.TableCellLeftMargin { Width = 108, Type = W.TableWidthValues.Dxa },
+                        new W.TableCellRightMargin { Width = 108, Type = W.TableWidthValues.Dxa })));
+                }
                 styles.Append(s);
             }
             return styles;
@@ -89,7 +112,10 @@ namespace Aspose.Words
                 OpenXmlPart part = header ? (OpenXmlPart)main.AddNewPart<HeaderPart>() : main.AddNewPart<FooterPart>();
                 _part = part;
                 var blocks = hf.Children.Select(n => Block(n, width)).ToList();
-                if (!(blocks.LastOrDefault() is W.Paragraph)) blocks.Add(new W.Paragraph());
+                if (!(blocks.LastOrDefault() is W.Paragraph))
+                {
+                    blocks.Add(new W.Paragraph());
+                }
                 if (header)
                 {
                     ((HeaderPart)part).Header = new W.Header(blocks);
@@ -109,7 +135,10 @@ namespace Aspose.Words
                 Header = (uint)Twips(ps.HeaderDistance), Footer = (uint)Twips(ps.FooterDistance), Gutter = 0
             });
             var numType = new W.PageNumberType { Format = NumberFormat(ps.PageNumberStyle) };
-            if (ps.RestartPageNumbering) numType.Start = ps.PageStartingNumber;
+            if (ps.RestartPageNumbering)
+            {
+                numType.Start = ps.PageStartingNumber;
+            }
             sectPr.Append(numType);
             return sectPr;
         }
@@ -128,10 +157,16 @@ namespace Aspose.Words
         // Block-level node (paragraph or table); width is the space it has, in points.
         private OpenXmlElement Block(Node node, double width)
         {
-            if (node is Table table) return WriteTable(table, width);
+            if (node is Table table)
+            {
+                return WriteTable(table, width);
+            }
             var p = (Paragraph)node;
             var para = new W.Paragraph(ParagraphProperties(p.ParagraphFormat));
-            foreach (Node child in p.Children) para.Append(Inline(child));
+            foreach (Node child in p.Children)
+            {
+                para.Append(Inline(child));
+            }
             return para;
         }
 
@@ -142,12 +177,29 @@ namespace Aspose.Words
                 Before = Twips(f.SpaceBefore).ToString(), After = Twips(f.SpaceAfter).ToString(),
                 BeforeAutoSpacing = f.SpaceBeforeAuto, AfterAutoSpacing = f.SpaceAfterAuto
             };
-            if (f.LineSpacingRule == LineSpacingRule.AtLeast) { spacing.Line = Twips(f.LineSpacing).ToString(); spacing.LineRule = W.LineSpacingRuleValues.AtLeast; }
-            else if (f.LineSpacingRule == LineSpacingRule.Multiple) { spacing.Line = Twips(f.LineSpacing).ToString(); spacing.LineRule = W.LineSpacingRuleValues.Auto; }
+            if (f.LineSpacingRule == LineSpacingRule.AtLeast)
+            {
+                spacing.Line = Twips(f.LineSpacing).ToString();
+                spacing.LineRule = W.LineSpacingRuleValues.AtLeast;
+            }
+            else if (f.LineSpacingRule == LineSpacingRule.Multiple)
+            {
+                spacing.Line = Twips(f.LineSpacing).ToString();
+                spacing.LineRule = W.LineSpacingRuleValues.Auto;
+            }
             var pPr = new W.ParagraphProperties(new W.ParagraphStyleId { Val = Id(f.StyleName) });
-            if (!f.WordWrap) pPr.Append(new W.WordWrap { Val = false });
-            if (!f.AddSpaceBetweenFarEastAndAlpha) pPr.Append(new W.AutoSpaceDE { Val = false });
-            if (!f.AddSpaceBetweenFarEastAndDigit) pPr.Append(new W.AutoSpaceDN { Val = false });
+            if (!f.WordWrap)
+            {
+                pPr.Append(new W.WordWrap { Val = false });
+            }
+            if (!f.AddSpaceBetweenFarEastAndAlpha)
+            {
+                pPr.Append(new W.AutoSpaceDE { Val = false });
+            }
+            if (!f.AddSpaceBetweenFarEastAndDigit)
+            {
+                pPr.Append(new W.AutoSpaceDN { Val = false });
+            }
             pPr.Append(spacing);
             pPr.Append(new W.Indentation { Left = Twips(f.LeftIndent).ToString(), Right = Twips(f.RightIndent).ToString() });
             pPr.Append(new W.Justification { Val = Justification(f.Alignment) });
@@ -168,9 +220,18 @@ namespace Aspose.Words
         private static W.RunProperties RunProperties(Font font)
         {
             var rPr = new W.RunProperties();
-            if (font.Name != null) rPr.Append(new W.RunFonts { Ascii = font.Name, HighAnsi = font.Name, EastAsia = font.Name, ComplexScript = font.Name });
-            if (font.Bold) rPr.Append(new W.Bold());
-            if (font.Italic) rPr.Append(new W.Italic());
+            if (font.Name != null)
+            {
+                rPr.Append(new W.RunFonts { Ascii = font.Name, HighAnsi = font.Name, EastAsia = font.Name, ComplexScript = font.Name });
+            }
+            if (font.Bold)
+            {
+                rPr.Append(new W.Bold());
+            }
+            if (font.Italic)
+            {
+                rPr.Append(new W.Italic());
+            }
             if (font.Size > 0)
             {
                 string halfPoints = ((int)Math.Round(font.Size * 2)).ToString();
@@ -194,7 +255,10 @@ namespace Aspose.Words
         {
             string relId = "rIdImg" + (++_drawingId);
             var imagePart = _part.AddNewPart<ImagePart>("image/png", relId);
-            using (var ms = new MemoryStream(shape.ImageData.Png ?? Array.Empty<byte>())) imagePart.FeedData(ms);
+            using (var ms = new MemoryStream(shape.ImageData.Png ?? Array.Empty<byte>()))
+            {
+                imagePart.FeedData(ms);
+            }
             long cx = (long)(shape.Width * 12700), cy = (long)(shape.Height * 12700);
             var picture = new PIC.Picture(
                 new PIC.NonVisualPictureProperties(new PIC.NonVisualDrawingProperties { Id = 0U, Name = "image" + _drawingId + ".png" }, new PIC.NonVisualPictureDrawingProperties()),
@@ -237,19 +301,35 @@ namespace Aspose.Words
             var grid = new List<int> { 0 };
             int Snap(int x)
             {
-                foreach (int g in grid) if (Math.Abs(g - x) <= 10) return g;
+                foreach (int g in grid)
+                {
+                    if (Math.Abs(g - x) <= 10)
+                    {
+                        return g;
+                    }
+                }
                 grid.Add(x);
                 return x;
             }
-            var edges = widths.Select(ws => { int x = 0; return ws.Select(w => Snap(x += Twips(w))).ToList(); }).ToList();
+            var edges = widths.Select(ws =>
+            {
+                int x = 0;
+                return ws.Select(w => Snap(x += Twips(w))).ToList();
+            }).ToList();
             grid.Sort();
 
             var tblPr = new W.TableProperties();
-            if (table.Style != null) tblPr.Append(new W.TableStyle { Val = Id(table.Style.Name) });
+            if (table.Style != null)
+            {
+                tblPr.Append(new W.TableStyle { Val = Id(table.Style.Name) });
+            }
             tblPr.Append(table.FitToWindow ? new W.TableWidth { Width = "5000", Type = W.TableWidthUnitValues.Pct }
                 : table.PreferredWidth != null ? new W.TableWidth { Width = Twips(table.PreferredWidth.Points).ToString(), Type = W.TableWidthUnitValues.Dxa }
                 : new W.TableWidth { Width = "0", Type = W.TableWidthUnitValues.Auto });
-            if (table.Alignment == TableAlignment.Center) tblPr.Append(new W.TableJustification { Val = W.TableRowAlignmentValues.Center });
+            if (table.Alignment == TableAlignment.Center)
+            {
+                tblPr.Append(new W.TableJustification { Val = W.TableRowAlignmentValues.Center });
+            }
             var b = table.Borders;
             tblPr.Append(new W.TableBorders(Border<W.TopBorder>(b[0]), Border<W.LeftBorder>(b[3]), Border<W.BottomBorder>(b[2]),
                 Border<W.RightBorder>(b[1]), Border<W.InsideHorizontalBorder>(b[4]), Border<W.InsideVerticalBorder>(b[5])));
@@ -265,14 +345,22 @@ namespace Aspose.Words
             {
                 var row = rows[r];
                 var trPr = new W.TableRowProperties();
-                if (!row.RowFormat.AllowBreakAcrossPages) trPr.Append(new W.CantSplit());
+                if (!row.RowFormat.AllowBreakAcrossPages)
+                {
+                    trPr.Append(new W.CantSplit());
+                }
                 if (row.RowFormat.HeightRule != HeightRule.Auto)
+                {
                     trPr.Append(new W.TableRowHeight
                     {
                         Val = (uint)Twips(row.RowFormat.Height),
                         HeightType = row.RowFormat.HeightRule == HeightRule.Exactly ? W.HeightRuleValues.Exact : W.HeightRuleValues.AtLeast
                     });
-                if (row.RowFormat.HeadingFormat) trPr.Append(new W.TableHeader());
+                }
+                if (row.RowFormat.HeadingFormat)
+                {
+                    trPr.Append(new W.TableHeader());
+                }
                 var tr = new W.TableRow(trPr);
                 var cells = row.Cells.ToList();
                 int start = 0;
@@ -292,48 +380,94 @@ namespace Aspose.Words
         {
             var f = cell.CellFormat;
             var tcPr = new W.TableCellProperties(new W.TableCellWidth { Width = Twips(width).ToString(), Type = W.TableWidthUnitValues.Dxa });
-            if (span > 1) tcPr.Append(new W.GridSpan { Val = span });
+            if (span > 1)
+            {
+                tcPr.Append(new W.GridSpan { Val = span });
+            }
             if (f.HorizontalMerge != CellMerge.None)
+            {
                 tcPr.Append(new W.HorizontalMerge { Val = f.HorizontalMerge == CellMerge.First ? W.MergedCellValues.Restart : W.MergedCellValues.Continue });
+            }
             if (f.VerticalMerge != CellMerge.None)
+            {
                 tcPr.Append(new W.VerticalMerge { Val = f.VerticalMerge == CellMerge.First ? W.MergedCellValues.Restart : W.MergedCellValues.Continue });
+            }
             var s = f.Borders.Sides;
             if (s.Any(x => x.Style != null))
             {
                 var borders = new W.TableCellBorders();
-                if (s[0].Style != null) borders.Append(Border<W.TopBorder>(s[0]));
-                if (s[3].Style != null) borders.Append(Border<W.LeftBorder>(s[3]));
-                if (s[2].Style != null) borders.Append(Border<W.BottomBorder>(s[2]));
-                if (s[1].Style != null) borders.Append(Border<W.RightBorder>(s[1]));
+                if (s[0].Style != null)
+                {
+                    borders.Append(Border<W.TopBorder>(s[0]));
+                }
+                if (s[3].Style != null)
+                {
+                    borders.Append(Border<W.LeftBorder>(s[3]));
+                }
+                if (s[2].Style != null)
+                {
+                    borders.Append(Border<W.BottomBorder>(s[2]));
+                }
+                if (s[1].Style != null)
+                {
+                    borders.Append(Border<W.RightBorder>(s[1]));
+                }
                 tcPr.Append(borders);
             }
-            if (!f.WrapText) tcPr.Append(new W.NoWrap());
+            if (!f.WrapText)
+            {
+                tcPr.Append(new W.NoWrap());
+            }
             if (f.Padding.Any(p => p != null))
             {
                 // Word takes no negative cell margins: those are written as 0.
                 var mar = new W.TableCellMargin();
-                if (f.Padding[2] != null) mar.Append(new W.TopMargin { Width = Twips(Math.Max(0, f.TopPadding)).ToString(), Type = W.TableWidthUnitValues.Dxa });
-                if (f.Padding[0] != null) mar.Append(new W.LeftMargin { Width = Twips(Math.Max(0, f.LeftPadding)).ToString(), Type = W.TableWidthUnitValues.Dxa });
-                if (f.Padding[3] != null) mar.Append(new W.BottomMargin { Width = Twips(Math.Max(0, f.BottomPadding)).ToString(), Type = W.TableWidthUnitValues.Dxa });
-                if (f.Padding[1] != null) mar.Append(new W.RightMargin { Width = Twips(Math.Max(0, f.RightPadding)).ToString(), Type = W.TableWidthUnitValues.Dxa });
+                if (f.Padding[2] != null)
+                {
+                    mar.Append(new W.TopMargin { Width = Twips(Math.Max(0, f.TopPadding)).ToString(), Type = W.TableWidthUnitValues.Dxa });
+                }
+                if (f.Padding[0] != null)
+                {
+                    mar.Append(new W.LeftMargin { Width = Twips(Math.Max(0, f.LeftPadding)).ToString(), Type = W.TableWidthUnitValues.Dxa });
+                }
+                if (f.Padding[3] != null)
+                {
+                    mar.Append(new W.BottomMargin { Width = Twips(Math.Max(0, f.BottomPadding)).ToString(), Type = W.TableWidthUnitValues.Dxa });
+                }
+                if (f.Padding[1] != null)
+                {
+                    mar.Append(new W.RightMargin { Width = Twips(Math.Max(0, f.RightPadding)).ToString(), Type = W.TableWidthUnitValues.Dxa });
+                }
                 tcPr.Append(mar);
             }
-            if (f.FitText) tcPr.Append(new W.TableCellFitText());
+            if (f.FitText)
+            {
+                tcPr.Append(new W.TableCellFitText());
+            }
             tcPr.Append(new W.TableCellVerticalAlignment { Val = f.VerticalAlignment == CellVerticalAlignment.Center ? W.TableVerticalAlignmentValues.Center : W.TableVerticalAlignmentValues.Top });
             var tc = new W.TableCell(tcPr);
             double inner = width - Math.Max(0, f.LeftPadding) - Math.Max(0, f.RightPadding);
-            foreach (Node n in cell.Children) tc.Append(Block(n, inner));
+            foreach (Node n in cell.Children)
+            {
+                tc.Append(Block(n, inner));
+            }
             // A cell must end with a paragraph (also after a nested table).
-            if (!(tc.LastChild is W.Paragraph)) tc.Append(new W.Paragraph());
+            if (!(tc.LastChild is W.Paragraph))
+            {
+                tc.Append(new W.Paragraph());
+            }
             return tc;
         }
 
-        private static T Border<T>(Tables.Border border) where T : W.BorderType, new() => border.LineStyle == LineStyle.None
-            ? new T { Val = W.BorderValues.Nil }
-            : new T
-            {
-                Val = W.BorderValues.Single, Size = (uint)Math.Max(2, Math.Round(border.LineWidth * 8)), Space = 0U,
-                Color = border.Color.A == 0 ? "auto" : $"{border.Color.R:X2}{border.Color.G:X2}{border.Color.B:X2}"
-            };
+        private static T Border<T>(Tables.Border border) where T : W.BorderType, new()
+        {
+            return border.LineStyle == LineStyle.None
+                ? new T { Val = W.BorderValues.Nil }
+                : new T
+                {
+                    Val = W.BorderValues.Single, Size = (uint)Math.Max(2, Math.Round(border.LineWidth * 8)), Space = 0U,
+                    Color = border.Color.A == 0 ? "auto" : $"{border.Color.R:X2}{border.Color.G:X2}{border.Color.B:X2}"
+                };
+        }
     }
 }

@@ -26,7 +26,10 @@ namespace Aspose.Words
         public double Size { get; set; }
         public bool Bold { get; set; }
         public bool Italic { get; set; }
-        internal Font Clone() => (Font)MemberwiseClone();
+        internal Font Clone()
+        {
+            return (Font)MemberwiseClone();
+        }
     }
 
     public class ParagraphFormat
@@ -38,12 +41,20 @@ namespace Aspose.Words
 
         public StyleIdentifier StyleIdentifier
         {
-            get => _styleIdentifier;
-            set { _styleIdentifier = value; _styleName = BuiltInName(value); }
+            get { return _styleIdentifier; }
+            set
+            {
+                _styleIdentifier = value;
+                _styleName = BuiltInName(value);
+            }
         }
 
         /// <summary>The style is kept by name; the last of StyleIdentifier/StyleName set wins.</summary>
-        public string StyleName { get => _styleName; set => _styleName = value; }
+        public string StyleName
+        {
+            get { return _styleName; }
+            set { _styleName = value; }
+        }
 
         public LineSpacingRule LineSpacingRule { get; set; }
         public double LineSpacing { get; set; } = 12;
@@ -57,7 +68,10 @@ namespace Aspose.Words
         public bool AddSpaceBetweenFarEastAndDigit { get; set; } = true;
         public bool WordWrap { get; set; } = true;
 
-        internal ParagraphFormat Clone() => (ParagraphFormat)MemberwiseClone();
+        internal ParagraphFormat Clone()
+        {
+            return (ParagraphFormat)MemberwiseClone();
+        }
 
         internal static string BuiltInName(StyleIdentifier id)
         {
@@ -77,8 +91,13 @@ namespace Aspose.Words
         private PaperSize _paperSize;
         public PaperSize PaperSize
         {
-            get => _paperSize;
-            set { _paperSize = value; PageWidth = 595.3; PageHeight = 841.9; }
+            get { return _paperSize; }
+            set
+            {
+                _paperSize = value;
+                PageWidth = 595.3;
+                PageHeight = 841.9;
+            }
         }
         public double PageWidth { get; private set; } = 595.3;
         public double PageHeight { get; private set; } = 841.9;
@@ -91,12 +110,19 @@ namespace Aspose.Words
         public NumberStyle PageNumberStyle { get; set; }
         public int PageStartingNumber { get; set; } = 1;
         public bool RestartPageNumbering { get; set; }
-        internal PageSetup Clone() => (PageSetup)MemberwiseClone();
+        internal PageSetup Clone()
+        {
+            return (PageSetup)MemberwiseClone();
+        }
     }
 
     public class Style
     {
-        internal Style(string name, StyleType type) { Name = name; Type = type; }
+        internal Style(string name, StyleType type)
+        {
+            Name = name;
+            Type = type;
+        }
         public string Name { get; }
         internal StyleType Type { get; }
         public Font Font { get; } = new Font();
@@ -112,7 +138,7 @@ namespace Aspose.Words
         };
         internal StyleCollection() { }
 
-        public int Count => _styles.Count;
+        public int Count { get { return _styles.Count; } }
 
         public Style Add(StyleType type, string name)
         {
@@ -121,7 +147,13 @@ namespace Aspose.Words
             return style;
         }
 
-        public IEnumerator<Style> GetEnumerator() => _styles.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public IEnumerator<Style> GetEnumerator()
+        {
+            return _styles.GetEnumerator();
+        }
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
     }
 }

@@ -11,7 +11,10 @@ namespace Aspose.Words
 {
     public abstract class Node
     {
-        protected Node(Document doc) { Document = doc; }
+        protected Node(Document doc)
+        {
+            Document = doc;
+        }
         public Document Document { get; internal set; }
         internal CompositeNode ParentNode { get; set; }
 
@@ -24,9 +27,9 @@ namespace Aspose.Words
         internal readonly List<Node> Children = new List<Node>();
         protected CompositeNode(Document doc) : base(doc) { }
 
-        public NodeCollection<Node> ChildNodes => new NodeCollection<Node>(this);
-        public Node FirstChild => Children.FirstOrDefault();
-        public Node LastChild => Children.LastOrDefault();
+        public NodeCollection<Node> ChildNodes { get { return new NodeCollection<Node>(this); } }
+        public Node FirstChild { get { return Children.FirstOrDefault(); } }
+        public Node LastChild { get { return Children.LastOrDefault(); } }
 
         public Node InsertBefore(Node newChild, Node refChild)
         {
@@ -42,11 +45,17 @@ namespace Aspose.Words
 
         public Node RemoveChild(Node oldChild)
         {
-            if (Children.Remove(oldChild)) oldChild.ParentNode = null;
+            if (Children.Remove(oldChild))
+            {
+                oldChild.ParentNode = null;
+            }
             return oldChild;
         }
 
-        public int IndexOf(Node child) => Children.IndexOf(child);
+        public int IndexOf(Node child)
+        {
+            return Children.IndexOf(child);
+        }
 
         internal Node Insert(int index, Node child)
         {
@@ -58,7 +67,10 @@ namespace Aspose.Words
 
         internal T CopyChildrenTo<T>(T copy) where T : CompositeNode
         {
-            foreach (Node n in Children) copy.Insert(copy.Children.Count, n.CloneNode());
+            foreach (Node n in Children)
+            {
+                copy.Insert(copy.Children.Count, n.CloneNode());
+            }
             return copy;
         }
     }
@@ -67,16 +79,38 @@ namespace Aspose.Words
     public class NodeCollection<T> : IEnumerable<T> where T : Node
     {
         private readonly CompositeNode _parent;
-        internal NodeCollection(CompositeNode parent) { _parent = parent; }
+        internal NodeCollection(CompositeNode parent)
+        {
+            _parent = parent;
+        }
 
-        private List<T> Items => _parent.Children.OfType<T>().ToList();
-        public int Count => Items.Count;
+        private List<T> Items { get { return _parent.Children.OfType<T>().ToList(); } }
+        public int Count { get { return Items.Count; } }
         /// <summary>Null when the index is out of range (callers test rows and cells for null).</summary>
-        public T this[int index] { get { var items = Items; return index >= 0 && index < items.Count ? items[index] : null; } }
-        public void Add(Node node) => _parent.Insert(_parent.Children.Count, node);
-        public void RemoveAt(int index) => _parent.RemoveChild(Items[index]);
-        public IEnumerator<T> GetEnumerator() => Items.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public T this[int index]
+        {
+            get
+            {
+                var items = Items;
+                return index >= 0 && index < items.Count ? items[index] : null;
+            }
+        }
+        public void Add(Node node)
+        {
+            _parent.Insert(_parent.Children.Count, node);
+        }
+        public void RemoveAt(int index)
+        {
+            _parent.RemoveChild(Items[index]);
+        }
+        public IEnumerator<T> GetEnumerator()
+        {
+            return Items.GetEnumerator();
+        }
+        IEnumerator IEnumerable.GetEnumerator()
+        {
+            return GetEnumerator();
+        }
     }
 
     public class Document : CompositeNode
@@ -92,10 +126,13 @@ namespace Aspose.Words
             Insert(0, section);
         }
 
-        public NodeCollection<Section> Sections => new NodeCollection<Section>(this);
+        public NodeCollection<Section> Sections { get { return new NodeCollection<Section>(this); } }
         public StyleCollection Styles { get; }
 
-        internal override Node CloneNode() => throw new System.NotSupportedException();
+        internal override Node CloneNode()
+        {
+            throw new System.NotSupportedException();
+        }
 
         /// <summary>Removes unused styles and lists in the real library; nothing to remove here.</summary>
         public void Cleanup() { }
@@ -105,23 +142,34 @@ namespace Aspose.Words
         public void UpdateFields() { }
 
         /// <summary>One page per section (the report builds one section per page).</summary>
-        public int PageCount => Sections.Count;
+        public int PageCount { get { return Sections.Count; } }
 
-        public void Save(string fileName, SaveFormat saveFormat) => Save(fileName, Saving.SaveOptions.CreateSaveOptions(saveFormat));
+        public void Save(string fileName, SaveFormat saveFormat)
+        {
+            Save(fileName, Saving.SaveOptions.CreateSaveOptions(saveFormat));
+        }
 
         public void Save(string fileName, Saving.SaveOptions saveOptions)
         {
             using (var stream = new System.IO.FileStream(fileName, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite))
+            {
                 Save(stream, saveOptions);
+            }
         }
 
         public void Save(System.IO.Stream stream, Saving.SaveOptions saveOptions)
         {
             switch (saveOptions.SaveFormat)
             {
-                case SaveFormat.Doc: DocxWriter.Write(this, stream); break;
-                case SaveFormat.Xps: PageRenderer.WriteXps(this, stream); break;
-                default: PageRenderer.WriteImage(this, stream, (Saving.ImageSaveOptions)saveOptions); break;
+                case SaveFormat.Doc:
+                    DocxWriter.Write(this, stream);
+                    break;
+                case SaveFormat.Xps:
+                    PageRenderer.WriteXps(this, stream);
+                    break;
+                default:
+                    PageRenderer.WriteImage(this, stream, (Saving.ImageSaveOptions)saveOptions);
+                    break;
             }
         }
     }
@@ -129,7 +177,7 @@ namespace Aspose.Words
     public class Section : CompositeNode
     {
         internal Section(Document doc) : base(doc) { }
-        public Body Body => Children.OfType<Body>().FirstOrDefault();
+        public Body Body { get { return Children.OfType<Body>().FirstOrDefault(); } }
         public PageSetup PageSetup { get; internal set; } = new PageSetup();
 
         public Section Clone()
@@ -139,24 +187,36 @@ namespace Aspose.Words
             return copy;
         }
 
-        internal override Node CloneNode() => Clone();
+        internal override Node CloneNode()
+        {
+            return Clone();
+        }
     }
 
     public class Body : CompositeNode
     {
         internal Body(Document doc) : base(doc) { }
-        public NodeCollection<Paragraph> Paragraphs => new NodeCollection<Paragraph>(this);
-        internal override Node CloneNode() => CopyChildrenTo(new Body(Document));
+        public NodeCollection<Paragraph> Paragraphs { get { return new NodeCollection<Paragraph>(this); } }
+        internal override Node CloneNode()
+        {
+            return CopyChildrenTo(new Body(Document));
+        }
     }
 
     public enum HeaderFooterType { HeaderPrimary, FooterPrimary }
 
     public class HeaderFooter : CompositeNode
     {
-        public HeaderFooter(Document doc, HeaderFooterType headerFooterType) : base(doc) { HeaderFooterType = headerFooterType; }
+        public HeaderFooter(Document doc, HeaderFooterType headerFooterType) : base(doc)
+        {
+            HeaderFooterType = headerFooterType;
+        }
         internal HeaderFooterType HeaderFooterType { get; }
-        public NodeCollection<Paragraph> Paragraphs => new NodeCollection<Paragraph>(this);
-        internal override Node CloneNode() => CopyChildrenTo(new HeaderFooter(Document, HeaderFooterType));
+        public NodeCollection<Paragraph> Paragraphs { get { return new NodeCollection<Paragraph>(this); } }
+        internal override Node CloneNode()
+        {
+            return CopyChildrenTo(new HeaderFooter(Document, HeaderFooterType));
+        }
     }
 
     public class Paragraph : CompositeNode
@@ -164,7 +224,7 @@ namespace Aspose.Words
         public Paragraph(Document doc) : base(doc) { }
         public ParagraphFormat ParagraphFormat { get; private set; } = new ParagraphFormat();
         /// <summary>Runs of the paragraph; Add also takes inline shapes.</summary>
-        public NodeCollection<Run> Runs => new NodeCollection<Run>(this);
+        public NodeCollection<Run> Runs { get { return new NodeCollection<Run>(this); } }
 
         internal override Node CloneNode()
         {
@@ -182,6 +242,9 @@ namespace Aspose.Words
         // Set by DocumentBuilder.InsertField: the run stands for a simple field with this code.
         internal string FieldCode;
 
-        internal override Node CloneNode() => new Run(Document) { Text = Text, Font = Font.Clone(), FieldCode = FieldCode };
+        internal override Node CloneNode()
+        {
+            return new Run(Document) { Text = Text, Font = Font.Clone(), FieldCode = FieldCode };
+        }
     }
 }

@@ -44,7 +44,10 @@ namespace Aspose.Words
             bool gray = options.ColorMode == Saving.ColorMode.Grayscale;
             if (options.SaveFormat == SaveFormat.Bmp)
             {
-                using (var bitmap = RenderBitmap(section, options.Scale, gray)) bitmap.Save(stream, ImageFormat.Bmp);
+                using (var bitmap = RenderBitmap(section, options.Scale, gray))
+                {
+                    bitmap.Save(stream, ImageFormat.Bmp);
+                }
                 return;
             }
             var ps = section.PageSetup;
@@ -93,7 +96,9 @@ namespace Aspose.Words
                 double width = section.PageSetup.PageWidth * 96 / 72, height = section.PageSetup.PageHeight * 96 / 72;
                 var page = new System.Windows.Documents.FixedPage { Width = width, Height = height };
                 using (var bitmap = RenderBitmap(section, 150f / 96, false))
+                {
                     page.Children.Add(new System.Windows.Controls.Image { Source = ToBitmapSource(bitmap), Width = width, Height = height });
+                }
                 var content = new System.Windows.Documents.PageContent();
                 ((System.Windows.Markup.IAddChild)content).AddChild(page);
                 fixedDocument.Pages.Add(content);
@@ -102,7 +107,9 @@ namespace Aspose.Words
             var buffer = new MemoryStream();
             using (var package = Package.Open(buffer, FileMode.Create, FileAccess.ReadWrite))
             using (var xps = new System.Windows.Xps.Packaging.XpsDocument(package))
+            {
                 System.Windows.Xps.Packaging.XpsDocument.CreateXpsDocumentWriter(xps).Write(fixedDocument);
+            }
             byte[] bytes = buffer.ToArray();
             stream.Write(bytes, 0, bytes.Length);
         }
@@ -122,7 +129,10 @@ namespace Aspose.Words
             float left = (float)ps.LeftMargin, width = (float)(ps.PageWidth - ps.LeftMargin - ps.RightMargin);
             foreach (var hf in section.ChildNodes.OfType<HeaderFooter>())
             {
-                if (hf.HeaderFooterType == HeaderFooterType.HeaderPrimary) Blocks(hf.Children, left, (float)ps.HeaderDistance, width, true);
+                if (hf.HeaderFooterType == HeaderFooterType.HeaderPrimary)
+                {
+                    Blocks(hf.Children, left, (float)ps.HeaderDistance, width, true);
+                }
                 else
                 {
                     float height = Blocks(hf.Children, left, 0, width, false);
@@ -137,7 +147,9 @@ namespace Aspose.Words
         {
             float top = y;
             foreach (var node in nodes)
+            {
                 y += node is Table table ? DrawTable(table, x, y, width, draw) : DrawParagraph((Paragraph)node, x, y, width, draw);
+            }
             return y - top;
         }
 
@@ -163,11 +175,19 @@ namespace Aspose.Words
             {
                 float lineHeight = font.GetHeight(_g);
                 float textHeight = text.Length == 0 ? lineHeight : _g.MeasureString(text, font, (int)Math.Ceiling(textWidth), format).Height;
-                if (f.LineSpacingRule == LineSpacingRule.Multiple) textHeight *= (float)f.LineSpacing / 12;
-                else if (f.LineSpacingRule == LineSpacingRule.AtLeast) textHeight = Math.Max(textHeight, (float)f.LineSpacing);
+                if (f.LineSpacingRule == LineSpacingRule.Multiple)
+                {
+                    textHeight *= (float)f.LineSpacing / 12;
+                }
+                else if (f.LineSpacingRule == LineSpacingRule.AtLeast)
+                {
+                    textHeight = Math.Max(textHeight, (float)f.LineSpacing);
+                }
                 height = text.Length == 0 && p.Children.OfType<Shape>().Any(s => s.ShapeType == ShapeType.Image) ? 0 : textHeight;
                 if (draw && text.Length > 0)
+                {
                     _g.DrawString(text, font, Brushes.Black, new RectangleF(x + indentLeft, top, textWidth, textHeight + lineHeight), format);
+                }
             }
             // Inline images follow the text, side by side; text boxes float at the paragraph top.
             var images = p.Children.OfType<Shape>().Where(s => s.ShapeType == ShapeType.Image).ToList();
@@ -176,10 +196,14 @@ namespace Aspose.Words
             foreach (var shape in images)
             {
                 if (draw && shape.ImageData.Png != null)
+                {
                     using (var ms = new MemoryStream(shape.ImageData.Png))
                     using (var image = Image.FromStream(ms))
+                    {
                         _g.DrawImage(image, new Rectangle((int)ix, (int)(top + height), (int)shape.Width, (int)shape.Height),
                             0, 0, image.Width, image.Height, GraphicsUnit.Pixel, _imageAttributes);
+                    }
+                }
                 ix += (float)shape.Width;
             }
             height += images.Count == 0 ? 0 : images.Max(s => (float)s.Height);
@@ -187,7 +211,10 @@ namespace Aspose.Words
             {
                 float bx = box.HorizontalAlignment == Drawing.HorizontalAlignment.Center ? x + (width - (float)box.Width) / 2
                     : box.HorizontalAlignment == Drawing.HorizontalAlignment.Right ? x + width - (float)box.Width : x;
-                if (draw) Blocks(box.Children, bx, top, (float)box.Width, true);
+                if (draw)
+                {
+                    Blocks(box.Children, bx, top, (float)box.Width, true);
+                }
             }
             return top - y + height + (float)f.SpaceAfter;
         }
@@ -196,7 +223,10 @@ namespace Aspose.Words
         {
             var rows = table.Rows.ToList();
             float tableWidth = (float)(table.PreferredWidth?.Points ?? width);
-            if (table.Alignment == TableAlignment.Center) x += (width - tableWidth) / 2;
+            if (table.Alignment == TableAlignment.Center)
+            {
+                x += (width - tableWidth) / 2;
+            }
             float top = y;
             for (int r = 0; r < rows.Count; r++)
             {
@@ -205,13 +235,23 @@ namespace Aspose.Words
                     (c.CellFormat.Width > 0 ? c.CellFormat.Width : tableWidth / cells.Count))).ToList();
                 // Horizontally merged cells give their width to the first cell of the merge.
                 for (int c = cells.Count - 1; c > 0; c--)
-                    if (cells[c].CellFormat.HorizontalMerge == CellMerge.Previous) { widths[c - 1] += widths[c]; widths[c] = 0; }
+                {
+                    if (cells[c].CellFormat.HorizontalMerge == CellMerge.Previous)
+                    {
+                        widths[c - 1] += widths[c];
+                        widths[c] = 0;
+                    }
+                }
 
                 var format = rows[r].RowFormat;
                 float content = 0;
                 for (int c = 0; c < cells.Count; c++)
+                {
                     if (widths[c] > 0 && cells[c].CellFormat.VerticalMerge != CellMerge.Previous)
+                    {
                         content = Math.Max(content, CellHeight(cells[c], widths[c]));
+                    }
+                }
                 float height = format.HeightRule == HeightRule.Exactly ? (float)format.Height
                     : format.HeightRule == HeightRule.AtLeast ? Math.Max((float)format.Height, content) : content;
 
@@ -221,7 +261,10 @@ namespace Aspose.Words
                     float cx = x;
                     for (int c = 0; c < cells.Count; c++)
                     {
-                        if (widths[c] <= 0) continue;
+                        if (widths[c] <= 0)
+                        {
+                            continue;
+                        }
                         var cf = cells[c].CellFormat;
                         bool mergedAbove = cf.VerticalMerge == CellMerge.Previous;
                         bool mergedBelow = next != null && c < next.Count && next[c].CellFormat.VerticalMerge == CellMerge.Previous;
@@ -233,8 +276,14 @@ namespace Aspose.Words
                         }
                         var sides = cf.Borders.Sides;
                         var b = table.Borders;
-                        if (!mergedAbove) Line(sides[0].Style != null ? sides[0] : r == 0 ? b[0] : b[4], cx, y, cx + widths[c], y);
-                        if (!mergedBelow) Line(sides[2].Style != null ? sides[2] : r == rows.Count - 1 ? b[2] : b[4], cx, y + height, cx + widths[c], y + height);
+                        if (!mergedAbove)
+                        {
+                            Line(sides[0].Style != null ? sides[0] : r == 0 ? b[0] : b[4], cx, y, cx + widths[c], y);
+                        }
+                        if (!mergedBelow)
+                        {
+                            Line(sides[2].Style != null ? sides[2] : r == rows.Count - 1 ? b[2] : b[4], cx, y + height, cx + widths[c], y + height);
+                        }
                         Line(sides[3].Style != null ? sides[3] : c == 0 ? b[3] : b[5], cx, y, cx, y + height);
                         Line(sides[1].Style != null ? sides[1] : c == cells.Count - 1 ? b[1] : b[5], cx + widths[c], y, cx + widths[c], y + height);
                         cx += widths[c];
@@ -254,8 +303,14 @@ namespace Aspose.Words
 
         private void Line(Tables.Border border, float x1, float y1, float x2, float y2)
         {
-            if (border.LineStyle == LineStyle.None) return;
-            using (var pen = new Pen(border.Color, (float)border.LineWidth)) _g.DrawLine(pen, x1, y1, x2, y2);
+            if (border.LineStyle == LineStyle.None)
+            {
+                return;
+            }
+            using (var pen = new Pen(border.Color, (float)border.LineWidth))
+            {
+                _g.DrawLine(pen, x1, y1, x2, y2);
+            }
         }
     }
 }

@@ -28,13 +28,16 @@ namespace Aspose.Words.Saving
     public class DocSaveOptions : SaveOptions
     {
         private readonly SaveFormat _saveFormat;
-        public DocSaveOptions(SaveFormat saveFormat) { _saveFormat = saveFormat; }
-        public override SaveFormat SaveFormat => _saveFormat;
+        public DocSaveOptions(SaveFormat saveFormat)
+        {
+            _saveFormat = saveFormat;
+        }
+        public override SaveFormat SaveFormat { get { return _saveFormat; } }
     }
 
     public class XpsSaveOptions : SaveOptions
     {
-        public override SaveFormat SaveFormat => SaveFormat.Xps;
+        public override SaveFormat SaveFormat { get { return SaveFormat.Xps; } }
     }
 
     public class GraphicsQualityOptions
@@ -50,8 +53,11 @@ namespace Aspose.Words.Saving
     public class ImageSaveOptions : SaveOptions
     {
         private readonly SaveFormat _saveFormat;
-        public ImageSaveOptions(SaveFormat saveFormat) { _saveFormat = saveFormat; }
-        public override SaveFormat SaveFormat => _saveFormat;
+        public ImageSaveOptions(SaveFormat saveFormat)
+        {
+            _saveFormat = saveFormat;
+        }
+        public override SaveFormat SaveFormat { get { return _saveFormat; } }
 
         public int PageIndex { get; set; }
         public int PageCount { get; set; } = int.MaxValue;

@@ -18,7 +18,10 @@ namespace Aspose.Words.Drawing
     public class ImageData
     {
         private readonly Shape _shape;
-        internal ImageData(Shape shape) { _shape = shape; }
+        internal ImageData(Shape shape)
+        {
+            _shape = shape;
+        }
 
         /// <summary>PNG bytes of the image; null until SetImage.</summary>
         internal byte[] Png;
@@ -28,7 +31,10 @@ namespace Aspose.Words.Drawing
         public void SetImage(Stream stream)
         {
             stream.Position = 0;
-            using (var image = Image.FromStream(stream)) SetImage(image);
+            using (var image = Image.FromStream(stream))
+            {
+                SetImage(image);
+            }
         }
 
         /// <summary>Copies the image at once, so the caller may dispose it afterwards.</summary>
@@ -45,7 +51,10 @@ namespace Aspose.Words.Drawing
             _shape.SetSize(image.Width * 72.0 / Dpi(image.HorizontalResolution), image.Height * 72.0 / Dpi(image.VerticalResolution));
         }
 
-        private static double Dpi(float resolution) => resolution > 1 ? resolution : 96;
+        private static double Dpi(float resolution)
+        {
+            return resolution > 1 ? resolution : 96;
+        }
     }
 
     public class Shape : CompositeNode
@@ -65,15 +74,29 @@ namespace Aspose.Words.Drawing
         /// <summary>Width in points. For an image, setting it scales the height to keep the aspect ratio.</summary>
         public double Width
         {
-            get => _width;
-            set { if (ShapeType == ShapeType.Image && _width > 0) _height *= value / _width; _width = value; }
+            get { return _width; }
+            set
+            {
+                if (ShapeType == ShapeType.Image && _width > 0)
+                {
+                    _height *= value / _width;
+                }
+                _width = value;
+            }
         }
 
         /// <summary>Height in points. For an image, setting it scales the width to keep the aspect ratio.</summary>
         public double Height
         {
-            get => _height;
-            set { if (ShapeType == ShapeType.Image && _height > 0) _width *= value / _height; _height = value; }
+            get { return _height; }
+            set
+            {
+                if (ShapeType == ShapeType.Image && _height > 0)
+                {
+                    _width *= value / _height;
+                }
+                _height = value;
+            }
         }
 
         public HorizontalAlignment HorizontalAlignment { get; set; }
@@ -89,18 +112,28 @@ namespace Aspose.Words.Drawing
         public bool Stroked { get; set; } = true;
         public double StrokeWeight { get; set; } = 0.75;
 
-        internal void SetSize(double width, double height) { _width = width; _height = height; }
+        internal void SetSize(double width, double height)
+        {
+            _width = width;
+            _height = height;
+        }
 
         internal override Node CloneNode()
         {
             var copy = CopyChildrenTo(new Shape(Document, ShapeType));
-            copy._width = _width; copy._height = _height;
+            copy._width = _width;
+            copy._height = _height;
             copy.ImageData.Png = ImageData.Png;
             copy.ImageData.PixelWidth = ImageData.PixelWidth;
             copy.ImageData.PixelHeight = ImageData.PixelHeight;
-            copy.HorizontalAlignment = HorizontalAlignment; copy.VerticalAlignment = VerticalAlignment;
-            copy.Font.Name = Font.Name; copy.Font.Size = Font.Size;
-            copy.WrapType = WrapType; copy.Filled = Filled; copy.Stroked = Stroked; copy.StrokeWeight = StrokeWeight;
+            copy.HorizontalAlignment = HorizontalAlignment;
+            copy.VerticalAlignment = VerticalAlignment;
+            copy.Font.Name = Font.Name;
+            copy.Font.Size = Font.Size;
+            copy.WrapType = WrapType;
+            copy.Filled = Filled;
+            copy.Stroked = Stroked;
+            copy.StrokeWeight = StrokeWeight;
             return copy;
         }
     }

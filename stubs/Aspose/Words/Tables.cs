@@ -15,9 +15,15 @@ namespace Aspose.Words.Tables
 
     public class PreferredWidth
     {
-        private PreferredWidth(double points) { Points = points; }
+        private PreferredWidth(double points)
+        {
+            Points = points;
+        }
         internal double Points { get; }
-        public static PreferredWidth FromPoints(double points) => new PreferredWidth(points);
+        public static PreferredWidth FromPoints(double points)
+        {
+            return new PreferredWidth(points);
+        }
     }
 
     /// <summary>One side of a border. Style null means "not set here" (the table's border shows).</summary>
@@ -27,29 +33,60 @@ namespace Aspose.Words.Tables
         internal double Width = 0.5;
         internal Color BorderColor = Color.Black;
 
-        public LineStyle LineStyle => Style ?? LineStyle.None;
-        public Color Color => BorderColor;
+        public LineStyle LineStyle { get { return Style ?? LineStyle.None; } }
+        public Color Color { get { return BorderColor; } }
 
         /// <summary>Setting a width on an unset border turns it into a single line.</summary>
         public double LineWidth
         {
-            get => Width;
-            set { Width = value; if (Style == null) Style = LineStyle.Single; }
+            get { return Width; }
+            set
+            {
+                Width = value;
+                if (Style == null)
+                {
+                    Style = LineStyle.Single;
+                }
+            }
         }
 
-        internal Border Clone() => (Border)MemberwiseClone();
+        internal Border Clone()
+        {
+            return (Border)MemberwiseClone();
+        }
     }
 
     public class BorderCollection
     {
         internal Border[] Sides = { new Border(), new Border(), new Border(), new Border() };
-        public Border Top => Sides[0];
-        public Border Right => Sides[1];
-        public Border Bottom => Sides[2];
-        public Border Left => Sides[3];
-        public LineStyle LineStyle { set { foreach (var b in Sides) b.Style = value; } }
-        public Color Color { set { foreach (var b in Sides) b.BorderColor = value; } }
-        internal BorderCollection Clone() => new BorderCollection { Sides = Sides.Select(b => b.Clone()).ToArray() };
+        public Border Top { get { return Sides[0]; } }
+        public Border Right { get { return Sides[1]; } }
+        public Border Bottom { get { return Sides[2]; } }
+        public Border Left { get { return Sides[3]; } }
+        public LineStyle LineStyle
+        {
+            set
+            {
+                foreach (var b in Sides)
+                {
+                    b.Style = value;
+                }
+            }
+        }
+        public Color Color
+        {
+            set
+            {
+                foreach (var b in Sides)
+                {
+                    b.BorderColor = value;
+                }
+            }
+        }
+        internal BorderCollection Clone()
+        {
+            return new BorderCollection { Sides = Sides.Select(b => b.Clone()).ToArray() };
+        }
     }
 
     public class Table : CompositeNode
@@ -57,13 +94,16 @@ namespace Aspose.Words.Tables
         public Table(Document doc) : base(doc)
         {
             // A new table shows single 0.5 pt borders, outside and inside.
-            for (int i = 0; i < Borders.Length; i++) Borders[i] = new Border { Style = LineStyle.Single };
+            for (int i = 0; i < Borders.Length; i++)
+            {
+                Borders[i] = new Border { Style = LineStyle.Single };
+            }
         }
 
         // Indexed by BorderType.
         internal Border[] Borders = new Border[6];
 
-        public NodeCollection<Row> Rows => new NodeCollection<Row>(this);
+        public NodeCollection<Row> Rows { get { return new NodeCollection<Row>(this); } }
         public bool AllowAutoFit { get; set; } = true;
         public TableAlignment Alignment { get; set; }
         public PreferredWidth PreferredWidth { get; set; }
@@ -84,23 +124,42 @@ namespace Aspose.Words.Tables
         public void SetBorder(BorderType borderType, LineStyle lineStyle, double lineWidth, Color color, bool isOverrideCellBorders)
         {
             Borders[(int)borderType] = new Border { Style = lineStyle, Width = lineWidth, BorderColor = color };
-            if (!isOverrideCellBorders) return;
+            if (!isOverrideCellBorders)
+            {
+                return;
+            }
             int side = borderType == BorderType.Horizontal ? -1 : borderType == BorderType.Vertical ? -2 : (int)borderType;
             foreach (Cell cell in Rows.SelectMany(r => r.Cells))
             {
                 var sides = cell.CellFormat.Borders.Sides;
-                if (side >= 0) sides[side].Style = null;
-                else if (side == -1) { sides[0].Style = null; sides[2].Style = null; }
-                else { sides[1].Style = null; sides[3].Style = null; }
+                if (side >= 0)
+                {
+                    sides[side].Style = null;
+                }
+                else if (side == -1)
+                {
+                    sides[0].Style = null;
+                    sides[2].Style = null;
+                }
+                else
+                {
+                    sides[1].Style = null;
+                    sides[3].Style = null;
+                }
             }
         }
 
         /// <summary>Removes the table's borders and those set on its cells.</summary>
         public void ClearBorders()
         {
-            foreach (var b in Borders) b.Style = LineStyle.None;
+            foreach (var b in Borders)
+            {
+                b.Style = LineStyle.None;
+            }
             foreach (Cell cell in Rows.SelectMany(r => r.Cells))
+            {
                 cell.CellFormat.Borders.LineStyle = LineStyle.None;
+            }
         }
 
         internal override Node CloneNode()
@@ -122,13 +181,16 @@ namespace Aspose.Words.Tables
         public double Height { get; set; }
         public bool AllowBreakAcrossPages { get; set; } = true;
         public bool HeadingFormat { get; set; }
-        internal RowFormat Clone() => (RowFormat)MemberwiseClone();
+        internal RowFormat Clone()
+        {
+            return (RowFormat)MemberwiseClone();
+        }
     }
 
     public class Row : CompositeNode
     {
         public Row(Document doc) : base(doc) { }
-        public NodeCollection<Cell> Cells => new NodeCollection<Cell>(this);
+        public NodeCollection<Cell> Cells { get { return new NodeCollection<Cell>(this); } }
         public RowFormat RowFormat { get; private set; } = new RowFormat();
 
         internal override Node CloneNode()
@@ -145,10 +207,26 @@ namespace Aspose.Words.Tables
         public PreferredWidth PreferredWidth { get; set; }
         // Paddings not set here take the table's.
         internal double?[] Padding = new double?[4]; // left, right, top, bottom
-        public double LeftPadding { get => Padding[0] ?? 5.4; set => Padding[0] = value; }
-        public double RightPadding { get => Padding[1] ?? 5.4; set => Padding[1] = value; }
-        public double TopPadding { get => Padding[2] ?? 0; set => Padding[2] = value; }
-        public double BottomPadding { get => Padding[3] ?? 0; set => Padding[3] = value; }
+        public double LeftPadding
+        {
+            get { return Padding[0] ?? 5.4; }
+            set { Padding[0] = value; }
+        }
+        public double RightPadding
+        {
+            get { return Padding[1] ?? 5.4; }
+            set { Padding[1] = value; }
+        }
+        public double TopPadding
+        {
+            get { return Padding[2] ?? 0; }
+            set { Padding[2] = value; }
+        }
+        public double BottomPadding
+        {
+            get { return Padding[3] ?? 0; }
+            set { Padding[3] = value; }
+        }
         public TextOrientation Orientation { get; set; }
         public CellVerticalAlignment VerticalAlignment { get; set; }
         public bool WrapText { get; set; } = true;
