@@ -20,7 +20,7 @@ namespace OBROVIA
             m_n = n;
             m_x = x;
             m_y = y;
-            m_m = new double[Math.Max(n, 0)];
+            m_m = new double[n];
             if (n < 3)
             {
                 return;
@@ -64,7 +64,7 @@ namespace OBROVIA
         /// </summary>
         public bool GetInterpolationPts(int n, ref double[] px, ref double[] py)
         {
-            if (m_n < 2 || n < 1)
+            if (m_n < 2)
             {
                 return false;
             }

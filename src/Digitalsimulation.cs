@@ -60,7 +60,7 @@ namespace OBROVIA
             for (int j = 0; j < PointNumber; j++)
             {
                 v[j] = (float)vel[0];
-                f[j] = Segments > 1 ? (float)(k * (u[0] - u[1])) : 0f;
+                f[j] = (float)(k * (u[0] - u[1]));
                 for (int s = 0; s < nSub; s++)
                 {
                     for (int i = 0; i < Segments; i++)
@@ -89,7 +89,7 @@ namespace OBROVIA
                     {
                         force[0] += m_Amp * Math.Sin(Math.PI * t / pulse);
                     }
-                    //半隐式欧拉，dt ≤ dx/(2c)
+                    //半隐式欧拉
                     for (int i = 0; i < Segments; i++)
                     {
                         vel[i] += force[i] / mass * dt;

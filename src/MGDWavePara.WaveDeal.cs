@@ -373,7 +373,7 @@ namespace OBROVIA
             }
             if (UpOrDownCount[chn] != 0)
             {
-                float d = UpOrDownCount[chn] * WaveMovePre / 100f * DealAbsMax(x);
+                float d = UpOrDownCount[chn] * WaveMovePre / 100f * myAlgorithm.GetAbsMaxValue(x, x.Length);
                 for (int i = 0; i < x.Length; i++)
                 {
                     x[i] += d;
@@ -412,16 +412,6 @@ namespace OBROVIA
         #endregion
 
         #region signal
-        static float DealAbsMax(float[] x)
-        {
-            float m = 0;
-            foreach (float v in x)
-            {
-                m = Math.Max(m, Math.Abs(v));
-            }
-            return m;
-        }
-
         /// <summary>Moves the samples right (n &gt; 0) or left (n &lt; 0), zero fill.</summary>
         public static float[] Shift(float[] x, int n)
         {
@@ -490,7 +480,7 @@ namespace OBROVIA
             return r;
         }
 
-        static void DealFiltFilt(double[] y, double f, bool high)
+        private static void DealFiltFilt(double[] y, double f, bool high)
         {
             double w = 2 * Math.PI * f, c = Math.Cos(w), alpha = Math.Sin(w) / Math.Sqrt(2);
             double a0 = 1 + alpha, a1 = -2 * c / a0, a2 = (1 - alpha) / a0;
@@ -525,7 +515,7 @@ namespace OBROVIA
         /// <summary>Tilts the wave about sample pos: the end moves by pre % of max |x| per wave length.</summary>
         public static float[] Rotate(float[] x, int pos, int pre)
         {
-            float k = pre / 100f * DealAbsMax(x) / x.Length;
+            float k = pre / 100f * myAlgorithm.GetAbsMaxValue(x, x.Length) / x.Length;
             float[] y = new float[x.Length];
             for (int i = 0; i < x.Length; i++)
             {
@@ -534,7 +524,7 @@ namespace OBROVIA
             return y;
         }
 
-        static readonly double[] DealD4 =
+        private static readonly double[] DealD4 =
         {
             (1 + Math.Sqrt(3)) / (4 * Math.Sqrt(2)), (3 + Math.Sqrt(3)) / (4 * Math.Sqrt(2)),
             (3 - Math.Sqrt(3)) / (4 * Math.Sqrt(2)), (1 - Math.Sqrt(3)) / (4 * Math.Sqrt(2))
@@ -554,7 +544,7 @@ namespace OBROVIA
                 int j = i % Math.Max(2 * n - 2, 1);
                 a[i] = x[j < n ? j : 2 * n - 2 - j];
             }
-            double thr = valve / 100.0 * DealAbsMax(x);
+            double thr = valve / 100.0 * myAlgorithm.GetAbsMaxValue(x, x.Length);
             int m = len;
             for (int lev = 0; lev < rank && m >= 4; lev++, m >>= 1)
             {
@@ -657,7 +647,7 @@ namespace OBROVIA
         }
 
         /// <summary>In-place radix-2 FFT (inverse scaled by 1/n).</summary>
-        static void DealFft(double[] re, double[] im, bool inverse)
+        private static void DealFft(double[] re, double[] im, bool inverse)
         {
             int n = re.Length;
             for (int i = 1, j = 0; i < n; i++)

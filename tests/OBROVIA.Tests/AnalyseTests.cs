@@ -92,7 +92,7 @@ public class AnalyseTests
     [Fact]
     public void SimulationStaysBoundedUnderHighDamping()
     {
-        // the dialog's inputs with damping 1.0: the wave stays within the applied force instead of growing to NaN
+        // the dialog's inputs with damping 1.0: the wave stays within the applied force and still rises above half the incident velocity
         Digitalsimulation sim = new Digitalsimulation { m_Amp = 15000, m_Fre = 50, m_Js = 1, m_Qk = 100, m_Ru = 44e6f, m_Z = 3400, m_Len = 10, m_Interval = 0.00035f };
         sim.GetWave();
         Assert.All(sim.v.Concat(sim.f), x => Assert.InRange(x, -15000f, 15000f));
