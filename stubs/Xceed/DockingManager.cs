@@ -58,11 +58,16 @@ namespace Xceed.Wpf.AvalonDock
         {
             switch (e)
             {
-                case LayoutPanel p: return Split(p.Children, p.Orientation);
-                case LayoutAnchorablePaneGroup g: return Split(g.Children, Orientation.Horizontal);
-                case LayoutDocumentPaneGroup g: return Split(g.Children, Orientation.Horizontal);
-                case LayoutAnchorablePane p: return p.Children.Count == 0 ? null : Tabs(p.Children, Dock.Bottom);
-                case LayoutDocumentPane p: return Tabs(p.Children, Dock.Top);
+                case LayoutPanel p:
+                    return Split(p.Children, p.Orientation);
+                case LayoutAnchorablePaneGroup g:
+                    return Split(g.Children, Orientation.Horizontal);
+                case LayoutDocumentPaneGroup g:
+                    return Split(g.Children, Orientation.Horizontal);
+                case LayoutAnchorablePane p:
+                    return p.Children.Count == 0 ? null : Tabs(p.Children, Dock.Bottom);
+                case LayoutDocumentPane p:
+                    return Tabs(p.Children, Dock.Top);
             }
             return null;
         }

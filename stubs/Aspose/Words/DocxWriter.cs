@@ -147,10 +147,14 @@ namespace Aspose.Words
         {
             switch (style)
             {
-                case NumberStyle.UppercaseRoman: return W.NumberFormatValues.UpperRoman;
-                case NumberStyle.LowercaseRoman: return W.NumberFormatValues.LowerRoman;
-                case NumberStyle.NumberInDash: return W.NumberFormatValues.NumberInDash;
-                default: return W.NumberFormatValues.Decimal;
+                case NumberStyle.UppercaseRoman:
+                    return W.NumberFormatValues.UpperRoman;
+                case NumberStyle.LowercaseRoman:
+                    return W.NumberFormatValues.LowerRoman;
+                case NumberStyle.NumberInDash:
+                    return W.NumberFormatValues.NumberInDash;
+                default:
+                    return W.NumberFormatValues.Decimal;
             }
         }
 
@@ -210,10 +214,14 @@ namespace Aspose.Words
         {
             switch (a)
             {
-                case ParagraphAlignment.Center: return W.JustificationValues.Center;
-                case ParagraphAlignment.Right: return W.JustificationValues.Right;
-                case ParagraphAlignment.Justify: return W.JustificationValues.Both;
-                default: return W.JustificationValues.Left;
+                case ParagraphAlignment.Center:
+                    return W.JustificationValues.Center;
+                case ParagraphAlignment.Right:
+                    return W.JustificationValues.Right;
+                case ParagraphAlignment.Justify:
+                    return W.JustificationValues.Both;
+                default:
+                    return W.JustificationValues.Left;
             }
         }
 

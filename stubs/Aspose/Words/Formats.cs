@@ -77,10 +77,14 @@ namespace Aspose.Words
         {
             switch (id)
             {
-                case StyleIdentifier.PlainText: return "Plain Text";
-                case StyleIdentifier.NormalWeb: return "Normal (Web)";
-                case StyleIdentifier.Footer: return "footer";
-                default: return "Normal";
+                case StyleIdentifier.PlainText:
+                    return "Plain Text";
+                case StyleIdentifier.NormalWeb:
+                    return "Normal (Web)";
+                case StyleIdentifier.Footer:
+                    return "footer";
+                default:
+                    return "Normal";
             }
         }
     }

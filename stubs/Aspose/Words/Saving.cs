@@ -18,9 +18,12 @@ namespace Aspose.Words.Saving
         {
             switch (saveFormat)
             {
-                case SaveFormat.Doc: return new DocSaveOptions(saveFormat);
-                case SaveFormat.Xps: return new XpsSaveOptions();
-                default: return new ImageSaveOptions(saveFormat);
+                case SaveFormat.Doc:
+                    return new DocSaveOptions(saveFormat);
+                case SaveFormat.Xps:
+                    return new XpsSaveOptions();
+                default:
+                    return new ImageSaveOptions(saveFormat);
             }
         }
     }
