@@ -25,10 +25,14 @@ namespace Xceed.Wpf.AvalonDock
             set
             {
                 if (layout != null)
+                {
                     layout.Updated -= OnLayoutUpdated;
+                }
                 layout = value;
                 if (layout != null)
+                {
                     layout.Updated += OnLayoutUpdated;
+                }
                 Rebuild();
             }
         }
@@ -42,7 +46,9 @@ namespace Xceed.Wpf.AvalonDock
         {
             // The contents move to new tabs, so free them from the old ones first.
             foreach (TabItem t in hosts)
+            {
                 t.Content = null;
+            }
             hosts.Clear();
             Content = layout?.RootPanel == null ? null : Build(layout.RootPanel);
         }
@@ -52,11 +58,16 @@ namespace Xceed.Wpf.AvalonDock
         {
             switch (e)
             {
-                case LayoutPanel p: return Split(p.Children, p.Orientation);
-                case LayoutAnchorablePaneGroup g: return Split(g.Children, Orientation.Horizontal);
-                case LayoutDocumentPaneGroup g: return Split(g.Children, Orientation.Horizontal);
-                case LayoutAnchorablePane p: return p.Children.Count == 0 ? null : Tabs(p.Children, Dock.Bottom);
-                case LayoutDocumentPane p: return Tabs(p.Children, Dock.Top);
+                case LayoutPanel p:
+                    return Split(p.Children, p.Orientation);
+                case LayoutAnchorablePaneGroup g:
+                    return Split(g.Children, Orientation.Horizontal);
+                case LayoutDocumentPaneGroup g:
+                    return Split(g.Children, Orientation.Horizontal);
+                case LayoutAnchorablePane p:
+                    return p.Children.Count == 0 ? null : Tabs(p.Children, Dock.Bottom);
+                case LayoutDocumentPane p:
+                    return Tabs(p.Children, Dock.Top);
             }
             return null;
         }
@@ -68,7 +79,9 @@ namespace Xceed.Wpf.AvalonDock
             {
                 UIElement ui = Build(c);
                 if (ui == null)
+                {
                     continue;
+                }
                 if (orientation == Orientation.Horizontal)
                 {
                     var col = new ColumnDefinition();
@@ -79,7 +92,9 @@ namespace Xceed.Wpf.AvalonDock
                         grid.Loaded += (s, a) =>
                         {
                             if (g.DockWidth.IsStar)
+                            {
                                 g.DockWidth = new GridLength(Math.Min(col.ActualWidth, grid.ActualWidth / 2), GridUnitType.Pixel);
+                            }
                         };
                     }
                     grid.ColumnDefinitions.Add(col);
@@ -114,8 +129,12 @@ namespace Xceed.Wpf.AvalonDock
             tabs.SelectionChanged += (s, e) =>
             {
                 if (e.OriginalSource == tabs)
+                {
                     foreach (TabItem t in tabs.Items)
+                    {
                         ((LayoutContent)t.Tag).IsSelected = t == tabs.SelectedItem;
+                    }
+                }
             };
             return tabs;
         }

@@ -18,9 +18,12 @@ namespace Aspose.Words.Saving
         {
             switch (saveFormat)
             {
-                case SaveFormat.Doc: return new DocSaveOptions(saveFormat);
-                case SaveFormat.Xps: return new XpsSaveOptions();
-                default: return new ImageSaveOptions(saveFormat);
+                case SaveFormat.Doc:
+                    return new DocSaveOptions(saveFormat);
+                case SaveFormat.Xps:
+                    return new XpsSaveOptions();
+                default:
+                    return new ImageSaveOptions(saveFormat);
             }
         }
     }
@@ -28,13 +31,16 @@ namespace Aspose.Words.Saving
     public class DocSaveOptions : SaveOptions
     {
         private readonly SaveFormat _saveFormat;
-        public DocSaveOptions(SaveFormat saveFormat) { _saveFormat = saveFormat; }
-        public override SaveFormat SaveFormat => _saveFormat;
+        public DocSaveOptions(SaveFormat saveFormat)
+        {
+            _saveFormat = saveFormat;
+        }
+        public override SaveFormat SaveFormat { get { return _saveFormat; } }
     }
 
     public class XpsSaveOptions : SaveOptions
     {
-        public override SaveFormat SaveFormat => SaveFormat.Xps;
+        public override SaveFormat SaveFormat { get { return SaveFormat.Xps; } }
     }
 
     public class GraphicsQualityOptions
@@ -50,8 +56,11 @@ namespace Aspose.Words.Saving
     public class ImageSaveOptions : SaveOptions
     {
         private readonly SaveFormat _saveFormat;
-        public ImageSaveOptions(SaveFormat saveFormat) { _saveFormat = saveFormat; }
-        public override SaveFormat SaveFormat => _saveFormat;
+        public ImageSaveOptions(SaveFormat saveFormat)
+        {
+            _saveFormat = saveFormat;
+        }
+        public override SaveFormat SaveFormat { get { return _saveFormat; } }
 
         public int PageIndex { get; set; }
         public int PageCount { get; set; } = int.MaxValue;
