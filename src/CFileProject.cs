@@ -82,12 +82,12 @@ namespace OBROVIA
                 if (m_FileSortType != FileSortType.BaseFileName)
                 {
                     CAppFile file = new CAppFile();
-                    MGDWavePara para = new MGDWavePara();
                     if (!file.OpenFile(Path.Combine(folder, names[ii])))
                     {
                         keys[ii] = "";
                         continue;
                     }
+                    MGDWavePara para = new MGDWavePara();
                     para.SetValue(file, false);
                     keys[ii] = m_FileSortType == FileSortType.BaseProName ? para.CProjectMessagePara.EngineName : para.CProjectMessagePara.TestDate;
                 }
