@@ -116,7 +116,7 @@ namespace OBROVIA
                 string openFile = string.Empty;
                 string[] temp = CommandText.Split('\"');
                 for (int i = 0; i < temp.Length; i++)
-                    if (temp[i].Contains("MGD"))
+                    if (temp[i].Contains("MGD") && !temp[i].TrimEnd().EndsWith(".exe", StringComparison.OrdinalIgnoreCase))
                     {
                         openFile = temp[i].TrimStart();
                         IsArgsOpenFile = true;
