@@ -394,15 +394,15 @@ namespace OBROVIA
                         {
                             // A value that will not fit in four lines of a big column makes the
                             // row 2.5 times the normal height. One that will not fit in one line
-                            // makes it 1.8 times. If both values overflow, the later one sets the
-                            // height, so it can lower the height the first one set.
+                            // makes it 1.8 times. If both values overflow, the taller height is
+                            // kept.
                             if (!IsTextEnough(fontSize, proParaTableList[2 * i + j].DisplayValue, colBg, 4))
                             {
                                 temprowhei = 2.5 * lineSm;
                             }
                             else if (!IsTextEnough(fontSize, proParaTableList[2 * i + j].DisplayValue, colBg, 1))
                             {
-                                temprowhei = 1.8 * lineSm;
+                                temprowhei = Math.Max(temprowhei, 1.8 * lineSm);
                             }
                         }
                     }
