@@ -448,7 +448,7 @@ namespace OBROVIA
                         // full grid size.
                         if (i * pageNum + j * columnCount + k < iTemListItems1.Count)
                         {
-                            string pageIndexText = (i * pageNum + j * columnCount).ToString() + "A";
+                            string pageIndexText = (i * pageNum + j * columnCount + k).ToString() + "A";
                             // The grid size is passed so the block drawn in the cell can scale to
                             // how many share the page.
                             AddTableToCell(c, iTemListItems1[i * pageNum + j * columnCount + k], printSetInfo, pageIndexText, rowHeight, columnWidth,rowCount*columnCount);
