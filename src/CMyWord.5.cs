@@ -656,9 +656,9 @@ namespace OBROVIA
 
                 if (App.PrintPageInfo.IsCheckFoot && !string.IsNullOrEmpty(App.PrintPageInfo.FootContent))
                 {
-                    // The footer text comes after a new-page section break, so it is not on the
+                    // The footer text comes after a paragraph break, so it is not on the
                     // same line as the PAGE field.
-                    builder.InsertBreak(BreakType.SectionBreakNewPage);
+                    builder.InsertBreak(BreakType.ParagraphBreak);
                     builder.ParagraphFormat.Alignment = IntConvertAlignment(App.PrintPageInfo.FootPosIndex);
                     builder.Write(App.PrintPageInfo.FootContent);
                 }

@@ -1,7 +1,7 @@
 // Stand-in for Aspose.Words.DocumentBuilder keeping only the members OBROVIA calls: a cursor
 // on one paragraph that can move to a section, a header/footer or a table cell, and write
-// runs, a PAGE field, a new-page section, builder tables and images there. A section break
-// does not split existing content: it starts a new empty section after the current one.
+// runs, a PAGE field, a paragraph break, builder tables and images there. A paragraph break
+// does not split existing content: it starts a new empty paragraph after the current one.
 using System.Collections.Generic;
 using System.Linq;
 using Aspose.Words.Drawing;
@@ -66,15 +66,13 @@ namespace Aspose.Words
             AddRun(new Run(Document) { FieldCode = fieldCode, Font = Font.Clone() });
         }
 
+        /// <summary>The new paragraph takes the current paragraph's format.</summary>
         public void InsertBreak(BreakType breakType)
         {
-            var section = new Section(Document);
-            section.ChildNodes.Add(new Body(Document));
-            section.Body.ChildNodes.Add(new Paragraph(Document));
-            Document.InsertAfter(section, CurrentSection);
-            section.PageSetup = PageSetup.Clone();
-            CurrentSection = section;
-            MoveTo(section.Body, true);
+            var paragraph = new Paragraph(Document) { ParagraphFormat = _paragraph.ParagraphFormat.Clone() };
+            _paragraph.ParentNode.InsertAfter(paragraph, _paragraph);
+            _paragraph = paragraph;
+            _writeIndex = -1;
         }
 
         public void PushFont()

@@ -14,7 +14,7 @@ namespace Aspose.Words
     public enum TextOrientation { Horizontal }
     public enum NumberStyle { Arabic, UppercaseRoman, LowercaseRoman, NumberInDash, Custom }
     public enum PaperSize { A4 }
-    public enum BreakType { SectionBreakNewPage }
+    public enum BreakType { ParagraphBreak }
     public enum StyleType { Paragraph, Table }
     public enum BorderType { Top, Right, Bottom, Left, Horizontal, Vertical }
     public enum LineStyle { None, Single }

@@ -222,7 +222,7 @@ namespace Aspose.Words
     public class Paragraph : CompositeNode
     {
         public Paragraph(Document doc) : base(doc) { }
-        public ParagraphFormat ParagraphFormat { get; private set; } = new ParagraphFormat();
+        public ParagraphFormat ParagraphFormat { get; internal set; } = new ParagraphFormat();
         /// <summary>Runs of the paragraph; Add also takes inline shapes.</summary>
         public NodeCollection<Run> Runs { get { return new NodeCollection<Run>(this); } }
 
