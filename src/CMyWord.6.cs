@@ -667,7 +667,7 @@ namespace OBROVIA
         {
             // The cursor goes to the start of the cell, so the text is written before any content
             // the cell already has.
-            builder.MoveToCell(doc.IndexOf(table), row, col, 0);
+            builder.MoveToCell(builder.CurrentStory.Tables.IndexOf(table), row, col, 0);
             builder.Write(strText);
         }
 

@@ -47,10 +47,24 @@ namespace Aspose.Words
             MoveTo(hf, false);
         }
 
-        /// <summary>The table index counts the tables of the current section's body in document order.</summary>
+        /// <summary>The story (body or header/footer) that holds the cursor.</summary>
+        public Story CurrentStory
+        {
+            get
+            {
+                CompositeNode node = _paragraph.ParentNode;
+                while (!(node is Story))
+                {
+                    node = node.ParentNode;
+                }
+                return (Story)node;
+            }
+        }
+
+        /// <summary>The table index counts the tables of the current story.</summary>
         public void MoveToCell(int tableIndex, int rowIndex, int columnIndex, int characterIndex)
         {
-            var table = Tables(CurrentSection.Body).ElementAt(tableIndex);
+            var table = CurrentStory.Tables[tableIndex];
             MoveTo(table.Rows[rowIndex].Cells[columnIndex], true);
             _writeIndex = characterIndex == 0 ? 0 : -1;
         }
@@ -158,21 +172,6 @@ namespace Aspose.Words
                 story.ChildNodes.Add(_paragraph = new Paragraph(Document));
             }
             _writeIndex = -1;
-        }
-
-        private static IEnumerable<Table> Tables(CompositeNode node)
-        {
-            foreach (var child in node.Children.OfType<CompositeNode>())
-            {
-                if (child is Table t)
-                {
-                    yield return t;
-                }
-                foreach (var inner in Tables(child))
-                {
-                    yield return inner;
-                }
-            }
         }
     }
 }

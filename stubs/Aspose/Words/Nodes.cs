@@ -6,6 +6,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Aspose.Words.Tables;
 
 namespace Aspose.Words
 {
@@ -98,6 +99,10 @@ namespace Aspose.Words
         public void Add(Node node)
         {
             _parent.Insert(_parent.Children.Count, node);
+        }
+        public int IndexOf(T node)
+        {
+            return Items.IndexOf(node);
         }
         public void RemoveAt(int index)
         {
@@ -193,10 +198,17 @@ namespace Aspose.Words
         }
     }
 
-    public class Body : CompositeNode
+    /// <summary>A body or a header/footer: the text that a builder's cursor moves in.</summary>
+    public abstract class Story : CompositeNode
+    {
+        protected Story(Document doc) : base(doc) { }
+        public NodeCollection<Paragraph> Paragraphs { get { return new NodeCollection<Paragraph>(this); } }
+        public NodeCollection<Table> Tables { get { return new NodeCollection<Table>(this); } }
+    }
+
+    public class Body : Story
     {
         internal Body(Document doc) : base(doc) { }
-        public NodeCollection<Paragraph> Paragraphs { get { return new NodeCollection<Paragraph>(this); } }
         internal override Node CloneNode()
         {
             return CopyChildrenTo(new Body(Document));
@@ -205,14 +217,13 @@ namespace Aspose.Words
 
     public enum HeaderFooterType { HeaderPrimary, FooterPrimary }
 
-    public class HeaderFooter : CompositeNode
+    public class HeaderFooter : Story
     {
         public HeaderFooter(Document doc, HeaderFooterType headerFooterType) : base(doc)
         {
             HeaderFooterType = headerFooterType;
         }
         internal HeaderFooterType HeaderFooterType { get; }
-        public NodeCollection<Paragraph> Paragraphs { get { return new NodeCollection<Paragraph>(this); } }
         internal override Node CloneNode()
         {
             return CopyChildrenTo(new HeaderFooter(Document, HeaderFooterType));
