@@ -384,8 +384,8 @@ namespace OBROVIA
                     }
                     else
                     {
-                        // Here the row advances only after an odd index, so an even-indexed item
-                        // that closes the list leaves row unchanged.
+                        // Here the row advances after an odd index, or after an even-indexed item
+                        // that is the last one before the test standard or the end of the list.
                         if (i % 2 == 0)
                         {
                             UnitStatisticDataTableList.Add(new ParaTable
@@ -422,6 +422,10 @@ namespace OBROVIA
                                 RowWidth = GetDLCellWidth(8),
                                 ColSpan = 3,
                             });
+                            row++;
+                        }
+                        if (i % 2 == 0 && (i == unitStatisticTableList.Count - 1 || (printSetInfo.DLBUIsShowTestBasis == true && i == unitStatisticTableList.Count - 2)))
+                        {
                             row++;
                         }
                     }
