@@ -252,6 +252,7 @@ namespace OBROVIA
                         {
                             if (mGDExportDataManage.LDataNode[i].IsCheckOrNot)
                             {
+                                strXpsFileName.Add(mGDExportDataManage.LMGDWavePara[mGDExportDataManage.LDataNode[i].MGDWaveParaIndex].CProjectMessagePara.MaoGanID);
                                 var section = DL_SingleMGDReport(printSetInfo, mGDExportDataManage.LMGDWavePara[mGDExportDataManage.LDataNode[i].MGDWaveParaIndex],
                                     mGDExportDataManage.LMGDAppFile[mGDExportDataManage.LDataNode[i].MGDWaveParaIndex]);
                                 InsertHeaderAndFooter(ref section, i);
@@ -311,6 +312,7 @@ namespace OBROVIA
                         {
                             if (mGDExportDataManage.LDataNode[i].IsCheckOrNot)
                             {
+                                strXpsFileName.Add(mGDExportDataManage.LMGDWavePara[mGDExportDataManage.LDataNode[i].MGDWaveParaIndex].CProjectMessagePara.MaoGanID);
                                 var section = DL_SingleMGDReportDL2021(printSetInfo, mGDExportDataManage.LMGDWavePara[mGDExportDataManage.LDataNode[i].MGDWaveParaIndex],
                                     mGDExportDataManage.LMGDAppFile[mGDExportDataManage.LDataNode[i].MGDWaveParaIndex]);
                                 InsertHeaderAndFooter(ref section, i);
