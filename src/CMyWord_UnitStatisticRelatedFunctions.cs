@@ -219,14 +219,18 @@ namespace OBROVIA
             else 
             {
                 // Two pairs per row. An even index fills columns 0-1 and 2-6, an odd index fills 7
-                // and 8-10, and the row advances after each odd index.
+                // and 8-10, and the row advances after each odd index and after the last entry.
                 for (int i = 0; i < unitStatisticTableList.Count; i++)
                 {
                     // With the test-basis option on, the last entry takes a full-width row: name
-                    // in 0-1, value spanning 2-10. The row then advances even if that entry has an
-                    // even index.
+                    // in 0-1, value spanning 2-10, on a row of its own. The row then advances even
+                    // if that entry has an even index.
                     if(printSetInfo.DLBUIsShowTestBasis == true && i== unitStatisticTableList.Count-1)
                     {//XML配置文件 检测依据 兼容 2021 2010
+                        if (i % 2 == 1)
+                        {
+                            row = row + 1;
+                        }
                         UnitStatisticDataTableList.Add(new ParaTable { Display = unitStatisticTableList[i].DisplayName, CurRow = row, CurCol = 0, RowWidth = GetDLCellWidth(0),ColSpan = 2});
                         UnitStatisticDataTableList.Add(new ParaTable { Display = unitStatisticTableList[i].DisplayValue, CurRow = row, CurCol = 2, RowWidth = GetDLCellWidth(2) ,ColSpan = 9});
                         row = row + 1;
@@ -235,6 +239,10 @@ namespace OBROVIA
                     {
                         UnitStatisticDataTableList.Add(new ParaTable { Display = unitStatisticTableList[i].DisplayName, CurRow = row, CurCol = 0, RowWidth = GetDLCellWidth(0), ColSpan = 2 });
                         UnitStatisticDataTableList.Add(new ParaTable { Display = unitStatisticTableList[i].DisplayValue, CurRow = row, CurCol = 2, RowWidth = GetDLCellWidth(2), ColSpan = 5 });
+                        if (i == unitStatisticTableList.Count - 1)
+                        {
+                            row = row + 1;
+                        }
                     }
                     else
                     {
@@ -326,6 +334,9 @@ namespace OBROVIA
                         break;
                     case 2:
                         DisplayString = "Ⅲ级";
+                        break;
+                    default:
+                        DisplayString = string.Empty;
                         break;
                 }
                 UnitStatisticDataTableList.Add(new ParaTable { Display = DisplayString, CurRow = row, CurCol = 7, RowWidth = GetDLCellWidth2021(7) });
