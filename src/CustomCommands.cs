@@ -1134,7 +1134,7 @@ namespace OBROVIA
             _waveextendCommand.InputGestures.Add(new KeyGesture(Key.E, ModifierKeys.Control|ModifierKeys.Shift,"Ctrl+Shift+E"));
 
             _wavecompressCommand = new RoutedUICommand("WaveCompress", "WaveCompress", typeof(CustomCommands));
-            _wavecompressCommand.InputGestures.Add(new KeyGesture(Key.C, ModifierKeys.Control|ModifierKeys.Shift, "Ctrl+Shift+C"));
+            _wavecompressCommand.InputGestures.Add(new KeyGesture(Key.S, ModifierKeys.Control|ModifierKeys.Shift, "Ctrl+Shift+S"));
 
             //波形放大系数
             _waveamplificationfactorCommandOne = new RoutedUICommand("factorOne", "factorOne", typeof(CustomCommands));

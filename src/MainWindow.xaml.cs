@@ -51,7 +51,7 @@ namespace OBROVIA
             Bind(CustomCommands.RecentListCommand, p => OpenFileAndProject((string)p), p => IsMainPage() && p is string);
             Bind(CustomCommands.ExitCommand, Close);
 
-            // 波形处理: the Ctrl+Shift+C gesture reaches WaveCopy, the first binding that has it
+            // 波形处理
             Bind(CustomCommands.RecoverPreChnCommand, () => DealWave(WaveDeal.RecoverChn), IsFileOpen);
             Bind(CustomCommands.RecoverAllCHnCommand, () => DealWave(WaveDeal.RecoverAllChn), IsFileOpen);
             Bind(CustomCommands.RecoverALLProjectCommand, RecoverFileCmd, IsFileOpen);
