@@ -487,7 +487,10 @@ namespace OBROVIA
              aq.LineAlignment = StringAlignment.Center;
              aq.Alignment = StringAlignment.Near;
              //任务5.5 绘制X方向标签
-
+             if (RectAxis.Width <= 5)
+             {
+                 return;
+             }
 
              #region 按照长度显示，
              if (_eLookMode == LookMode.Length)
@@ -509,10 +512,9 @@ namespace OBROVIA
                  float l = (_Int32SampleNumber - _Int32ExposedPosition) * _FSampleInterval * App.MGDWaveParaMsg.LCWaveMessage[INT32CurveIndex].m_I32GanXiWaveSpeed / (2.0f * 1000.0f * 1000.0f);
                  _FmaxX = k + l;
 
-                 // One major tick step is a tenth of the whole length, with the length truncated
-                 // to whole units first. A total of 7.9 m gives a step of 0.7, and any total under
-                 // 1 gives a step of 0, so every label then reads 0.00.
-                 float ExposedWidth = (int)(_FmaxX) / 10f;
+                 // One major tick step is a tenth of the whole length. A total of 7.9 m gives a
+                 // step of 0.79.
+                 float ExposedWidth = _FmaxX / 10f;
                  // Zero on the horizontal axis sits at the front-position sample, so the labels to
                  // its left are negative and those to its right are positive. This uses
                  // _LFpixelRadioX, which is set in CalculateRadio, so CalculateRadio has to run
@@ -604,9 +606,9 @@ namespace OBROVIA
                  // _FmaxX holds the trace duration in µs, taken from CalculateRadio. It is scaled
                  // into the unit that ComputeUnit picked, so the step labels come out in that
                  // unit. Example: 2048 × 1 µs = 2048 µs becomes 2.048 ms, and the step is
-                 // (int)2.048 / 10 = 0.2.
+                 // 2.048 / 10 = 0.2048.
                  _FmaxX = _FmaxX / m_ndividedby;
-                 float ExposedWidth = (int)(_FmaxX) / 10f;
+                 float ExposedWidth = _FmaxX / 10f;
                  float XPosition = (float)(_Int32FWavePosition * _LFpixelRadioX);
                  float scalex = (float)((RectAxis.Width - 5) / 10.0);
                  //中间线(显示的中心线)
