@@ -208,6 +208,7 @@ namespace OBROVIA
             {
                 MessageBox.Show(this,"固定参数分析时,实测杆长和杆系波速只能固定一个", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 MeasureGanLengthCB.IsChecked = false;
+                e.Handled = true;
             }
         }
 
@@ -221,6 +222,7 @@ namespace OBROVIA
             {
                 MessageBox.Show(this, "固定参数分析时,实测杆长和杆系波速只能固定一个", "提示", MessageBoxButton.OK, MessageBoxImage.Asterisk);
                 GanXiWaveSpeedCB.IsChecked = false;
+                e.Handled = true;
             }
         }
 
@@ -287,7 +289,7 @@ namespace OBROVIA
                     if (i32Value < 1) { i32Value = 1; }
                     if (i32Value > 10000) { i32Value = 10000; }
                 }
-                catch (FormatException ee)
+                catch (Exception ee)
                 {
                     i32Value = App.MGDFixArgs.I32GanXiWaveSpeed;
                 }
@@ -307,7 +309,7 @@ namespace OBROVIA
                     if (i32Value < 1) { i32Value = 1; }
                     if (i32Value > 10000) { i32Value = 10000; }
                 }
-                catch (FormatException ee)
+                catch (Exception ee)
                 {
                     i32Value = App.MGDFixArgs.I32GanTiWaveSpeed;
                 }
@@ -330,7 +332,7 @@ namespace OBROVIA
                     if (i32Value < 1) { bFlag = true; i32Value = App.MGDFixArgs.I32MaoGanDiameter; }
                     if (i32Value > 500) { bFlag = true; i32Value = App.MGDFixArgs.I32MaoGanDiameter; }
                 }
-                catch (FormatException ee)
+                catch (Exception ee)
                 {
                     i32Value = App.MGDFixArgs.I32MaoGanDiameter;
                     bFlag = true;
@@ -407,7 +409,7 @@ namespace OBROVIA
                     if (i32Value > 100) 
                     { bFlag = true; i32Value = App.MGDFixArgs.DesignFullness; }
                 }
-                catch (FormatException ee)
+                catch (Exception ee)
                 {
                     i32Value = App.MGDFixArgs.DesignFullness;
                     bFlag = true;
@@ -446,7 +448,7 @@ namespace OBROVIA
                     if (fValue < 0) { bFlag = true; fValue = App.MGDFixArgs.MeasuredFullness; }
                     if (fValue > 100) { bFlag = true; fValue = App.MGDFixArgs.MeasuredFullness; }
                 }
-                catch (FormatException ee)
+                catch (Exception ee)
                 {
                     fValue = App.MGDFixArgs.MeasuredFullness;
                     bFlag = true;
