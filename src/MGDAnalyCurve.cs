@@ -433,7 +433,7 @@ namespace OBROVIA
             base.OnPreviewMouseLeftButtonDown(e);
             Rect RectAxis = new Rect(_Int32LeftMargin, _Int32UpMargin, (int)_FactualWidth - 3 - _Int32RightMargin - _Int32LeftMargin, (int)_FactualHeight - 3 - _Int32UpMargin - _Int32BottomMargin);
             Point p = e.GetPosition(this);
-            if (RectAxis.Contains(p))
+            if (RectAxis.Contains(p) && App.MGDWaveParaMsg.EAnalyseWaveType == AnalyseWaveType.Spectrum)
             {
                 _DFMouseMoveX = p.X;   
                 int index = (int)((_DFMouseMoveX - RectAxis.X) / _LFpixelRadioX);
@@ -782,10 +782,10 @@ namespace OBROVIA
                         _Maxtimefrequencyanalsye = 80;
                     }
 
-                    // One pixel row for each time-frequency slice. _timefrequencyanalyse is
-                    // dereferenced even on the null path above, so it must be set for this plot
-                    // type.
-                    _LFpixelRadioY = (RectAxis.Height * 1.0) / _timefrequencyanalyse.Count;
+                    // One pixel row for each time-frequency slice, set only when the slices are
+                    // available.
+                    if (_timefrequencyanalyse != null)
+                        _LFpixelRadioY = (RectAxis.Height * 1.0) / _timefrequencyanalyse.Count;
                     _LFpixelRadioX = (RectAxis.Width * 1.0) / _Int32SampleNumber;
                     // The Y maximum is the highest frequency for the system refinement index,
                     // capped at 25 kHz. For example, 1 µs with index 8 gives 62500 Hz, which
@@ -979,6 +979,10 @@ namespace OBROVIA
             var mainwindow = System.Windows.Application.Current.MainWindow;
             StringFormat sfa = new StringFormat(StringFormatFlags.NoWrap) { LineAlignment = StringAlignment.Center, Alignment = StringAlignment.Far };
             StringFormat sfb = new StringFormat(StringFormatFlags.NoWrap) { LineAlignment = StringAlignment.Center, Alignment = StringAlignment.Near };
+            if (RectAxis.Width <= 5)
+            {
+                return;
+            }
             // Length mode turns sample counts into metres. The free and in-rod sections each use
             // their own wave speed, and the distance covers a round trip.
             if (_eLookMode == LookMode.Length)
@@ -1001,9 +1005,8 @@ namespace OBROVIA
                 float fLenIn = (_Int32SampleNumber - stickfree) * _FSampleInterval * vinside / 2000000; //管中段长度
                 _FmaxX = fLenF + fLenIn;
 
-                // The span is truncated to a whole number before splitting into 10 steps. A span
-                // under 1 gives 0-valued labels.
-                float fUnitLen = (int)_FmaxX / 10.0f;
+                // The span is split into 10 steps, so a span of 7.9 gives a step of 0.79.
+                float fUnitLen = _FmaxX / 10.0f;
                 //    fUnitLen 是10段总的长度 分别标注该长度 设定为fUnitLen间隙  间隔10个等份
                 //用来计算出现像素为fUnitWidth 值为fUnitLen
 
@@ -1096,7 +1099,7 @@ namespace OBROVIA
 
                 //fUnitLen 是10段总的长度 分别标注该长度 设定为fUnitLen间隙  间隔10个等份
                 //用来计算出现像素为fUnitWidth 值为fUnitLen
-                float fUnitLen = (int)_FmaxX / 10.0f;
+                float fUnitLen = _FmaxX / 10.0f;
 
                 float fUnitWidth = (RectAxis.Width - 5) / 10.0f;  //单位长度宽度对应的像素值
                 //显示"0"点的横坐标值
@@ -1359,6 +1362,10 @@ namespace OBROVIA
         private void DrawTimeFrequencyAnalysisCoordinate_X(Graphics backBufferGraphics, Pen pen, Rectangle RectAxis)
         {
             #region 绘制X轴坐标
+            if (RectAxis.Width <= 5)
+            {
+                return;
+            }
 
             StringFormat sfa = new StringFormat(StringFormatFlags.NoWrap) { LineAlignment = StringAlignment.Center, Alignment = StringAlignment.Far };
 
@@ -1371,7 +1378,7 @@ namespace OBROVIA
             ComputeUnit();
             _FmaxX = _FmaxX / m_ndividedby;
 
-            float fUnitLen = (int)_FmaxX / 10.0f;
+            float fUnitLen = _FmaxX / 10.0f;
 
             float fUnitWidth = (RectAxis.Width - 5) / 10.0f;  //单位长度宽度对应的像素值
             //显示"0"点的横坐标值
@@ -1890,9 +1897,10 @@ namespace OBROVIA
             // the next draw.
             _SpectrumMaxX /= fenmu;
             int IndexNumber = (int)(_SpectrumMaxX / InitStep);
+            if (!(_SpectrumMaxX > 0) || float.IsInfinity(_SpectrumMaxX)) IndexNumber = -1;
             // The tick step doubles or halves until there are 5 to 10 steps. For example, a
             // maximum of 62.5 kHz reaches 5 steps at a step of 10, starting from 5 (12 steps).
-            while (IndexNumber > 10 || IndexNumber < 5)
+            while (IndexNumber >= 0 && (IndexNumber > 10 || IndexNumber < 5))
             { 
                 if(IndexNumber>10)
                 {
@@ -2005,8 +2013,9 @@ namespace OBROVIA
         /// </summary>
         private void CalSpectrumData(int index)
         {
+            if (FAYData == null) return;
             if (index < 0) { index = 0; }
-            else if (index >= _Int32SampleNumber) { index -= 1; }
+            else if (index >= _Int32SampleNumber) { index = _Int32SampleNumber - 1; }
             // GetMaxSpectrumPoint returns -1 when no bin is above 0. Only 0 is replaced, with 1,
             // so -1 passes through into Fmax.
             int maxIndex = GetMaxSpectrumPoint();
