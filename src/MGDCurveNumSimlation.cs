@@ -454,6 +454,10 @@ namespace OBROVIA
                 Alignment = StringAlignment.Far,
             };
 
+            if (RectAxis.Width <= 5)
+            {
+                return;
+            }
             if (App.MGDWaveParaMsg.ELookMode[INT32CurveIndex] == LookMode.Length)
             {
                 #region 单位：米
@@ -594,10 +598,10 @@ namespace OBROVIA
                                     break;
                                 }
 
-                                // The cast to int truncates each depth to whole metres before
+                                // Each depth keeps its fraction of a metre before
                                 // yfGangTouY is added. yfGangTouY is nonzero only when the
                                 // ngantiny tick above was drawn.
-                                yfYinqinY = (int)((float)((_Int32SampleNumber - ngantiny) * i * _FSampleInterval / 10f) * ngansufwavespeed / 1000000f / 2d);
+                                yfYinqinY = (float)((float)((_Int32SampleNumber - ngantiny) * i * _FSampleInterval / 10f) * ngansufwavespeed / 1000000f / 2d);
 
                                 string strYinQin = (yfGangTouY + yfYinqinY).ToString("f2");
                                 backBufferGraphics.DrawLine(pen, new PointF(RectAxis.X + posx, RectAxis.Y + RectAxis.Height), new PointF(RectAxis.Left + posx, RectAxis.Y + RectAxis.Height + 5));
