@@ -248,8 +248,11 @@ namespace OBROVIA
             {
                 CalFD(nCurIndex);
             }
-            CalFDL(nCurIndex);
-            CalFL();
+            if (m_Int32ExportIndex >= 0 && m_Int32ExportIndex < App.MGDExportDataMng.LMGDWavePara.Count)
+            {
+                CalFDL(nCurIndex);
+                CalFL();
+            }
             return nCurIndex;
         }
         #endregion
@@ -389,7 +392,7 @@ namespace OBROVIA
 
             // Time from the first wave to the bottom marker, scaled down by 1000 from sample
             // units. Example: bottom 600, first wave 100, interval 2 gives 500 × 2 / 1000 = 1.0.
-            // The bottom label appends "us" to this value.
+            // The bottom label appends "ms" to this value.
             _fBottonTime = (_Int32GanBottom - _Int32FWavePosition) * _FSampleInterval / 1000;
             m_I32GanXiWaveSpeed = mGDWavePara.CProjectMessagePara.I32GanXiWaveSpeed;
             m_I32GanTiWaveSpeed = mGDWavePara.CProjectMessagePara.I32GanTiWaveSpeed;
@@ -867,6 +870,10 @@ namespace OBROVIA
             System.Drawing.StringFormat myFormat2 = new System.Drawing.StringFormat(System.Drawing.StringFormatFlags.NoWrap);
             myFormat2.LineAlignment = System.Drawing.StringAlignment.Center;
             myFormat2.Alignment = System.Drawing.StringAlignment.Near;
+            if (RectAxis.Width <= 5)
+            {
+                return;
+            }
             if (_eLookMode == LookMode.Length)
             {
 
@@ -906,7 +913,7 @@ namespace OBROVIA
 
                 float fLength = 5;//初始对应5m
                 int length = 1;
-                if (!double.IsNaN(fLengthMax))
+                if (!double.IsNaN(fLengthMax) && fLengthMax > 0)
                 {
                     fLength = 0.5f;
                     length = (int)((float)fLengthMax / fLength);
@@ -1120,10 +1127,9 @@ namespace OBROVIA
                 // The time axis always has 10 major divisions of equal pixel width, 5 px short of
                 // the axis width.
                 float fupdateFirstWavePixel = (float)((RectAxis.Width - 5) / 10.0);
-                // The label step is the whole part of the range divided by 10. Example: 2048
-                // samples × 2 µs = 4096 µs becomes 4.096 ms, then (int) 4, so the step is 0.4 ms
-                // per division.
-                float fupdateFwSecond = (float)((int)_FmaxX / 10f);
+                // The label step is the range divided by 10. Example: 2048 samples × 2 µs =
+                // 4096 µs becomes 4.096 ms, so the step is 0.4096 ms per division.
+                float fupdateFwSecond = (float)(_FmaxX / 10f);
                 backBufferGraphics.DrawLine(pen,//
                     new System.Drawing.PointF((float)(RectAxis.X + fxFirstWavePixel), (RectAxis.Y + RectAxis.Height)),
                     new System.Drawing.PointF((float)(RectAxis.X + fxFirstWavePixel), (RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength)));
@@ -1641,7 +1647,7 @@ namespace OBROVIA
                     if (App.MGDSystemSetData.PileLengthDecimal == 3)
                         strBottenReflectZu = "###";
                     string strBottenReflectLength = _fBottonLength.ToString("0." + strBottenReflectZu) + "m";
-                    string strBottenReflectTime = _fBottonTime.ToString("f2") + "us";
+                    string strBottenReflectTime = _fBottonTime.ToString("f2") + "ms";
                     string strBottenReflect = "";
                     if (_eLookMode == LookMode.Length)
                     {
