@@ -129,8 +129,8 @@ namespace OBROVIA
         }
 
         /// <summary>
-        /// This returns true only when the file existed and parsed. Deserializing the literal
-        /// "null" would set MaoGanConfigMessage to null, and SetConfigMessage would then throw.
+        /// This returns true only when the file existed and parsed. An empty file or the literal
+        /// "null" keeps the current MaoGanConfigMessage and returns false.
         /// </summary>
         public bool ReadMGDJsonConfigIni() {
             bool breslut = false;
@@ -139,8 +139,12 @@ namespace OBROVIA
                 if (File.Exists(MGDJsonConfigIniFilePath))
                 {
                     string readjsoninfo = File.ReadAllText(MGDJsonConfigIniFilePath);
-                    MaoGanConfigMessage = JsonConvert.DeserializeObject<MaoGanIniMessage>(readjsoninfo);
-                    breslut = true;
+                    MaoGanIniMessage readMessage = JsonConvert.DeserializeObject<MaoGanIniMessage>(readjsoninfo);
+                    if (readMessage != null)
+                    {
+                        MaoGanConfigMessage = readMessage;
+                        breslut = true;
+                    }
                 }
 
             }
