@@ -26,15 +26,15 @@ namespace OBROVIA.MGDSet
 
         private int _widthIndex = 0;
         /// <summary>
-        /// Copy also writes the fields directly and raises no PropertyChanged, so bound views are
-        /// not refreshed by it.
+        /// Copy writes through the properties, so PropertyChanged is raised for each value that
+        /// changes and bound views are refreshed.
         /// </summary>
         public void Copy(CurveStyleItem other)
         {
-            _sLabelContent = other.sLabelContent;
-            _clr = other.clrValue;
-            _styleIndex = other.lineStyleIndex;
-            _widthIndex = other.lineWidthIndex; 
+            sLabelContent = other.sLabelContent;
+            clrValue = other.clrValue;
+            lineStyleIndex = other.lineStyleIndex;
+            lineWidthIndex = other.lineWidthIndex; 
         } 
 
 
