@@ -1405,11 +1405,17 @@ namespace OBROVIA.MGDSet
                     }
                 }
             }
-            // Setting SelectedIndex here replaces whatever font the PageHeaderFont and
-            // PageFooterFont bindings had selected. On OK, that default font is what gets written
-            // back, unless the user picks another.
-            this.CBfootFamily2.SelectedIndex = defaultFontIndex;
-            this.CBfontFamily.SelectedIndex = defaultFontIndex;
+            // The default font is selected only where the PageHeaderFont and PageFooterFont
+            // bindings found no matching item. On OK, the selected font is what gets written
+            // back.
+            if (this.CBfootFamily2.SelectedIndex < 0)
+            {
+                this.CBfootFamily2.SelectedIndex = defaultFontIndex;
+            }
+            if (this.CBfontFamily.SelectedIndex < 0)
+            {
+                this.CBfontFamily.SelectedIndex = defaultFontIndex;
+            }
             // The enabled state of the dependent check boxes is set to match the stored values
             // when the window opens. The click handlers below keep it in step afterwards.
             if (App.MGDPrintSetInfo.BSIsShowResultState == false)
