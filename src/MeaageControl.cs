@@ -488,11 +488,11 @@ namespace OBROVIA
                 FullnessJudge.Items.Add(new ComboBoxItem() { Content = "C等级" });
                 FullnessJudge.Items.Add(new ComboBoxItem() { Content = "D等级" });
 
-                // Three grades map back to four as Ⅰ→A, Ⅱ→B, Ⅲ→C. A round trip therefore loses
-                // detail: C (2) becomes Ⅱ (1), which comes back as B (1).
+                // Three grades map back to four as Ⅰ→A, Ⅱ→B, Ⅲ→D, the reverse of the fold above. A
+                // round trip therefore loses detail: C (2) becomes Ⅱ (1), which comes back as B (1).
                 if (originSelectedIndex == 2)
                 {
-                    FullnessJudge.SelectedIndex = 1;
+                    FullnessJudge.SelectedIndex = 3;
                 }
                 else if (originSelectedIndex == 3)
                 {
@@ -681,7 +681,7 @@ namespace OBROVIA
                     hightFilter = App.MGDWaveParaMsg.CProjectMessagePara.I32HighPassFilter;
                 }
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
                 hightFilter = App.MGDWaveParaMsg.CProjectMessagePara.I32HighPassFilter;
                 bIsInputErr = true;
@@ -753,7 +753,7 @@ namespace OBROVIA
                     lowFilter = App.MGDWaveParaMsg.CProjectMessagePara.I32LowPassFilter;
                 }
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
                 lowFilter = App.MGDWaveParaMsg.CProjectMessagePara.I32LowPassFilter;
                 bIsInputErr = true;
@@ -984,7 +984,7 @@ namespace OBROVIA
                     ganWaveSpeed = 10000;
                 }
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
                 ganWaveSpeed = App.MGDWaveParaMsg.CProjectMessagePara.I32GanTiWaveSpeed;
             }
@@ -1057,7 +1057,7 @@ namespace OBROVIA
                     ganxiWaveSpeed = 10000;
                 }
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
                 ganxiWaveSpeed = App.MGDWaveParaMsg.CProjectMessagePara.I32GanXiWaveSpeed;
             }
@@ -1133,7 +1133,7 @@ namespace OBROVIA
                 }
 
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
                 maoGanDiameter = App.MGDWaveParaMsg.CProjectMessagePara.I32MaoGanDiameter;
                 bIsInputErr = true;
@@ -1294,7 +1294,7 @@ namespace OBROVIA
                     desginFullness = App.MGDWaveParaMsg.CProjectMessagePara.DesignFullness;
                 }
             }
-            catch (FormatException)
+            catch (Exception ex) when (ex is FormatException || ex is OverflowException)
             {
                 desginFullness = App.MGDWaveParaMsg.CProjectMessagePara.DesignFullness;
                 bIsInputErr = true;
