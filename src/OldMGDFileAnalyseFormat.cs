@@ -124,7 +124,7 @@ namespace OBROVIA
             m_FDsDentity = BitConverter.ToSingle(buffer, offset);
             offset += 4;
 
-            m_FBoltDensity = BitConverter.ToInt32(buffer, offset);
+            m_FBoltDensity = BitConverter.ToSingle(buffer, offset);
             offset += 4;
             m_IGroutMaterial = BitConverter.ToInt32(buffer, offset);
             offset += 4;
