@@ -142,7 +142,7 @@ namespace OBROVIA
                         ); 
 
                     //绘页脚文字  
-                    FormattedText showFootContent = new FormattedText(App.PrintPageInfo.FootContent, CultureInfo.CurrentCulture,
+                    FormattedText showFootContent = new FormattedText(App.PrintPageInfo.FootContent ?? string.Empty, CultureInfo.CurrentCulture,
                         nFootAlign, new Typeface(GetFontFamilyName(App.PrintPageInfo.FootFontIndex)), nFootSize, Brushes.Black);
 
                     double pos = GetTextPosX(App.PrintPageInfo.FootPosIndex, page);
