@@ -128,13 +128,17 @@ namespace OBROVIA
 
         public void LoadXps()
         {
-            // This opens an empty, newly created stream in read mode.
-            Package pPackage = Package.Open(new MemoryStream(), FileMode.Open, FileAccess.Read);
+            // The rendered document is written as XPS into a new in-memory package, then shown.
+            MemoryStream ms = new MemoryStream();
+            Package pPackage = Package.Open(ms, FileMode.Create, FileAccess.ReadWrite);
 
             XpsDocument xpsDoc = new XpsDocument(pPackage);
+            XpsDocument.CreateXpsDocumentWriter(xpsDoc).Write(GetPaginator(m_doc));
 
-            docViewer.Document = xpsDoc.GetFixedDocumentSequence();
             xpsDoc.Close();
+            pPackage.Close();
+            ms.Position = 0;
+            LoadXps(ms);
         }
 
         public void LoadXps(MemoryStream ms)
