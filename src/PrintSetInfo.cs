@@ -1116,6 +1116,7 @@ namespace OBROVIA
             m_SIsShowMiShiDuStr = printSetInfo.m_SIsShowMiShiDuStr;
             m_SIsShowLength = printSetInfo.m_SIsShowLength;
             m_SIsShowMaoGuRank= printSetInfo.m_SIsShowMaoGuRank;
+            m_SIsShowMaoGuLength = printSetInfo.m_SIsShowMaoGuLength;
 
             m_PIsShowProjectName = printSetInfo.m_PIsShowProjectName;
             m_PIsSHowContractSection = printSetInfo.m_PIsSHowContractSection;
@@ -1143,6 +1144,9 @@ namespace OBROVIA
             m_PIsShowDefectState = printSetInfo.m_PIsShowDefectState;
             m_PIsShowLength = printSetInfo.m_PIsShowLength;
             m_PIsShowMaoGanQualityLevel = printSetInfo.m_PIsShowMaoGanQualityLevel;
+            m_PIsShowMaoGuLength = printSetInfo.m_PIsShowMaoGuLength;
+            m_PIsShowInspectionSite = printSetInfo.m_PIsShowInspectionSite;
+            m_PIsShowUnitIDChange = printSetInfo.m_PIsShowUnitIDChange;
 
             m_JGJBUIsShowProjectName = printSetInfo.m_JGJBUIsShowProjectName;
             m_JGJBUIsShowItemName = printSetInfo.m_JGJBUIsShowItemName;
