@@ -41,7 +41,7 @@ namespace OBROVIA
         public ReflectionExtraction(int Num, float[] wavedata)
         {
 
-            // wavedata must hold at least Num values. PtX and PtY are left null and no fit is run,
+            // wavedata must hold at least Num values. PtX and PtY are left empty and no fit is run,
             // so isCalOk stays false.
             m_ptMax.Clear(); //确保是空的
             m_nNum = Num;
@@ -57,8 +57,8 @@ namespace OBROVIA
 
             m_nGapIndex = 5; //默认5个点
             ComputerMaxPoint();
-            m_ptx = null;
-            m_pty = null;
+            m_ptx = new List<double>();
+            m_pty = new List<double>();
 
             this.isCalOk = false;
 
