@@ -67,6 +67,11 @@ namespace OBROVIA
                 String str = "输入格式错误！";
                 System.Windows.MessageBox.Show(aWndMain, str, "", MessageBoxButton.OK, MessageBoxImage.Error);
             }
+            catch (System.OverflowException)
+            {
+                String str = "请输入1到50之间的数";
+                System.Windows.MessageBox.Show(aWndMain, str, "", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
 
         }
 
