@@ -110,9 +110,8 @@ namespace OBROVIA
             // A negative timestamp is mapped to the current time instead of a date before 1970.
             if (MilliSecond < 0)
                 return DateTime.Now;
-            // The 8-hour offset is added as 3600*8 milliseconds (28.8 s), not 8 hours, because it
-            // is passed to FromMilliseconds together with the timestamp.
-            return DateTime.Parse(DateTime.Now.ToString("1970-01-01 00:00:00")) + TimeSpan.FromMilliseconds(MilliSecond + 3600 * 8);
+            // The 8-hour offset is added as its own TimeSpan after the timestamp's milliseconds.
+            return DateTime.Parse(DateTime.Now.ToString("1970-01-01 00:00:00")) + TimeSpan.FromMilliseconds(MilliSecond) + TimeSpan.FromHours(8);
         }
         public static void ReadString(ref FileStream fs, out string __str)
         {
@@ -135,7 +134,7 @@ namespace OBROVIA
         {
             if (fs == null || !fs.CanWrite)
                 return;
-            // An empty or null string is stored as two NUL characters, so the prefix is 2 and
+            // An empty or null string is stored as two NUL characters, so the prefix is 4 and
             // never 0.
             if (string.IsNullOrEmpty(__str))
                 __str = "\0\0";
@@ -145,13 +144,12 @@ namespace OBROVIA
             // string ((1+1)*2 = 4).
             iTotalLen = iTotalLen < 4 ? 4 : iTotalLen;
             byte[] buff = new byte[iTotalLen];
-            MyBitConvert.Int32InBytes(iLen, buff, 0);
+            MyBitConvert.Int32InBytes(iLen * 2, buff, 0);
             fs.Write(buff, 0, sizeof(int));
             Encoding.Unicode.GetBytes(__str, 0, iLen, buff, 0);
-            // Writes only iLen bytes of the UTF-16 text, i.e. half of its characters; "AB" (length
-            // 2) stores the prefix 2 and the 2 bytes of 'A'. ReadString uses the same byte count,
-            // so a write/read round trip keeps this truncation.
-            fs.Write(buff, 0, iLen);
+            // The prefix holds the byte count of the UTF-16 text, which ReadString reads back in
+            // full; "AB" (length 2) stores the prefix 4 and the 4 bytes of 'A' and 'B'.
+            fs.Write(buff, 0, iLen * 2);
         }
         /// <summary>
         /// 砼强度等级转成索引，如20->1、25->2
@@ -193,21 +191,15 @@ namespace OBROVIA
             // always return 0.
             if (decSrc < float.Epsilon)
                 return 0;
-            int decDest = 0;
-            int divNum = 1;
+            decimal decDest = (decimal)dvalue;
             int divNum2 = 0;
-            do
+            while (decDest != decimal.Truncate(decDest))
             {
-                // Multiplies the fraction by growing powers of ten until the integer part reaches
-                // 1, so it counts leading fraction digits up to the first non-zero one: 0.05 -> 2,
-                // but 0.25 -> 1, not the full number of decimals.
-                decDest = (int)(divNum * decSrc);
-                if (decDest < 1)
-                {
-                    divNum *= 10;
-                    divNum2++;
-                }
-            } while (decDest < 1);
+                // Shifts the value one decimal place at a time until no fraction remains, so it
+                // counts all decimals: 0.05 -> 2, 0.25 -> 2.
+                decDest *= 10;
+                divNum2++;
+            }
             return divNum2;
         }
         /// <summary>
@@ -220,18 +212,13 @@ namespace OBROVIA
             float decSrc = fvalue - (int)fvalue;
             if (decSrc < 0.0000001)
                 return 0;
-            int decDest = 0;
-            int divNum = 1;
+            decimal decDest = (decimal)fvalue;
             int divNum2 = 0;
-            do
+            while (decDest != decimal.Truncate(decDest))
             {
-                decDest = (int)(divNum * decSrc);
-                if (decDest < 1)
-                {
-                    divNum *= 10;
-                    divNum2++;
-                }
-            } while (decDest < 1);
+                decDest *= 10;
+                divNum2++;
+            }
             return divNum2;
         }
         /// <summary>
