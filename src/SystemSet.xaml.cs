@@ -203,11 +203,19 @@ namespace OBROVIA
             {
                 b1 = false;
             }
+            catch (System.OverflowException)
+            {
+                b1 = false;
+            }
             try
             {
                 move = Convert.ToInt32(T2.Text);
             }
             catch (System.FormatException)
+            {
+                b2 = false;
+            }
+            catch (System.OverflowException)
             {
                 b2 = false;
             }
@@ -219,6 +227,10 @@ namespace OBROVIA
             {
                 b3 = false;
             }
+            catch (System.OverflowException)
+            {
+                b3 = false;
+            }
             try
             {
                 ref1 = Convert.ToInt32(T4.Text);
@@ -227,11 +239,19 @@ namespace OBROVIA
             {
                 b4 = false;
             }
+            catch (System.OverflowException)
+            {
+                b4 = false;
+            }
             try
             {
                 extendIndexMax = Convert.ToInt32(T5.Text);
             }
             catch (System.FormatException)
+            {
+                b5 = false;
+            }
+            catch (System.OverflowException)
             {
                 b5 = false;
             }
