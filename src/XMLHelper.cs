@@ -39,11 +39,13 @@ namespace OBROVIA
                 {
                     return default(T);
                 }
-                FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
-                XmlSerializer xs = new XmlSerializer(typeof(T));
-                T obj = (T)xs.Deserialize(fs);
-                fs.Close();
-                return obj;
+                using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
+                {
+                    XmlSerializer xs = new XmlSerializer(typeof(T));
+                    T obj = (T)xs.Deserialize(fs);
+                    fs.Close();
+                    return obj;
+                }
             }
             catch (Exception ex)
             {
