@@ -1266,6 +1266,10 @@ namespace OBROVIA
                 LineAlignment = StringAlignment.Center,
                 Alignment = StringAlignment.Near
             };
+            if (RectAxis.Width <= 5)
+            {
+                return;
+            }
             if (_eLookMode == LookMode.Length)
             {
                 string strUnitX = "m";
@@ -1292,7 +1296,7 @@ namespace OBROVIA
                 float temp1X = ((fWaveGainTouLength > (fGandExposedLength + fGandLength)) ? (fWaveGainTouLength) : (fGandExposedLength + fGandLength));
                 float fPixelInterval = 5;
                 int nSubingInterNumber = 1;
-                if (!double.IsNaN(temp1X))
+                if (!double.IsNaN(temp1X) && temp1X > 0)
                 {
                     // Start at 0.5 m and double or halve until the count of whole ticks falls in
                     // range. With 1.8 m: 0.5 gives 3 ticks, too few, so 0.25 gives 7 ticks,
