@@ -32,14 +32,15 @@ namespace OBROVIA
         }
 
         /// <summary>
-        /// Writes the backing fields directly, so no PropertyChanged is raised.
+        /// Writes through the properties, so PropertyChanged is raised for each value that
+        /// changes and bound views are refreshed.
         /// </summary>
         public void Copy(CurveStyleItem other)
         {
-            _sLabelContent = other.sLabelContent;
-            _clr = other.clrValue;
-            _styleIndex = other.lineStyleIndex;
-            _widthIndex = other.lineWidthIndex;
+            sLabelContent = other.sLabelContent;
+            clrValue = other.clrValue;
+            lineStyleIndex = other.lineStyleIndex;
+            lineWidthIndex = other.lineWidthIndex;
         }
        
         public string sLabelContent
