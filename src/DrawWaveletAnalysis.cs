@@ -340,7 +340,7 @@ namespace OBROVIA
         /// <param name="pen"></param>
         private void DrawCoordinateAxis(Graphics backBufferGraphics, System.Drawing.Pen pen, Rectangle RectAxis)
         {
-            #region 任务5.1 绘制X Y坐标轴
+            #region 绘制X Y坐标轴
             backBufferGraphics.DrawLine(pen,
                 new PointF(RectAxis.X, RectAxis.Y),
                   new PointF(RectAxis.X, RectAxis.Y + RectAxis.Height));
@@ -384,7 +384,7 @@ namespace OBROVIA
             #endregion
 
              
-            //任务5.4 绘制Y方向刻度及Y方向标签
+            //绘制Y方向刻度及Y方向标签
             float InternalY = (float)((RectAxis.Height - _Int32AxisArowLength) / 6.0);
              System.Drawing.StringFormat labelFormat = new StringFormat(StringFormatFlags.NoWrap);
             labelFormat.LineAlignment = StringAlignment.Center;
@@ -486,7 +486,7 @@ namespace OBROVIA
              System.Drawing.StringFormat aq = new StringFormat(StringFormatFlags.NoWrap);
              aq.LineAlignment = StringAlignment.Center;
              aq.Alignment = StringAlignment.Near;
-             //任务5.5 绘制X方向标签
+             //绘制X方向标签
              if (RectAxis.Width <= 5)
              {
                  return;
