@@ -42,15 +42,15 @@ namespace OBROVIA
         /// </summary>
         private double _LFpixelRadioX = 1d;
         private double _LFpixelRadioY = 1d;
-        private float _FmaxY = (float)20;
-        private float _FmaxX = (float)40;
+        private float _FmaxY = 20;
+        private float _FmaxX = 40;
 
         /// <summary>
         /// The same scales for the polarity curve. They are kept apart from the response scales
         /// because the two curves are normalised to their own peak values.
         /// </summary>
-        private float _FmaxVY = (float)20;
-        private float _FmaxVX = (float)20;
+        private float _FmaxVY = 20;
+        private float _FmaxVX = 20;
         private double _LFpixelRadioVX = 1d;
         private double _LFpixelRadioVY = 1d;
 
@@ -229,7 +229,7 @@ namespace OBROVIA
         void ClearValue()
         {
             FAYData = null;
-            _FmaxY = (float)20;
+            _FmaxY = 20;
         }
 
         /// <summary>
@@ -243,7 +243,7 @@ namespace OBROVIA
             // The sample count is fixed at 1024 here, whatever _Int32SampleNumber held before. The
             // v and f arrays must hold at least that many values, or the drawing loops index past
             // their end.
-            _Int32SampleNumber = (int)1024;
+            _Int32SampleNumber = 1024;
             INT32WaveNumber = mGDWavePara.WaveChnNumber;
             _FSampleInterval = mGDWavePara.CProjectMessagePara.FSampleInterval;
             digitalsimulation.GetWave();
@@ -282,7 +282,7 @@ namespace OBROVIA
             // which flattens the curve onto the top edge, and the nominal maximum goes back to 20.
             if (_FmaxY <= 1e-9)
             {
-                _FmaxY = (float)20;
+                _FmaxY = 20;
                 _LFpixelRadioY = 0.0;
             }
             else
@@ -293,7 +293,7 @@ namespace OBROVIA
 
             if (_FmaxVY <= 1e-9)
             {
-                _FmaxVY = (float)20;
+                _FmaxVY = 20;
                 _LFpixelRadioVY = 0.0;
             }
             else
@@ -310,8 +310,8 @@ namespace OBROVIA
             }
             else
             {
-                _FmaxX = (float)40;
-                _FmaxVX = (float)40;
+                _FmaxX = 40;
+                _FmaxVX = 40;
             }
             if (_Int32SampleNumber != 0)
             {
@@ -601,7 +601,7 @@ namespace OBROVIA
                                 // Each depth keeps its fraction of a metre before
                                 // yfGangTouY is added. yfGangTouY is nonzero only when the
                                 // ngantiny tick above was drawn.
-                                yfYinqinY = (float)((float)((_Int32SampleNumber - ngantiny) * i * _FSampleInterval / 10f) * ngansufwavespeed / 1000000f / 2d);
+                                yfYinqinY = (float)((_Int32SampleNumber - ngantiny) * i * _FSampleInterval / 10f * ngansufwavespeed / 1000000f / 2d);
 
                                 string strYinQin = (yfGangTouY + yfYinqinY).ToString("f2");
                                 backBufferGraphics.DrawLine(pen, new PointF(RectAxis.X + posx, RectAxis.Y + RectAxis.Height), new PointF(RectAxis.Left + posx, RectAxis.Y + RectAxis.Height + 5));
@@ -629,7 +629,7 @@ namespace OBROVIA
                     //按公式计算
                     posval = (float)(ngantiwy * _LFpixelRadioX);
                     float fscale = (float)((RectAxis.Width - 5) / 10f);
-                    float fhscale = (float)(_FmaxX / 10f);
+                    float fhscale = _FmaxX / 10f;
 
                     backBufferGraphics.DrawLine(pen, new PointF(RectAxis.X + posval, RectAxis.Y + RectAxis.Height), new PointF(RectAxis.X + posval, RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength));
                     RectangleF rectY = new RectangleF(RectAxis.X + posval - 23, RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength + 1, 30f, 12f);

@@ -812,7 +812,7 @@ namespace OBROVIA
                             break;
                         case 1: strTemp = (fNum / 2).ToString(smallFormat);
                             break;
-                        case 2: strTemp = ((int)0).ToString();
+                        case 2: strTemp = 0.ToString();
                             break;
                         case 3: strTemp = (fNum / -2).ToString(smallFormat);
                             break;
@@ -1129,7 +1129,7 @@ namespace OBROVIA
                 float fupdateFirstWavePixel = (float)((RectAxis.Width - 5) / 10.0);
                 // The label step is the range divided by 10. Example: 2048 samples × 2 µs =
                 // 4096 µs becomes 4.096 ms, so the step is 0.4096 ms per division.
-                float fupdateFwSecond = (float)(_FmaxX / 10f);
+                float fupdateFwSecond = _FmaxX / 10f;
                 backBufferGraphics.DrawLine(pen,//
                     new System.Drawing.PointF((float)(RectAxis.X + fxFirstWavePixel), (RectAxis.Y + RectAxis.Height)),
                     new System.Drawing.PointF((float)(RectAxis.X + fxFirstWavePixel), (RectAxis.Y + RectAxis.Height + _Int32AxisScaleLength)));
