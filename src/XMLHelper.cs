@@ -42,9 +42,7 @@ namespace OBROVIA
                 using (FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read))
                 {
                     XmlSerializer xs = new XmlSerializer(typeof(T));
-                    T obj = (T)xs.Deserialize(fs);
-                    fs.Close();
-                    return obj;
+                    return (T)xs.Deserialize(fs);
                 }
             }
             catch (Exception ex)
