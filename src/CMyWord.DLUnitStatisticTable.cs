@@ -364,6 +364,10 @@ namespace OBROVIA
                     // other fields use the same two-per-row pairing.
                     if (printSetInfo.DLBUIsShowTestBasis == true && i == unitStatisticTableList.Count - 1)
                     {
+                        if (i % 2 == 1)
+                        {
+                            row++;
+                        }
                         UnitStatisticDataTableList.Add(new ParaTable
                         {
                             Display = unitStatisticTableList[i].DisplayName,
@@ -385,7 +389,7 @@ namespace OBROVIA
                     else
                     {
                         // Here the row advances after an odd index, or after an even-indexed item
-                        // that is the last one before the test standard or the end of the list.
+                        // that closes the list.
                         if (i % 2 == 0)
                         {
                             UnitStatisticDataTableList.Add(new ParaTable
@@ -404,6 +408,10 @@ namespace OBROVIA
                                 RowWidth = GetDLCellWidth(2),
                                 ColSpan = 5,
                             });
+                            if (i == unitStatisticTableList.Count - 1)
+                            {
+                                row++;
+                            }
                         }
                         else
                         {
@@ -422,10 +430,6 @@ namespace OBROVIA
                                 RowWidth = GetDLCellWidth(8),
                                 ColSpan = 3,
                             });
-                            row++;
-                        }
-                        if (i % 2 == 0 && (i == unitStatisticTableList.Count - 1 || (printSetInfo.DLBUIsShowTestBasis == true && i == unitStatisticTableList.Count - 2)))
-                        {
                             row++;
                         }
                     }
